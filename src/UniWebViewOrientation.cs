@@ -1,0 +1,8 @@
+/// <summary>
+/// Screen orientation choices for the web view.
+/// </summary>
+public enum UniWebViewOrientation
+{
+	Portrait,
+	LandScape
+}

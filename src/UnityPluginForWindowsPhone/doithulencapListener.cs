@@ -1,0 +1,11 @@
+namespace UnityPluginForWindowsPhone
+{
+    /// <summary>
+    /// Callback after a shot; it carries no data.
+    /// </summary>
+    public interface doithulencapListener
+    {
+        void doneaftershot();
+    }
+
+}

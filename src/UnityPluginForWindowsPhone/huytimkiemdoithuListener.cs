@@ -1,0 +1,14 @@
+namespace UnityPluginForWindowsPhone
+{
+    /// <summary>
+    /// Callback confirming matchmaking was cancelled.
+    /// </summary>
+    public interface huytimkiemdoithuListener
+    {
+
+        void donehuytimkiemdoithu();
+
+
+    }
+
+}

@@ -1,0 +1,14 @@
+namespace UnityPluginForWindowsPhone
+{
+    /// <summary>
+    /// Callbacks for a level-up: success or failure.
+    /// </summary>
+    public interface levelupListener
+    {
+
+        void donelevelup();
+
+        void exceptionlevelup();
+    }
+
+}

@@ -1,0 +1,12 @@
+namespace UnityPluginForWindowsPhone
+{
+    /// <summary>
+    /// Callback when logout completes.
+    /// </summary>
+    public interface logoutListener
+    {
+
+        void donelogout();
+    }
+
+}

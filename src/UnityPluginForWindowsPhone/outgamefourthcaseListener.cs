@@ -1,0 +1,13 @@
+namespace UnityPluginForWindowsPhone
+{
+    /// <summary>
+    /// Callback for leaving the game, fourth case, with a flag.
+    /// </summary>
+    public interface outgamefourthcaseListener
+    {
+
+
+        void doneoutgamefourthcase(bool og);
+    }
+
+}

@@ -1,0 +1,12 @@
+namespace UnityPluginForWindowsPhone
+{
+    /// <summary>
+    /// Callback for the hit-ball test result.
+    /// </summary>
+    public interface testhitballListener
+    {
+
+        void donetesthitball();
+    }
+
+}
