@@ -176,7 +176,7 @@ public class Control : MonoBehaviour
 
 	IEnumerator  doWWW ()
 	{
-		string url = "http://203.0.113.10:8888/CollectionServices/readFile.jsp";
+		string url = ShareNetWork.porturl;
 
 		WWW www = new WWW(url);
 		yield return www;

@@ -846,7 +846,7 @@ public class LoginControl : MonoBehaviour , disvaolaiListner, loginListener, rec
 
     IEnumerator doWWW()
     {
-        string url = "http://203.0.113.10:8888/CollectionServices/readFile.jsp";
+        string url = ShareNetWork.porturl;
         WWW www = new WWW(url);
         yield return www;
         if (www != null && www.text != null && !www.text.Equals(string.Empty))

@@ -16,7 +16,7 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 	public int shottype = 0;
 	public static GameObject gamemes, gamemenumng;
 	public static OfflineBrimeZaMessageManager msgmng;
-	public static OfflineBrimeZaBallMenuManager menumng;
+	public static OfflineLowAIBallMenuManager menumng;
 	public static bool penalty = false, endgameplayer1 = false, endgameplayer2 = false;
 	public static bool isrecv = false;
 	public static int actioncode, actioncode2, supactioncode, decision;
@@ -98,7 +98,7 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 		gamemes = GameObject.Find ("BallMesScript");
 		msgmng = gamemes.GetComponent<OfflineBrimeZaMessageManager> ();
 		gamemenumng = GameObject.Find ("BallMenuScript");
-		menumng = gamemenumng.GetComponent<OfflineBrimeZaBallMenuManager> ();
+		menumng = gamemenumng.GetComponent<OfflineLowAIBallMenuManager> ();
 	}
 	private void init(){
 		reStart ();
@@ -114,7 +114,7 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 		arraymes.Clear ();
 		ShareNetWork.session.itsMessenger.setBrimeZaEndCodeListener (this);
 		ShareNetWork.session.itsMessenger.setgoitin74Listener (this);
-		shottype = OfflineBrimeZaEightBallShotType.FIRST_SHOT;
+		shottype = EightBallShotType.FIRST_SHOT;
 		gamerule = new OfflineBrimeZaEightBallGameRule (shottype);
 		isshooting = virisshooting = 0;
 		isrecvreqendgame = false;
@@ -553,8 +553,8 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 			}
 			myIO.writeBoolean (oldplayer, m);
 			myIO.writeInt (nbih, m);
-			myIO.writeInt (TotalTimer.totaltime1, m);
-			myIO.writeInt (TotalTimer.totaltime2, m);
+			myIO.writeInt (OfflineBrimeZaTotalTimer.totaltime1, m);
+			myIO.writeInt (OfflineBrimeZaTotalTimer.totaltime2, m);
 			ShareNetWork.session.sendMessageUDP (m, 1);
 			sendmessage74 = m;
 		}
@@ -737,7 +737,7 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 	public static void updateshottype(int ac1){
 		// Both players are checked on every shot, because either shooter can clear the other's
 		// group.
-		if (gamerule.getshottype () == OfflineBrimeZaEightBallShotType.SHOT_BALL_HAS_SPEC) {
+		if (gamerule.getshottype () == EightBallShotType.SHOT_BALL_HAS_SPEC) {
 			if (!endgameplayer1) {
 				bool[] ballcols;
 				if (selectballforfirstplayer)
@@ -763,16 +763,16 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 		}
 		// Groups are assigned only when checkonetypeballinhole returns false, that is, when
 		// something was pocketed and it was not a mix of both groups.
-		if (player1 && gamerule.getshottype ()==OfflineBrimeZaEightBallShotType.SHOT_BALL_NOT_SPEC && ac1 == 1 && !checkonetypeballinhole (gamerule.getNumberBallInHole (), gamerule.getBallInHole ())) {
+		if (player1 && gamerule.getshottype ()==EightBallShotType.SHOT_BALL_NOT_SPEC && ac1 == 1 && !checkonetypeballinhole (gamerule.getNumberBallInHole (), gamerule.getBallInHole ())) {
 			gamerule.changeShotType();
 			setballcollectionformaster (gamerule.getNumberBallInHole (), gamerule.getBallInHole ());
 		}
-		if (player2 && gamerule.getshottype ()==OfflineBrimeZaEightBallShotType.SHOT_BALL_NOT_SPEC && ac1 == 1 && !checkonetypeballinhole (gamerule.getNumberBallInHole (), gamerule.getBallInHole ())) {
+		if (player2 && gamerule.getshottype ()==EightBallShotType.SHOT_BALL_NOT_SPEC && ac1 == 1 && !checkonetypeballinhole (gamerule.getNumberBallInHole (), gamerule.getBallInHole ())) {
 			gamerule.changeShotType();
 			setballcollectionforslave (gamerule.getNumberBallInHole (), gamerule.getBallInHole ());
 		}
 		// The break always advances the shot type after one shot, whatever its result.
-		if (gamerule.getshottype ()==OfflineBrimeZaEightBallShotType.FIRST_SHOT) {
+		if (gamerule.getshottype ()==EightBallShotType.FIRST_SHOT) {
 			gamerule.changeShotType();
 		}
 	}
@@ -1414,7 +1414,7 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 	/// the small or big group is cleared.
 	/// </summary>
 	public static int getballcollection(){
-		if (gamerule.getshottype () == OfflineBrimeZaEightBallShotType.SHOT_BALL_NOT_SPEC || gamerule.getshottype () == OfflineBrimeZaEightBallShotType.FIRST_SHOT)
+		if (gamerule.getshottype () == EightBallShotType.SHOT_BALL_NOT_SPEC || gamerule.getshottype () == EightBallShotType.FIRST_SHOT)
 			return -1;
 		if (player1) {
 			if (selectballforfirstplayer) {

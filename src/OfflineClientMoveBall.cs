@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using OfflineAssemblyCSharp;
+using myProgram = OfflineLowAIAssemblyCSharp.myProgram;
 using UnityEngine;
 using UnityPluginForWindowsPhone;
 

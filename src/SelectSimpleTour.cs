@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using LitJSON;
+using LitJson;
 using UnityEngine;
 using UnityPluginForWindowsPhone;
 
@@ -892,7 +892,7 @@ public class SelectSimpleTour : MonoBehaviour
         // Expects a body of the form "host:port"; only the text after the first colon is parsed,
         // so "x:9000" gives port 9000. A body with no colon or a non-numeric port throws here, and
         // the lines below are then skipped.
-        string url = "http://203.0.113.10:8888/CollectionServices/readFile.jsp";
+        string url = ShareNetWork.porturl;
         WWW www = new WWW(url);
         yield return www;
         if (www != null && www.text != null && !www.text.Equals(string.Empty))

@@ -21,7 +21,7 @@ namespace AssemblyCSharp
     };
 }
 
-namespace OfflineAssemblyCSharp
+namespace AssemblyCSharp
 {  
 #region type define
     /********************************************************************/

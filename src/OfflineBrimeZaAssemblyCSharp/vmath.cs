@@ -245,20 +245,6 @@ public class vmath
 
 
 
-	public struct myVec
-	{
-			public float x;
-			public float y;
-			public float z;
-
-			public myVec(float x, float y, float z)
-			{
-					this.x = x;
-					this.y = y;
-					this.z = z;
-			}
-	}
-
 	public static myVec vec_xyz(float x, float y, float z)
 	{
 			myVec v;
@@ -534,4 +520,17 @@ public class vmath
 		}
 	}
 
+	public struct myVec
+	{
+			public float x;
+			public float y;
+			public float z;
+
+			public myVec(float x, float y, float z)
+			{
+					this.x = x;
+					this.y = y;
+					this.z = z;
+			}
+	}
 }

@@ -1,3 +1,4 @@
+using myVec = OfflineHelpAssemblyCSharp.myVec;
 using UnityEngine;
 
 namespace OfflineLowAIAssemblyCSharp {

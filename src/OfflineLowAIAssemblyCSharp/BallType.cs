@@ -1,3 +1,4 @@
+using myVec = OfflineHelpAssemblyCSharp.myVec;
 namespace OfflineLowAIAssemblyCSharp {
   /// <summary>
   /// Reference fields (r, v, w, path) start null. The elements of b start null as well.

@@ -1,3 +1,4 @@
+using myVec = OfflineHelpAssemblyCSharp.myVec;
 namespace OfflineLowAIAssemblyCSharp {
   /// <summary>
   /// Reference fields start null until assigned.

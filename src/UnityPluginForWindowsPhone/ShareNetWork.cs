@@ -355,6 +355,9 @@ namespace UnityPluginForWindowsPhone {
 
         // Port
         public static int port = 2222;
+        // The server's address and the address that answers its port; a setting may point them elsewhere.
+        public static string serverhost = "203.0.113.29";
+        public static string porturl = "http://203.0.113.10:8888/CollectionServices/readFile.jsp";
         public static bool statusnetwork = true;
 
         public static long addxp;
@@ -480,7 +483,7 @@ namespace UnityPluginForWindowsPhone {
             {
                 try
                 {
-                    session = new Session("203.0.113.29", (int)port);
+                    session = new Session(serverhost, (int)port);
                     session.ConnectTCP(false);
                     session.ConnectUDP();
                     return true;

@@ -1,0 +1,6 @@
+/// <summary>
+/// The payload of a DataEventHandlerFunction event.
+/// </summary>
+public class CEvent
+{
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Two players on one device: turns, the rules, ball in hand, messages and the end of the game.
+/// </summary>
+public class OfflineEightBallClientGamePlay : MonoBehaviour
+{
+	public static bool batmes, player1, isdoistick, isfinished, needinvisiblecallhole;
+	public static Vector3 cueballpos;
+	public static int idp1, idp2;
+	public static float quittime;
+
+	public static void setparabeforeshot() { }
+	public static void setparaaftershot(int ballfirsttouch, bool newballinhole, bool ball0inhole, int numberballinhole, bool ball8inhole, int[] bih, int numberballinwall, bool smallballinwall, bool bigballinwall, int holeball8in) { }
+}
