@@ -268,7 +268,7 @@ namespace UnityEngine
 			if (named.TryGetValue(parts[parts.Length - 1], out go)) return go;
 			GameObject parent = null;
 			foreach (string part in parts)
-				parent = Object(part, parent, true);
+				parent = Object(part, parent, !StartsInactive(part));
 			return parent;
 		}
 
@@ -280,6 +280,8 @@ namespace UnityEngine
 			go = new GameObject(name);
 			go.activeSelf = active;
 			named[name] = go;
+			Vector3 p;
+			if (positions.TryGetValue(name, out p)) go.transform.localPosition = p;
 			if (parent != null)
 			{
 				RemoveRoot(go);

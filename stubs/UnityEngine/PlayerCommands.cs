@@ -151,8 +151,9 @@ namespace UnityEngine
 			catch (TargetInvocationException ex) { Report(instance, mi.Name, ex.InnerException); }
 		}
 
-		// The screen as text: each active object that shows something, with its label text, input
-		// value, sprite name and position, indented under its parent.
+		// The screen as text: each active object on the screen (but the invisible pivots that mark
+		// positions), with its label text, input value, sprite name, buttons and behaviours, and its
+		// position, indented under its parent.
 		public static string Show()
 		{
 			StringBuilder sb = new StringBuilder("scene " + scene + Environment.NewLine);
@@ -173,11 +174,15 @@ namespace UnityEngine
 				else if (c is TextMesh && !string.IsNullOrEmpty(((TextMesh)c).text)) what.Add("\"" + ((TextMesh)c).text + "\"");
 				else if (c is SpriteRenderer && ((SpriteRenderer)c).enabled && ((SpriteRenderer)c).sprite != null) what.Add("sprite " + ((SpriteRenderer)c).sprite.name);
 				else if (c is Renderer && ((Renderer)c).enabled) what.Add("shown");
+				else if (c is BoxCollider) what.Add(((BoxCollider)c).enabled ? "button" : "button (off)");
+				else if (c is MonoBehaviour && !(c is UIRect) && !(c is UIInput)) what.Add("[" + c.GetType().Name + "]");
 			}
-			if (what.Count > 0)
-				sb.Append(new string(' ', 2 * depth)).Append(go.name).Append(": ").Append(string.Join(" ", what))
+			Vector3 p = go.transform.position;
+			if (Math.Abs(p.x) > 16f || Math.Abs(p.y) > 12f) return;
+			if (!go.name.ToLowerInvariant().Contains("pivot"))
+				sb.Append(new string(' ', 2 * depth)).Append(go.name).Append(what.Count > 0 ? ": " : "").Append(string.Join(" ", what))
 					.Append(" at (").Append(go.transform.position.x.ToString("0.00")).Append(", ").Append(go.transform.position.y.ToString("0.00")).Append(")").Append(Environment.NewLine);
-			foreach (Transform t in go.transform.children.ToArray()) Show(t.gameObject, what.Count > 0 ? depth + 1 : depth, sb);
+			foreach (Transform t in go.transform.children.ToArray()) Show(t.gameObject, depth + 1, sb);
 		}
 	}
 }

@@ -3,8 +3,9 @@
 // is known by name and made on first use: a public field of a behaviour (made under the
 // behaviour's object), GameObject.Find (made at its path) and transform.Find (made as a child).
 // Entry forms: "path: Type, Type" puts behaviours on the object at that path; a leading "-" makes
-// the object start inactive; "*name" is a prefab (only its copies live in the scene); "name[n]"
-// gives a public array field n elements.
+// the object start inactive ("-Dialog*": every object whose name starts so); "*name: Type" is a
+// prefab (only its copies live in the scene); "name[n]" gives a public array field n elements;
+// "name=other" makes a field of that name refer to the object other; "name@x,y" places an object.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -15,12 +16,111 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, string[]> scenes = new Dictionary<string, string[]>
 		{
-			{ "Game", new string[] { } },
+			{ "Game", new string[] {
+				"UI Root: Control, processMessage, ListAudio",
+				"UI Root/FramePublic: PublicControl",
+				"-UI Root/FrameLogin: LoginControl",
+				"-UI Root/FrameMenu: MenuControl",
+				"-UI Root/FrameSimple: SelectSimpleTour",
+				"-UI Root/FrameTour: SelectTour",
+				"-UI Root/FrameLuckyBox: Luckybox",
+				"-UI Root/FrameReconnect: Reconnect",
+				"-UI Root/FrameGameOver: GameOver",
+				"-UI Root/FrameGameOverTatTay: GameOverTatTay",
+				"-UI Root/FrameMenu/sScrollText: ScrollTextOnGame",
+				"-UI Root/sDialogLevelup: LevelUp, hieu_ung_tang_level",
+				"-UI Root/ackcontrol: AckControl",
+				"*hieu_ung: destroy_Obj",
+				"FrameWorld=FrameTour", "ScrollWorld=ScrollTour", "FrameGameover=FrameGameOver", "FrameGameoverTatTay=FrameGameOverTatTay",
+				"PublicBottom=Bottom", "BottomPublic=Bottom", "PublicTotalMoney=TopTotalMoney", "TotalMoney=TopTotalMoney",
+				"-Bottom", "-TopTotalMoney", "-PublicBottom", "-PublicTotalMoney", "-ScrollMenu", "-ScrollSimple", "-ScrollTour", "-sAllProfile",
+				"-DialogLoginUser", "-DialogSignUp", "-DialogPlayOffline", "-DialogInvite", "-DialogInviteTatTay", "-DialogRecon30s", "-DialogBuySpin",
+				"-PanelLoading", "-PanelBaotri", "-PanelInvite", "-FrameLoading", "-FrameDialogInvite", "-FrameButtonInvite", "-sFrameDialogReconnect",
+				"-sDialogQuit", "-sDialogUpdate", "-sDialogRate", "-sFrameReq", "-sFrameDialogNotification", "-sSelectOffline", "-sDialog", "-sBack",
+				"-sFrameChat", "-MessYou", "-MessOther", "-sWin", "-sbonus", "-particle01", "-paticle02",
+				"-FrameDialogDisconnect", "-FrameDialogReconnect", "-FrameDialogSimpleTour", "-FrameDialogQuitGame", "-FrameLoadding",
+				"UI Root/FramePublic/sFrameMessage/stvMessage", "UI Root/FrameLogin/DialogLoginUser/sUserName", "UI Root/FrameLogin/DialogLoginUser/sPass",
+				"UI Root/FrameLogin/DialogSignUp/sRUserName", "UI Root/FrameLogin/DialogSignUp/sRPass", "UI Root/FrameLogin/DialogSignUp/sRRePass",
+				"UI Root/FrameLogin/PanelBaotri/tvminbaotri", "UI Root/FramePublic/sFrameMoiDau/tvnamemoidau", "UI Root/FramePublic/sFrameMoiDau/tvchipmoidau",
+				"UI Root/FramePublic/sFrameMoiDauTour/tvcointour", "UI Root/FramePublic/sFrameMoiDauTour/sicontour", "UI Root/FramePublic/sFrameMoiDauTatTay/cshowinvitetattay",
+				"sFrameMessage@0,20", "sPivotOffMessage@0,20", "sFrameMoiDau@0,20", "spivotoffmoidau@0,20", "sFrameMoiDauTatTay@0,20",
+				"sFrameMoiDauTour@0,20", "spivotoffmoidautaytay@0,20",
+				"NumPlayer[9]", "arrObjectAchi[5]", "arrtvNumAchi[5]",
+			} },
+			{ "Shop", new string[] {
+				"UI Root: ShopPublic, processMessage, ListAudio, MessagePublic, CheatGame",
+				"UI Root/FrameShop: ShopControl",
+				"-UI Root/FrameMuaGold: MuaGoldControl",
+				"-UI Root/FrameJewel: MuaKimCuong",
+				"-UI Root/PanelRecon: ShopRecon",
+				"UI Root/sFrameMessage/stvMessage", "sFrameMessage@0,20", "sPivotOffMessage@0,20",
+				"FrameKimCuong=FrameJewel", "PanelKimCuong=FrameJewel", "PanelMuaJewel=FrameJewel", "PanelGold=FrameMuaGold", "PanelMuaGold=FrameMuaGold", "PanelShop=FrameShop",
+				"-FrameBuyStick", "-FrameGiftCodeDialog", "-Frameloading",
+			} },
+			{ "Inbox", new string[] {
+				"UI Root: Inbox, processMessage, ListAudio, MessagePublic",
+				"UI Root/sFrameMessage/stvMessage", "sFrameMessage@0,20", "sPivotOffMessage@0,20",
+				"*itemthongtin", "*itemthuong", "*itemkhuyenmai", "*itemthanhtich", "-DetailThongTin",
+			} },
+			{ "Info", new string[] { "UI Root: InfoPlayer, ListAudio", "arrObjectAchi[5]", "arrtvNumAchi[5]" } },
+			{ "Rank", new string[] { "UI Root: RankControl, processMessage, ListAudio", "*itemrank", "*itemrankother", "-norank" } },
+			{ "Setting", new string[] {
+				"UI Root: SettingControl, processMessage, ListAudio, MessagePublic",
+				"UI Root/sFrameMessage/stvMessage", "sFrameMessage@0,20", "sPivotOffMessage@0,20", "-DialogRepass",
+			} },
+			{ "TroGiup", new string[] {
+				"UI Root: TroGiupControl, processMessage, ListAudio, MessagePublic",
+				"UI Root/webviewscene: UniWebView",
+				"UI Root/sFrameMessage/stvMessage", "sFrameMessage@0,20", "sPivotOffMessage@0,20", "-FrameListLyDo", "-tvdefaultcontent",
+			} },
+			{ "Tournament", new string[] {
+				"UI Root: PublicTour, processMessage, AckControl, TourPublic, AudioTour",
+				"-UI Root/FanelFindTour: FindTour",
+				"-UI Root/PanelViewTour: ViewTour",
+				"-UI Root/PanelGameOver: GameOverTour",
+				"UI Root/sFrameMessage/stvMessage", "sFrameMessage@0,20", "sPivotOffMessage@0,20",
+				"PanelFindTour=FanelFindTour", "PanelTour=PanelViewTour", "-PanelQuitGame", "-sFrameChat", "-MessYou", "-MessOther",
+			} },
+			{ "FindPlayer", new string[] { "UI Root: processMessage, AckControl" } },
+			// GamePlayHelpScene has no script in src: the scene is empty.
+			{ "GamePlayHelpScene", new string[] { } },
+			{ "GamePlayComputerScene", new string[] { "Total: OfflineControl, OfflineClientMoveBall" } },
+			{ "GamePlayLowAIComputerScene", new string[] { "Total: OfflineControl, OfflineLowAIClientMoveBall", "Total/BallMenuScript: OfflineLowAIBallMenuManager" } },
+			{ "GamePlayScene", new string[] {
+				"Total: playcontrol, processMessage, AckControl, DisConnectManager",
+				"-Total/moveballscript: ClientMoveBall",
+				"-Total/gameplayscript: EightBallClientGamePlay",
+			} },
+			{ "GamePlayBrimeZaComputerScene", new string[] {
+				"Total: OfflineBrimeZaControl, processMessage, AckControl, OfflineDisConnectManager, OfflineBrimeZaPhysicCore, OfflineBrimeZaStick, OfflineBrimeZaTotalTimer",
+				"Total/moveballscript: OfflineBrimeZaClientMoveBall",
+				"-Total/gameplayscript: OfflineBrimeZaEightBallClientGamePlay",
+				"-Total/loadingObject: OfflineBrimeZaRangoaiControl",
+			} },
 		};
 
 		static readonly HashSet<string> startInactive = new HashSet<string>();
 		static readonly HashSet<string> prefabs = new HashSet<string>();
 		static readonly Dictionary<string, int> arraySizes = new Dictionary<string, int>();
+		static readonly Dictionary<string, string> aliases = new Dictionary<string, string>();
+		static readonly Dictionary<string, Vector3> positions = new Dictionary<string, Vector3>();
+
+		static bool StartsInactive(string name)
+		{
+			foreach (string n in startInactive)
+				if (n == name || n.EndsWith("*") && name.StartsWith(n.Substring(0, n.Length - 1))) return true;
+			return false;
+		}
+
+		// A prefab lives outside the scene: only Instantiate's copies are in it.
+		static GameObject Prefab(string name)
+		{
+			GameObject go = new GameObject(name);
+			RemoveRoot(go);
+			go.prefab = true;
+			named[name] = go;
+			return go;
+		}
 
 		static void Load(string name)
 		{
@@ -30,23 +130,36 @@ namespace UnityEngine
 			startInactive.Clear();
 			prefabs.Clear();
 			arraySizes.Clear();
+			aliases.Clear();
+			positions.Clear();
 			scene = name;
 			building = true;
 			string[] entries;
 			scenes.TryGetValue(name, out entries);
+			List<string> objects = new List<string>();
 			foreach (string raw in entries ?? new string[0])
 			{
-				string entry = raw.Trim();
-				bool inactive = entry.StartsWith("-");
-				if (inactive) entry = entry.Substring(1);
-				if (entry.StartsWith("*")) { prefabs.Add(entry.Substring(1)); continue; }
-				int bracket = entry.IndexOf('[');
-				if (bracket > 0) { arraySizes[entry.Substring(0, bracket)] = int.Parse(entry.Substring(bracket + 1).TrimEnd(']')); continue; }
+				string entry = raw.Trim().TrimStart('-', '*');
+				int mark = entry.IndexOfAny(new[] { '[', '=', '@', ':', '/' });
+				char kind = mark > 0 ? entry[mark] : ' ';
+				if (kind == '[') arraySizes[entry.Substring(0, mark)] = int.Parse(entry.Substring(mark + 1).TrimEnd(']'));
+				else if (kind == '=') aliases[entry.Substring(0, mark)] = entry.Substring(mark + 1);
+				else if (kind == '@')
+				{
+					string[] xy = entry.Substring(mark + 1).Split(',');
+					positions[entry.Substring(0, mark)] = new Vector3(float.Parse(xy[0]), float.Parse(xy[1]), 0f);
+				}
+				else if (raw.Trim().StartsWith("*")) prefabs.Add(entry.Split(':')[0].Trim());
+				else if (raw.Trim().StartsWith("-") && kind == ' ') startInactive.Add(entry);
+				if (kind == ':' || kind == '/') objects.Add(raw.Trim());
+			}
+			foreach (string raw in objects)
+			{
+				string entry = raw.TrimStart('-', '*');
 				string[] parts = entry.Split(':');
 				string path = parts[0].Trim();
-				if (parts.Length == 1 && path.IndexOf('/') < 0) { if (inactive) startInactive.Add(path); continue; }
-				GameObject go = Find(path);
-				go.activeSelf = !inactive;
+				GameObject go = raw.StartsWith("*") ? Prefab(path) : Find(path);
+				if (raw.StartsWith("-")) go.activeSelf = false;
 				if (parts.Length > 1)
 					foreach (string type in parts[1].Split(','))
 						go.AddComponent(Type.GetType(type.Trim(), true));
@@ -83,10 +196,10 @@ namespace UnityEngine
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
 				GameObject go;
+				if (aliases.ContainsKey(name)) name = aliases[name];
 				if (!named.TryGetValue(name, out go))
 				{
-					go = Object(name, host, !startInactive.Contains(name));
-					if (prefabs.Contains(name)) { go.prefab = true; RemoveRoot(go); host.transform.children.Remove(go.transform); }
+					go = prefabs.Contains(name) ? Prefab(name) : Object(name, host, !StartsInactive(name));
 				}
 				if (t == typeof(GameObject)) return go;
 				foreach (Component c in go.components)
