@@ -11,6 +11,11 @@ namespace UnityPluginForWindowsPhone
     public class Session
     {
         private static ManualResetEvent _clientUdpDone = new ManualResetEvent(false);
+        // On .NET an *Async call may finish at once and then raises no Completed event; Done raises it.
+        class AsyncArgs : SocketAsyncEventArgs
+        {
+            public void Done(bool pending) { if (!pending) ThreadPool.QueueUserWorkItem(delegate { OnCompleted(this); }); }
+        }
         const int MAX_BUFFER_SIZE_UDP = 12000;
         const int MAX_BUFFER_SIZE = 12000;
         const int TIMEOUT_MILLISECONDS = 3000;
@@ -103,7 +108,7 @@ namespace UnityPluginForWindowsPhone
         {
 		  try{
 			            TCPSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-			            SocketAsyncEventArgs ConnectEvent = new SocketAsyncEventArgs();
+			            AsyncArgs ConnectEvent = new AsyncArgs();
 			            ConnectEvent.RemoteEndPoint = this.tcpremoteEndPoint;
 			            ConnectEvent.Completed += (s, e) =>
 			           {
@@ -130,7 +135,7 @@ namespace UnityPluginForWindowsPhone
 								ShareNetWork.disconnect = true;
 			                }
 			           };
-			           TCPSocket.ConnectAsync(ConnectEvent);
+			           ConnectEvent.Done(TCPSocket.ConnectAsync(ConnectEvent));
 				    }
 			        catch (System.Exception)
 			        {
@@ -151,7 +156,7 @@ namespace UnityPluginForWindowsPhone
                 {
                     if (this.TCPSocket != null)
                     {
-                        SocketAsyncEventArgs SocketEvent = new SocketAsyncEventArgs();
+                        AsyncArgs SocketEvent = new AsyncArgs();
                         SocketEvent.RemoteEndPoint = this.TCPSocket.RemoteEndPoint;
                         // Each receive gets a new 12000-byte buffer. One completion can hold part
                         // of a frame or several frames, so bytes are only appended here, not
@@ -189,7 +194,7 @@ namespace UnityPluginForWindowsPhone
                             ReceiveTCP();
 
                         };
-                        TCPSocket.ReceiveAsync(SocketEvent);
+                        SocketEvent.Done(TCPSocket.ReceiveAsync(SocketEvent));
                     }
                 }
             }
@@ -365,7 +370,7 @@ namespace UnityPluginForWindowsPhone
                 // Connecting a UDP socket only fixes the default remote endpoint. No packet is
                 // exchanged, so success does not show the server is reachable.
                 UDPSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-                SocketAsyncEventArgs ConnectEvent = new SocketAsyncEventArgs();
+                AsyncArgs ConnectEvent = new AsyncArgs();
                 ConnectEvent.RemoteEndPoint = udpremoteEndPoint;
                 ConnectEvent.Completed += (s, e) =>
                {
@@ -393,7 +398,7 @@ namespace UnityPluginForWindowsPhone
                    }
 
                };
-                UDPSocket.ConnectAsync(ConnectEvent);
+                ConnectEvent.Done(UDPSocket.ConnectAsync(ConnectEvent));
             }
             catch (System.Exception)
             {
@@ -409,7 +414,7 @@ namespace UnityPluginForWindowsPhone
 		private void ReceiveUDP(int port) {
             try
             {
-                SocketAsyncEventArgs SocketEvent = new SocketAsyncEventArgs();
+                AsyncArgs SocketEvent = new AsyncArgs();
                 SocketEvent.RemoteEndPoint = new IPEndPoint(IPAddress.Any, port);
                 SocketEvent.SetBuffer(new byte[MAX_BUFFER_SIZE_UDP], 0, MAX_BUFFER_SIZE_UDP);
 
@@ -421,7 +426,7 @@ namespace UnityPluginForWindowsPhone
                         // initmessageUDP has to copy the data first.
                         initmessageUDP(e.Buffer, e.BytesTransferred);
                         if (UDPSocket != null)
-                            UDPSocket.ReceiveAsync(SocketEvent);
+                            SocketEvent.Done(UDPSocket.ReceiveAsync(SocketEvent));
 
                     }
                     else if (e.SocketError == SocketError.TryAgain)
@@ -445,7 +450,7 @@ namespace UnityPluginForWindowsPhone
 
                 };
                 if (UDPSocket != null)
-                    UDPSocket.ReceiveAsync(SocketEvent);
+                    SocketEvent.Done(UDPSocket.ReceiveAsync(SocketEvent));
             }
             catch (Exception)
             {

@@ -174,7 +174,7 @@ namespace UnityEngine
 		// field's name, components on them, placeholder sprites and sounds.
 		static void Inject(MonoBehaviour m)
 		{
-			if (m.gameObject.prefab) return;
+			if (m.gameObject.prefab || m is UIRect) return;
 			foreach (FieldInfo f in m.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
 				Type t = f.FieldType;

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -9,6 +8,8 @@ public class PlayerTests
 	[Fact]
 	public void GameOpensOnTheLoginFrameAndRefusesAnEmptyName()
 	{
+		if (Start.server != null) Start.server.Stop();
+		Start.server = null;
 		Start.Player();
 		Assert.Contains("FrameLogin: [LoginControl]", UnityPlayer.Show());
 		UnityPlayer.Do("click LoginControl.CallDialogLoginUser");

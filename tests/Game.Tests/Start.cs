@@ -1,19 +1,53 @@
+extern alias server;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using UnityPluginForWindowsPhone;
+using GameServer = server::Server.GameServer;
 
-// Starts the player as a new user would: a fresh profile folder and the server setting.
+// Starts the game as a new user would: the server stand-in on free ports, and the player with a
+// fresh profile folder pointed at it.
 static class Start
 {
-	public static string Player(string portUrl = "http://127.0.0.1:9/CollectionServices/readFile.jsp", int port = 9)
+	public static GameServer server;
+
+	static int FreePort()
 	{
-		string data = Path.Combine(Path.GetTempPath(), "eightball-test-" + System.Guid.NewGuid().ToString("N"));
-		ShareNetWork.iGameOver = 0;
-		ShareNetWork.port = port;
+		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return port;
+	}
+
+	public static GameServer Server()
+	{
+		if (server != null) server.Stop();
+		server = new GameServer(FreePort(), FreePort());
+		server.Start();
+		return server;
+	}
+
+	// The player on a new profile (or the given one), against the server if one runs.
+	public static string Player(string data = null)
+	{
+		data = data ?? Path.Combine(Path.GetTempPath(), "eightball-test-" + System.Guid.NewGuid().ToString("N"));
+		if (ShareNetWork.session != null) ShareNetWork.session.setnullTCP();
 		ShareNetWork.session = null;
 		ShareNetWork.player = null;
-		UnityPlayer.Boot(data, "127.0.0.1", portUrl);
+		ShareNetWork.iGameOver = 0;
+		ShareNetWork.port = 9;
+		ShareNetWork.isBackLogin = false;
+		UnityPlayer.Boot(data, "127.0.0.1", server == null ? "http://127.0.0.1:9/" : "http://127.0.0.1:" + server.httpPort + "/CollectionServices/readFile.jsp");
 		UnityPlayer.Do("wait 1");
 		return data;
+	}
+
+	// Waits until the screen shows the text, or the seconds run out; returns the screen.
+	public static string Until(string text, float seconds = 10)
+	{
+		for (float t = 0; t < seconds && !UnityPlayer.Show().Contains(text); t += 0.1f) UnityPlayer.Do("wait 0.1");
+		return UnityPlayer.Show();
 	}
 }
