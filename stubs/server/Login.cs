@@ -1,6 +1,6 @@
 // Logging in and out: login (1) by name and password, as a guest or through Facebook, register (3),
 // the offline games' charge (79), log out (99), the password change (Command.doimatkhau, 88), and the
-// operator's pushes of a forced update (119) and maintenance (125).
+// operator's forced update (119, the answer to every login while it stands) and maintenance (125).
 using System;
 using UnityPluginForWindowsPhone;
 
@@ -16,7 +16,13 @@ namespace Server
 			On(99, Logout);
 			On(88, ChangePassword);
 			leaves.Add(c => { if (c.account != null && c.account.conn == c) c.account.conn = null; });
-			Console("update", w => { foreach (Conn c in conns.ToArray()) c.Send(Text(119, w.Length > 1 ? w[1] : "")); });
+			// update URL: this version must be updated; every login is answered with 119 and the link
+			// ("update off" lifts it).
+			Console("update", w =>
+			{
+				updateUrl = w.Length > 1 && w[1] != "off" ? w[1] : null;
+				if (updateUrl != null) foreach (Conn c in conns.ToArray()) if (c.account == null) c.Send(Text(119, updateUrl));
+			});
 			Console("maintenance", w =>
 			{
 				Message m = new Message(125);
@@ -26,6 +32,8 @@ namespace Server
 				foreach (Conn c in conns.ToArray()) c.Send(m);
 			});
 		}
+
+		string updateUrl;
 
 		public static Message Text(byte cmd, string text)
 		{
@@ -38,6 +46,11 @@ namespace Server
 		// device id, [name, password | Facebook id, name], then the saved table's ints.
 		void Login(Conn c, Message m)
 		{
+			if (updateUrl != null)
+			{
+				c.Send(Text(119, updateUrl));
+				return;
+			}
 			byte type = myIO.readByte(m);
 			myIO.readString(m);
 			myIO.readString(m);

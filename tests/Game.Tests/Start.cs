@@ -39,9 +39,30 @@ static class Start
 		ShareNetWork.iGameOver = 0;
 		ShareNetWork.port = 9;
 		ShareNetWork.isBackLogin = false;
+		ShareNetWork.baotri = 0;
 		UnityPlayer.Boot(data, "127.0.0.1", server == null ? "http://127.0.0.1:9/" : "http://127.0.0.1:" + server.httpPort + "/CollectionServices/readFile.jsp");
 		UnityPlayer.Do("wait 1");
 		return data;
+	}
+
+	// Logs in by name and password from the login frame.
+	public static string Login(string name, string pass, string expect = "FrameMenu: [MenuControl]")
+	{
+		UnityPlayer.Do("click LoginControl.CallDialogLoginUser");
+		UnityPlayer.Do("type sUserName " + name);
+		UnityPlayer.Do("type sPass " + pass);
+		UnityPlayer.Do("click LoginControl.CallLogin");
+		return Until(expect);
+	}
+
+	// A returning player (the tutorial seen) with an account on the server, logged in at the menu.
+	public static server::Server.Account Menu(string name)
+	{
+		server::Server.Account a = server.NewAccount(name, name, "pw", 1);
+		Player();
+		PlayerPrefs.SetInt("chaygamelandau", 1);
+		Login(name, "pw");
+		return a;
 	}
 
 	// Waits until the screen shows the text, or the seconds run out; returns the screen.
