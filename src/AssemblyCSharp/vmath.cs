@@ -252,7 +252,7 @@ namespace AssemblyCSharp
 
             if (i < 0)
             {
-                return fast_cossin_table[-(-i & MASK_MAX_CIRCLE_ANGLE) + MAX_CIRCLE_ANGLE];
+                return fast_cossin_table[(-(-i & MASK_MAX_CIRCLE_ANGLE) + MAX_CIRCLE_ANGLE) & MASK_MAX_CIRCLE_ANGLE];
             }
             else
             {
