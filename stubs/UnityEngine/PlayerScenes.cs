@@ -5,7 +5,9 @@
 // Entry forms: "path: Type, Type" puts behaviours on the object at that path; a leading "-" makes
 // the object start inactive ("-Dialog*": every object whose name starts so); "*name: Type" is a
 // prefab (only its copies live in the scene); "name[n]" gives a public array field n elements;
-// "name=other" makes a field of that name refer to the object other; "name@x,y" places an object.
+// "name=other" makes a field of that name refer to the object other; "name@x,y" places an object;
+// "Type.*" gives that behaviour's fields their own objects, known as "host/field" (two frames whose
+// scripts name their widgets alike), but for names the table or an alias already gives.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -52,10 +54,11 @@ namespace UnityEngine
 				"UI Root/FrameShop: ShopControl",
 				"-UI Root/FrameMuaGold: MuaGoldControl",
 				"-UI Root/FrameJewel: MuaKimCuong",
+				"-UI Root/FrameBuyStick: ShopStickControl",
 				"-UI Root/PanelRecon: ShopRecon",
 				"UI Root/sFrameMessage/stvMessage", "sFrameMessage@0,20", "sPivotOffMessage@0,20",
 				"FrameKimCuong=FrameJewel", "PanelKimCuong=FrameJewel", "PanelMuaJewel=FrameJewel", "PanelGold=FrameMuaGold", "PanelMuaGold=FrameMuaGold", "PanelShop=FrameShop",
-				"-FrameBuyStick", "-FrameGiftCodeDialog", "-Frameloading",
+				"MuaGoldControl.*", "MuaKimCuong.*", "*itemstick", "-FrameGiftCodeDialog", "-Frameloading", "-sSaleimage",
 			} },
 			{ "Inbox", new string[] {
 				"UI Root: Inbox, processMessage, ListAudio, MessagePublic",
@@ -85,7 +88,8 @@ namespace UnityEngine
 			// GamePlayHelpScene has no script in src: the scene is empty.
 			{ "GamePlayHelpScene", new string[] { } },
 			{ "GamePlayComputerScene", new string[] { "Total: OfflineControl, OfflineClientMoveBall" } },
-			{ "GamePlayLowAIComputerScene", new string[] { "Total: OfflineControl, OfflineLowAIClientMoveBall", "Total/BallMenuScript: OfflineLowAIBallMenuManager" } },
+			{ "GamePlayLowAIComputerScene", new string[] { "Total: OfflineControl, OfflineLowAIClientMoveBall", "Total/BallMenuScript: OfflineLowAIBallMenuManager",
+				"-FrameStick", "Total/FrameStick/StickGrid", "*itemstick1", "*itemstick2" } },
 			{ "GamePlayScene", new string[] {
 				"Total: playcontrol, processMessage, AckControl, DisConnectManager",
 				"-Total/moveballscript: ClientMoveBall",
@@ -104,9 +108,11 @@ namespace UnityEngine
 		static readonly Dictionary<string, int> arraySizes = new Dictionary<string, int>();
 		static readonly Dictionary<string, string> aliases = new Dictionary<string, string>();
 		static readonly Dictionary<string, Vector3> positions = new Dictionary<string, Vector3>();
+		static readonly HashSet<string> scoped = new HashSet<string>();
 
 		static bool StartsInactive(string name)
 		{
+			name = name.Substring(name.LastIndexOf('/') + 1);
 			foreach (string n in startInactive)
 				if (n == name || n.EndsWith("*") && name.StartsWith(n.Substring(0, n.Length - 1))) return true;
 			return false;
@@ -132,6 +138,7 @@ namespace UnityEngine
 			arraySizes.Clear();
 			aliases.Clear();
 			positions.Clear();
+			scoped.Clear();
 			scene = name;
 			building = true;
 			string[] entries;
@@ -149,6 +156,7 @@ namespace UnityEngine
 					string[] xy = entry.Substring(mark + 1).Split(',');
 					positions[entry.Substring(0, mark)] = new Vector3(float.Parse(xy[0]), float.Parse(xy[1]), 0f);
 				}
+				else if (entry.EndsWith(".*")) scoped.Add(entry.Substring(0, entry.Length - 2));
 				else if (raw.Trim().StartsWith("*")) prefabs.Add(entry.Split(':')[0].Trim());
 				else if (raw.Trim().StartsWith("-") && kind == ' ') startInactive.Add(entry);
 				if (kind == ':' || kind == '/') objects.Add(raw.Trim());
@@ -187,6 +195,8 @@ namespace UnityEngine
 					for (int i = 0; i < n; i++) a.SetValue(Reference(t.GetElementType(), f.Name + i, m.gameObject), i);
 					f.SetValue(m, a);
 				}
+				else if (scoped.Contains(m.GetType().Name) && !aliases.ContainsKey(f.Name) && !named.ContainsKey(f.Name))
+					f.SetValue(m, Reference(t, m.gameObject.name + "/" + f.Name, m.gameObject));
 				else f.SetValue(m, Reference(t, f.Name, m.gameObject));
 			}
 		}

@@ -309,7 +309,9 @@ namespace Server
 			closed = true;
 			try
 			{
-				if (cut) client.Client.LingerState = new LingerOption(true, 0);
+				// Close(0) resets it even while the receive loop is blocked reading (a linger of 0
+				// alone then ends in a FIN).
+				if (cut) client.Client.Close(0);
 				client.Close();
 			}
 			catch (Exception) { }
