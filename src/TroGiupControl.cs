@@ -47,6 +47,7 @@ public class TroGiupControl : MonoBehaviour{
 	/// </summary>
 	void Start () {
 		uniweb=webviewscene.GetComponent<UniWebView>();
+		uniweb.OnLoadComplete+=OnLoadComplete;
 		sRight.transform.position=cCamera.GetComponent<Camera>().WorldToScreenPoint(sRight.transform.position);
 		sTop.transform.position=cCamera.GetComponent<Camera>().WorldToScreenPoint(sTop.transform.position);
 	
@@ -107,6 +108,17 @@ public class TroGiupControl : MonoBehaviour{
 				uniweb.Load();
 			}
 		}else{
+			loaddingluatchoi.SetActive(false);
+			tvdefaultcontent.SetActive(true);
+		}
+	}
+	
+	/// <summary>
+	/// The rules page has loaded, or failed to: then the built-in text shows, as offline.
+	/// </summary>
+	void OnLoadComplete(UniWebView webView, bool success, string errorMessage){
+		ShareNetWork.isloadcompleteluatchoi=success;
+		if(!success){
 			loaddingluatchoi.SetActive(false);
 			tvdefaultcontent.SetActive(true);
 		}
@@ -216,11 +228,10 @@ public class TroGiupControl : MonoBehaviour{
 			isfirstsend=false;
 		}else if(ShareNetWork.IsConnected()){
 			
-			string url="http://feedback.example:8086/CollectionServices/CoThuPro?type=GY&deviceId="+SystemInfo.deviceUniqueIdentifier
+			string url=ShareNetWork.feedbackurl+"?type=GY&deviceId="+SystemInfo.deviceUniqueIdentifier
 				+"&title="+WWW.EscapeURL(tvlydoname.GetComponent<UILabel>().text.ToString())
 				+"&content="+WWW.EscapeURL(tvnoidung.GetComponent<UIInput>().value.ToString());
 
-			WWW www = new WWW(url);
 
 			
 			// This request blocks the main thread until the server answers.

@@ -355,9 +355,11 @@ namespace UnityPluginForWindowsPhone {
 
         // Port
         public static int port = 2222;
-        // The server's address and the address that answers its port; a setting may point them elsewhere.
+        // The server's address, the address that answers its port and the feedback page; a setting may
+        // point them elsewhere.
         public static string serverhost = "203.0.113.29";
         public static string porturl = "http://203.0.113.10:8888/CollectionServices/readFile.jsp";
+        public static string feedbackurl = "http://feedback.example:8086/CollectionServices/CoThuPro";
         public static bool statusnetwork = true;
 
         public static long addxp;

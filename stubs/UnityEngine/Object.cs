@@ -33,6 +33,9 @@ namespace UnityEngine
 			if (go != null) UnityPlayer.Destroy(go);
 		}
 
+		// The first active behaviour of that type in the scene.
+		public static Object FindObjectOfType(Type type) { return UnityPlayer.Live().Find(type.IsInstanceOfType); }
+
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)(Object)UnityPlayer.Clone((GameObject)(Object)original);
@@ -150,7 +153,16 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Vector3 localScale = new Vector3(1f, 1f, 1f);
-		public Vector3 localEulerAngles;
+		Vector3 euler;
+
+		// Like Unity, the angles read back between 0 and 360.
+		public Vector3 localEulerAngles
+		{
+			get { return euler; }
+			set { euler = new Vector3(Angle(value.x), Angle(value.y), Angle(value.z)); }
+		}
+
+		static float Angle(float a) { return (a % 360f + 360f) % 360f; }
 
 		public Vector3 position
 		{

@@ -45,16 +45,18 @@ namespace UnityEngine
 		// pending scene load.
 		public static void Frame()
 		{
-			float now = (float)clock.Elapsed.TotalSeconds;
-			deltaTime = now - time;
+			float now = (float)clock.Elapsed.TotalSeconds, frameDelta = now - time;
 			time = now;
 			frame++;
+			// In the fixed steps Time.deltaTime is the fixed step, as in Unity.
+			deltaTime = fixedDeltaTime;
 			while (fixedTime + fixedDeltaTime <= time)
 			{
 				fixedTime += fixedDeltaTime;
 				RunStarts();
 				foreach (MonoBehaviour m in Live()) Call(m, "FixedUpdate");
 			}
+			deltaTime = frameDelta;
 			RunStarts();
 			foreach (MonoBehaviour m in Live()) Call(m, "Update");
 			foreach (Invocation i in invokes.ToArray())
@@ -80,7 +82,7 @@ namespace UnityEngine
 			}
 		}
 
-		static List<MonoBehaviour> Live()
+		internal static List<MonoBehaviour> Live()
 		{
 			List<MonoBehaviour> live = new List<MonoBehaviour>();
 			foreach (MonoBehaviour m in behaviours)

@@ -72,7 +72,12 @@ namespace UnityEngine
 			PlayerPrefs.Reload();
 			quit = false;
 			if (!string.IsNullOrEmpty(server)) ShareNetWork.serverhost = server;
-			if (!string.IsNullOrEmpty(portUrl)) ShareNetWork.porturl = portUrl;
+			if (!string.IsNullOrEmpty(portUrl))
+			{
+				ShareNetWork.porturl = portUrl;
+				// The feedback page is the CoThuPro page beside the port page.
+				ShareNetWork.feedbackurl = new Uri(new Uri(portUrl), "CoThuPro").ToString();
+			}
 			Load("Game");
 		}
 

@@ -5,7 +5,8 @@
 // Entry forms: "path: Type, Type" puts behaviours on the object at that path; a leading "-" makes
 // the object start inactive ("-Dialog*": every object whose name starts so); "*name: Type" is a
 // prefab (only its copies live in the scene); "name[n]" gives a public array field n elements;
-// "name=other" makes a field of that name refer to the object other; "name@x,y" places an object.
+// "name=other" makes a field of that name refer to the object other ("Class.name=other": that class's
+// field only); "name@x,y" places an object.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -46,6 +47,10 @@ namespace UnityEngine
 				"sFrameMessage@0,20", "sPivotOffMessage@0,20", "sFrameMoiDau@0,20", "spivotoffmoidau@0,20", "sFrameMoiDauTatTay@0,20",
 				"sFrameMoiDauTour@0,20", "spivotoffmoidautaytay@0,20",
 				"NumPlayer[9]", "arrObjectAchi[5]", "arrtvNumAchi[5]",
+				"SelectTour.NumPlayer=NumTour", "SelectSimpleTour.ScrollTour=ScrollSimple", "SelectSimpleTour.PanelTour=FrameSimple", "PanelTour=FrameTour",
+				"ScrollTourView=ScrollTour", "PanelMenu=FrameMenu", "ScrollMenuView=ScrollMenu",
+				"UI Root/FrameMenu/sFrameDialogNotification/tvcontentnotification", "UI Root/FrameMenu/sScrollText/sFrame/tvscrolltext", "-sFrame",
+				"pivotxon@8,11", "pivotxoff@-8,11",
 			} },
 			{ "Shop", new string[] {
 				"UI Root: ShopPublic, processMessage, ListAudio, MessagePublic, CheatGame",
@@ -60,10 +65,16 @@ namespace UnityEngine
 			{ "Inbox", new string[] {
 				"UI Root: Inbox, processMessage, ListAudio, MessagePublic",
 				"UI Root/sFrameMessage/stvMessage", "sFrameMessage@0,20", "sPivotOffMessage@0,20",
-				"*itemthongtin", "*itemthuong", "*itemkhuyenmai", "*itemthanhtich", "-DetailThongTin",
+				"*itemthongtin: ItemInbox", "*itemthuong: ItemInbox", "*itemkhuyenmai: ItemInbox", "*itemthanhtich", "-DetailThongTin", "-lbnothuong", "-lbnokhuyenmai",
+				"UI Root/Thongtin/ScrollviewThongtin/GridThongtin", "UI Root/Thongtin/DetailThongTin/tvtitle", "UI Root/Thongtin/DetailThongTin/tvcontent",
+				"UI Root/Thuong/GridThuong", "UI Root/Thuong/lbnothuong", "UI Root/KhuyenMai/GridKhuyenMai", "UI Root/KhuyenMai/lbnokhuyenmai",
+				"UI Root/ThanhTich/GridThanhTich",
 			} },
 			{ "Info", new string[] { "UI Root: InfoPlayer, ListAudio", "arrObjectAchi[5]", "arrtvNumAchi[5]" } },
-			{ "Rank", new string[] { "UI Root: RankControl, processMessage, ListAudio", "*itemrank", "*itemrankother", "-norank" } },
+			{ "Rank", new string[] {
+				"UI Root: RankControl, processMessage, ListAudio", "*itemrank", "*itemrankother", "-norank", "-FrameLoading", "-myranktop", "-myrankother",
+				"UI Root/myranktop/stopmyrank", "UI Root/myrankother/tvtopmyrank",
+			} },
 			{ "Setting", new string[] {
 				"UI Root: SettingControl, processMessage, ListAudio, MessagePublic",
 				"UI Root/sFrameMessage/stvMessage", "sFrameMessage@0,20", "sPivotOffMessage@0,20", "-DialogRepass",
@@ -72,6 +83,8 @@ namespace UnityEngine
 				"UI Root: TroGiupControl, processMessage, ListAudio, MessagePublic",
 				"UI Root/webviewscene: UniWebView",
 				"UI Root/sFrameMessage/stvMessage", "sFrameMessage@0,20", "sPivotOffMessage@0,20", "-FrameListLyDo", "-tvdefaultcontent",
+				"UI Root/obLuatchoi/loaddingluatchoi", "UI Root/obLuatchoi/tvdefaultcontent", "UI Root/obGoiy/buttonlydo", "UI Root/obGoiy/tvlydoname",
+				"UI Root/obGoiy/tvnoidung", "UI Root/obGoiy/FrameListLyDo",
 			} },
 			{ "Tournament", new string[] {
 				"UI Root: PublicTour, processMessage, AckControl, TourPublic, AudioTour",
@@ -179,15 +192,17 @@ namespace UnityEngine
 			{
 				Type t = f.FieldType;
 				if (f.GetValue(m) != null || !typeof(Object).IsAssignableFrom(t.IsArray ? t.GetElementType() : t)) continue;
+				string name;
+				if (!aliases.TryGetValue(m.GetType().Name + "." + f.Name, out name)) name = f.Name;
 				if (t.IsArray)
 				{
 					int n;
 					if (!arraySizes.TryGetValue(f.Name, out n)) n = 10;
 					Array a = Array.CreateInstance(t.GetElementType(), n);
-					for (int i = 0; i < n; i++) a.SetValue(Reference(t.GetElementType(), f.Name + i, m.gameObject), i);
+					for (int i = 0; i < n; i++) a.SetValue(Reference(t.GetElementType(), name + i, m.gameObject), i);
 					f.SetValue(m, a);
 				}
-				else f.SetValue(m, Reference(t, f.Name, m.gameObject));
+				else f.SetValue(m, Reference(t, name, m.gameObject));
 			}
 		}
 
