@@ -51,7 +51,6 @@ namespace Server
 				codes[p[0]] = new Pack { style = (byte)(p[1] == "jewel" ? 1 : 0), amount = long.Parse(p[2]) };
 				Log("the code " + p[0] + " gives " + p[2] + " " + p[1]);
 			});
-			Console("xp", w => accounts[w[1]].xp = long.Parse(w[2]));
 			Console("down", w =>
 			{
 				Log("the network is down for " + w[1] + " s");
