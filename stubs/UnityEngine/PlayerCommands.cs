@@ -152,7 +152,7 @@ namespace UnityEngine
 		}
 
 		// The screen as text: each active object on the screen (but the invisible pivots that mark
-		// positions), with its label text, input value, sprite name, buttons and behaviours, and its
+		// positions), with its label text, input value, sprite name, bar fill, buttons and behaviours, and its
 		// position, indented under its parent.
 		public static string Show()
 		{
@@ -175,6 +175,7 @@ namespace UnityEngine
 				else if (c is SpriteRenderer && ((SpriteRenderer)c).enabled && ((SpriteRenderer)c).sprite != null) what.Add("sprite " + ((SpriteRenderer)c).sprite.name);
 				else if (c is Renderer && ((Renderer)c).enabled) what.Add("shown");
 				else if (c is BoxCollider) what.Add(((BoxCollider)c).enabled ? "button" : "button (off)");
+				else if (c is UIProgressBar) what.Add("bar " + ((UIProgressBar)c).value.ToString("0.00"));
 				else if (c is MonoBehaviour && !(c is UIRect) && !(c is UIInput)) what.Add("[" + c.GetType().Name + "]");
 			}
 			Vector3 p = go.transform.position;

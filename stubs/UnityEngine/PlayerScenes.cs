@@ -84,7 +84,12 @@ namespace UnityEngine
 			{ "FindPlayer", new string[] { "UI Root: processMessage, AckControl" } },
 			// GamePlayHelpScene has no script in src: the scene is empty.
 			{ "GamePlayHelpScene", new string[] { } },
-			{ "GamePlayComputerScene", new string[] { "Total: OfflineControl, OfflineClientMoveBall" } },
+			{ "GamePlayComputerScene", new string[] {
+				"Total: OfflineControl, processMessage, OfflineClientMoveBall, OfflineEightBallClientGamePlay, OfflineStick, OfflineClientClickManager, OfflineEightBallTimeLine",
+				"Total/HitPoint: OfflineHitPoint", "Total/sFrameMessage/stvMessage", "Total/FrameStick/StickGrid", "Total/PelroDexObjectsForPlay/cuestick",
+				"-sDialog", "-FrameStick", "*itemstick1", "*itemstick2",
+				"sFrameMessage@0,20", "sPivotOffMessage@0,20", "sFrameMenu@0,20", "pivotmenuoff@0,20", "HitPoint@-10,-8",
+			} },
 			{ "GamePlayLowAIComputerScene", new string[] { "Total: OfflineControl, OfflineLowAIClientMoveBall", "Total/BallMenuScript: OfflineLowAIBallMenuManager" } },
 			{ "GamePlayScene", new string[] {
 				"Total: playcontrol, processMessage, AckControl, DisConnectManager",
