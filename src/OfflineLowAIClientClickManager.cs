@@ -1,12 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// Aiming: moving the mouse around the cue ball turns the cue (alpha).
+/// Aiming at the table against the computer: the two-player table's aiming, with the same statics.
 /// </summary>
-public class OfflineLowAIClientClickManager : MonoBehaviour
+public class OfflineLowAIClientClickManager : OfflineClientClickManager
 {
-	public static float CUR_MAGNITUDE, alpha;
-	public static Vector3 corcueball3d;
-	public static GameObject cuestick;
-	public static bool firstendshot;
 }

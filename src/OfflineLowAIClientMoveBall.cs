@@ -556,14 +556,14 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour, buystickgameplayListene
 	}
 	
 	/// <summary>
-	/// Finds the first and last indexes of sticks the player owns and whose level is reached.
-	/// minstick == 0 counts as unset, so index 0 can be overwritten by a later match. A malformed
-	/// shopstick entry drops that stick through the caught exception.
+	/// Finds the first and last indexes of sticks the player owns and whose level is reached. A
+	/// malformed shopstick entry drops that stick through the caught exception.
 	/// </summary>
 	private void  getminmaxstick (){
 		if(ShareNetWork.arrStick==null){
 			return;
 		}
+		bool minset=false;
 		for(int i=0; i<ShareNetWork.arrStick.Count; i++){ 
 			if(ShareNetWork.player.getLevel()>=ShareNetWork.arrStick[i].level){
 				try{
@@ -571,7 +571,8 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour, buystickgameplayListene
 					// with the stick id; state 1 takes the other branch below.
 					for(int j=0; j<ShareNetWork.player.shopstick.Split(':').Length;j++){
 						if(Convert.ToInt16(ShareNetWork.player.shopstick.Split(':')[j].Split('&')[0])==ShareNetWork.arrStick[i].id){
-							if(minstick==0){
+							if(!minset){
+								minset=true;
 								minstick=i;
 							}
 							maxstick=i;
@@ -587,7 +588,7 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour, buystickgameplayListene
 	/// the second in slot 1; numstickshop ends as the last index shown.
 	/// </summary>
 	private void  callNext (){
-		OfflineEightBallClientGamePlay.batmes=false;
+		OfflineLowAIEightBallClientGamePlay.batmes=false;
 			for(int i=0; i<arrItemStick.Count;i++){
 				Destroy(arrItemStick[i] as GameObject);
 			}
@@ -681,7 +682,7 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour, buystickgameplayListene
 	/// at the lower position.
 	/// </summary>
 	private void  callPrev (){
-		OfflineEightBallClientGamePlay.batmes=false;
+		OfflineLowAIEightBallClientGamePlay.batmes=false;
 			for(int i=0; i<arrItemStick.Count;i++){
 				Destroy(arrItemStick[i] as GameObject);
 			}

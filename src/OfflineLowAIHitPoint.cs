@@ -1,9 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// The spin point on the cue ball.
+/// The spin point at the table against the computer: the two-player table's, with the same statics.
 /// </summary>
-public class OfflineLowAIHitPoint : MonoBehaviour
+public class OfflineLowAIHitPoint : OfflineHitPoint
 {
-	public static bool needreset;
 }

@@ -90,7 +90,13 @@ namespace UnityEngine
 				"-sDialog", "-FrameStick", "*itemstick1", "*itemstick2",
 				"sFrameMessage@0,20", "sPivotOffMessage@0,20", "sFrameMenu@0,20", "pivotmenuoff@0,20", "HitPoint@-10,-8",
 			} },
-			{ "GamePlayLowAIComputerScene", new string[] { "Total: OfflineControl, OfflineLowAIClientMoveBall", "Total/BallMenuScript: OfflineLowAIBallMenuManager" } },
+			{ "GamePlayLowAIComputerScene", new string[] {
+				"Total: OfflineControl, processMessage, OfflineLowAIClientMoveBall, OfflineLowAIEightBallClientGamePlay, OfflineLowAIStick, OfflineLowAIClientClickManager",
+				"Total/BallMenuScript: OfflineLowAIBallMenuManager",
+				"Total/HitPoint: OfflineLowAIHitPoint", "Total/sFrameMessage/stvMessage", "Total/FrameStick/StickGrid", "Total/PelroDexObjectsForPlay/cuestick",
+				"-sDialog", "-FrameStick", "-BallMenuShadow*", "*itemstick1", "*itemstick2",
+				"sFrameMessage@0,20", "sPivotOffMessage@0,20", "sFrameMenu@0,20", "pivotmenuoff@0,20", "HitPoint@-10,-8",
+			} },
 			{ "GamePlayScene", new string[] {
 				"Total: playcontrol, processMessage, AckControl, DisConnectManager",
 				"-Total/moveballscript: ClientMoveBall",
