@@ -148,7 +148,7 @@ public class ShopTests
 		UnityPlayer.Do("click LoginControl.CallComPlay");
 		Start.Until("scene GamePlayLowAIComputerScene");
 		UnityPlayer.Do("click OfflineLowAIClientMoveBall.CallSelectStick");
-		Assert.Contains("stvMessage: \"You must login to play\"", UnityPlayer.Show());
+		Assert.Contains("stvMessage: \"You must login to play\"", Start.Until("You must login"));
 	}
 
 	[Fact]
