@@ -146,7 +146,8 @@ public class ShopTests
 		Start.Player();
 		UnityPlayer.Do("click LoginControl.CallPlayOffline");
 		UnityPlayer.Do("click LoginControl.CallComPlay");
-		Start.Until("scene GamePlayLowAIComputerScene");
+		Start.Until("Player is breaking");
+		UnityPlayer.Do("wait 4");
 		UnityPlayer.Do("click OfflineLowAIClientMoveBall.CallSelectStick");
 		Assert.Contains("stvMessage: \"You must login to play\"", Start.Until("You must login"));
 	}
