@@ -1626,11 +1626,11 @@ public class EightBallClientGamePlay : MonoBehaviour, actioncodeListener, endgam
 	
 	/// <summary>
 	/// Rounds to 10 decimal places by going through the number's string form, so both clients and
-	/// the server hold the same positions. Example: 1.23456789016 becomes 1.2345678902. A value
-	/// whose string form uses an exponent or a comma separator will not split as expected here.
+	/// the server hold the same positions. Example: 1.23456789016 becomes 1.2345678902. The string
+	/// form is fixed-point with 15 decimals, so it always has a point and never an exponent.
 	/// </summary>
 	private static double autoround(double d){
-		string stringd = ""+d;
+		string stringd = d.ToString("F15", System.Globalization.CultureInfo.InvariantCulture);
 		string[] split1 = stringd.Split('.');
 		string split_include;
 		string split_real;
@@ -1649,8 +1649,6 @@ public class EightBallClientGamePlay : MonoBehaviour, actioncodeListener, endgam
 				double ffff = taosodoubleamnhanh2(split_include,split_real_real,false);
 				return ffff;
 			}
-			// A value with no decimal point still comes back positive here, because the sign was
-			// split off above.
 			return int.Parse(split_include);
 		}
 		split_include = split1[0];

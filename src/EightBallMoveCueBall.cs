@@ -86,10 +86,10 @@ public class EightBallMoveCueBall : MonoBehaviour, UnityPluginForWindowsPhone.mo
 	/// </summary>
 	void OnEnable () {
 		resetstaticvar ();
-		cueball = GameObject.Find ("/Total/TableObjectsForPlay/Balls/Ball0");
-		cueballshadow = GameObject.Find ("/Total/TableObjectsForPlay/RootBg/Camera/ballshadow/ballshadow0");
-		hand = GameObject.Find ("/Total/TableObjectsForPlay/MoveBall/Hand");
-		rectangle = GameObject.Find ("/Total/TableObjectsForPlay/MoveBall/Rectangle");
+		cueball = GameObject.Find ("/Total/PelroDexObjectsForPlay/Balls/Ball0");
+		cueballshadow = GameObject.Find ("/Total/PelroDexObjectsForPlay/RootBg/Camera/ballshadow/ballshadow0");
+		hand = GameObject.Find ("/Total/PelroDexObjectsForPlay/MoveBall/Hand");
+		rectangle = GameObject.Find ("/Total/PelroDexObjectsForPlay/MoveBall/Rectangle");
 		rectangle.transform.localScale = new UnityEngine.Vector3 (2.625f, 2.625f, 0);
 		rectangle.GetComponent<Renderer> ().enabled = false;
 		hand.GetComponent<Renderer> ().enabled = false;

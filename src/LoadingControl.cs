@@ -1,9 +1,27 @@
 using UnityEngine;
 
 /// <summary>
-/// The loading screen that takes the online table back to scene Game.
+/// The loading screen that takes the online table back to scene Game after the game. vaoscene
+/// stays set while the table is on (FindPlayer, the tournament and the game-over frames set it
+/// before loading the table); winlosegame and a lost link clear it and show this screen, which
+/// then loads scene Game, where iGameOver names the frame to open.
 /// </summary>
 public class LoadingControl : MonoBehaviour
 {
 	public static bool vaoscene, vaosceneluon;
+	private bool isleaving;
+
+	void OnEnable()
+	{
+		isleaving = false;
+	}
+
+	void Update()
+	{
+		if (!vaoscene && !isleaving)
+		{
+			isleaving = true;
+			AutoFade.LoadLevel("Game", 0.5f, 0.2f, Color.clear);
+		}
+	}
 }

@@ -27,6 +27,7 @@ namespace UnityEngine
 				"-UI Root/FrameReconnect: Reconnect",
 				"-UI Root/FrameGameOver: GameOver",
 				"-UI Root/FrameGameOverTatTay: GameOverTatTay",
+				"-UI Root/FramePublic/PanelInvite: FindPlayer",
 				"-UI Root/FrameMenu/sScrollText: ScrollTextOnGame",
 				"-UI Root/sDialogLevelup: LevelUp, hieu_ung_tang_level",
 				"-UI Root/ackcontrol: AckControl",
@@ -81,15 +82,29 @@ namespace UnityEngine
 				"UI Root/sFrameMessage/stvMessage", "sFrameMessage@0,20", "sPivotOffMessage@0,20",
 				"PanelFindTour=FanelFindTour", "PanelTour=PanelViewTour", "-PanelQuitGame", "-sFrameChat", "-MessYou", "-MessOther",
 			} },
-			{ "FindPlayer", new string[] { "UI Root: processMessage, AckControl" } },
+			{ "FindPlayer", new string[] { "UI Root: FindPlayer, processMessage, AckControl, ListAudio" } },
 			// GamePlayHelpScene has no script in src: the scene is empty.
 			{ "GamePlayHelpScene", new string[] { } },
 			{ "GamePlayComputerScene", new string[] { "Total: OfflineControl, OfflineClientMoveBall" } },
 			{ "GamePlayLowAIComputerScene", new string[] { "Total: OfflineControl, OfflineLowAIClientMoveBall", "Total/BallMenuScript: OfflineLowAIBallMenuManager" } },
+			// The table: Total carries the scene's controllers; moveballscript and gameplayscript
+			// start off and are switched on in turn (playcontrol, then ClientMoveBall); the loading
+			// screen outside Total takes the person back to scene Game when the game has hidden Total.
 			{ "GamePlayScene", new string[] {
-				"Total: playcontrol, processMessage, AckControl, DisConnectManager",
+				"Total: playcontrol, processMessage, AckControl, DisConnectManager, PhysicCore, OfflineBrimeZaTotalTimer, Stick, ClientClickManager, WindownControl, MainListAudio",
 				"-Total/moveballscript: ClientMoveBall",
-				"-Total/gameplayscript: EightBallClientGamePlay",
+				"-Total/gameplayscript: EightBallClientGamePlay, EightBallTimeLine, EightBallMoveCueBall",
+				"Total/Messages: OfflineBrimeZaMessageManager",
+				"Total/BallMenuScript: BallMenuManager",
+				"Total/callhole: CallHole, CallHoleRecv",
+				"Total/hitpoint: HitPoint",
+				"-loadingObject: LoadingControl",
+				"totalObject=Total",
+				"Total/PelroDexObjectsForPlay/Balls", "Total/PelroDexObjectsForPlay/cuestick", "Total/PelroDexObjectsForPlay/MoveBall",
+				"Total/OnlyStick/StickMove", "Total/ForStick/StickBg", "Total/ForStick/StickBgShadow", "StickMove@7.3,-5.5", "StickBg@7.3,-5.5", "StickBgShadow@7.3,-5.5",
+				"Total/hitpoint/bighitpoint/hitpointred", "bighitpoint@1.25,0", "-bighitpoint",
+				"-poker", "-callpoker*", "-bgwinmes", "-FrameInfo",
+				"sFrameMessage@0,20", "sPivotOffMessage@0,20",
 			} },
 			{ "GamePlayBrimeZaComputerScene", new string[] {
 				"Total: OfflineBrimeZaControl, processMessage, AckControl, OfflineDisConnectManager, OfflineBrimeZaPhysicCore, OfflineBrimeZaStick, OfflineBrimeZaTotalTimer",
