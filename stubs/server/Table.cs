@@ -111,6 +111,7 @@ namespace Server
 				waiting.Add(a);
 				venueOf[a] = venue;
 				c.Send(FindReply(0, "Waiting for an opponent..."));
+				Log(a.nick + " waits at venue " + venue);
 				Invite(a, venue);
 				return;
 			}
@@ -162,6 +163,7 @@ namespace Server
 			t.seat[0] = first;
 			t.seat[1] = second;
 			tables[first] = tables[second] = t;
+			Log("table " + t.id + " at venue " + venue + ": " + first.nick + " and " + second.nick);
 			Message m = new Message(52);
 			myIO.writeByte(1, m);
 			myIO.writeInt(venue, m);
@@ -277,7 +279,7 @@ namespace Server
 		}
 
 		// 8: each player's facts of the shot just played (hit and turn numbers of this shot). The
-		// verdict goes out when both are in, or 2 s after the shooter's.
+		// verdict goes out when both are in (both played the shot), or 20 s after the shooter's.
 		void AfterShot(Conn c, Message m)
 		{
 			Table t = TableOf(c);
@@ -329,6 +331,7 @@ namespace Server
 			myIO.writeInt(t.seq, m);
 			myIO.writeInt(t.turn, m);
 			Both(t, m);
+			Log("table " + t.id + ": " + t.seat[t.shooter].nick + "'s shot, decision " + v[3] + ", codes " + v[0] + "/" + v[1] + ", turn " + t.turn);
 			if (v[0] == 0 || v[0] == 4)
 				End(t, v[0] == 4 ? 0 : 1, false);
 			else
@@ -382,6 +385,7 @@ namespace Server
 			Account win = t.seat[w], lose = t.seat[1 - w];
 			t.playing = false;
 			t.wins[w]++;
+			Log("table " + t.id + ": " + win.nick + " wins (" + t.seat[0].nick + " " + t.wins[0] + ":" + t.wins[1] + ")" + (conceded ? ", " + lose.nick + " left" : ""));
 			t.breaker = 1 - w;
 			win.win++;
 			win.winconsec++;
@@ -412,8 +416,8 @@ namespace Server
 				if (a.conn != null) a.conn.Send(a.Record());
 		}
 
-		// Every 0.1 s: a tat-tay game's start (and its repeats), a verdict the opponent's facts no
-		// longer hold up, a turn's clock.
+		// Every 0.1 s: a tat-tay game's start (and its repeats), a verdict that waited too long for
+		// the opponent's facts, a turn's clock.
 		void Clock()
 		{
 			DateTime now = DateTime.Now;
@@ -425,7 +429,7 @@ namespace Server
 					else Both(t, t.start);
 					t.startAt = now.AddSeconds(1);
 				}
-				else if (t.shotPending && t.facts[t.shooter] != null && (now - t.factsAt).TotalSeconds > 2)
+				else if (t.shotPending && t.facts[t.shooter] != null && (now - t.factsAt).TotalSeconds > 20)
 					Judge(t);
 				else if (t.playing && !t.shotPending && now >= t.deadline)
 					TimeOut(t);
@@ -438,6 +442,7 @@ namespace Server
 		void TimeOut(Table t)
 		{
 			t.turn++;
+			Log("table " + t.id + ": " + t.seat[t.shooter].nick + "'s time ran out, turn " + t.turn);
 			if (++t.missed >= 6)
 			{
 				Message e = new Message(126);
