@@ -276,6 +276,7 @@ namespace Server
 			myIO.writeInt(t.hits, r);
 			myIO.writeInt(t.turn, r);
 			Both(t, r);
+			Log("table " + t.id + ": " + c.account.nick + " shoots from (" + v[3] / 1e4 + ", " + v[4] / 1e4 + "), aim " + v[5] / 1e3 + ", power " + v[2] / 1e4);
 		}
 
 		// 8: each player's facts of the shot just played (hit and turn numbers of this shot). The
@@ -331,7 +332,7 @@ namespace Server
 			myIO.writeInt(t.seq, m);
 			myIO.writeInt(t.turn, m);
 			Both(t, m);
-			Log("table " + t.id + ": " + t.seat[t.shooter].nick + "'s shot, decision " + v[3] + ", codes " + v[0] + "/" + v[1] + ", turn " + t.turn);
+			Log("table " + t.id + ": " + t.seat[t.shooter].nick + "'s shot hit " + f.ballfirsttouch + " first, potted [" + string.Join(" ", f.bih) + "]; decision " + v[3] + ", codes " + v[0] + "/" + v[1] + ", turn " + t.turn);
 			if (v[0] == 0 || v[0] == 4)
 				End(t, v[0] == 4 ? 0 : 1, false);
 			else

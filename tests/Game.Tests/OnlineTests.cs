@@ -86,12 +86,13 @@ public class OnlineTests
 		}
 
 		// A shot that goes nowhere, from the foot spot down the table, then its facts as the shooter
-		// gives them: the ball hit first and what fell.
+		// gives them (the ball hit first and what fell), then the verdict.
 		public void Shoot(int hit, int turn, int first, params int[] pots)
 		{
 			Send(7, uid, (short)0, (short)0, (short)300, (short)0, (short)-5334, (short)0, (short)-1, 0, turn);
 			Wait(7);
 			Facts(hit, turn, true, first, pots);
+			Wait(8);
 		}
 
 		public void Facts(int hit, int turn, bool shooter, int first, params int[] pots)
@@ -182,6 +183,34 @@ public class OnlineTests
 		Assert.Equal(10000, Start.server.accounts["bob"].money);
 		UnityPlayer.Do("click GameOverTatTay.CallBack");
 		Assert.Contains("FrameMenu: [MenuControl]", Start.Until("FrameMenu"));
+	}
+
+	// At tat-tay a player on the 8 calls its pocket: the opponent's call shows red, one's own goes
+	// to the opponent (21).
+	[Fact]
+	public void OnTheEightThePocketIsCalledAndShownToTheOpponent()
+	{
+		Start.Server();
+		Start.Menu("ann").money = 20000;
+		Raw bob = new Raw("bob", 20000);
+		bob.Send(52, bob.uid, 8);
+		Start.Until("sFrameMoiDauTatTay");
+		UnityPlayer.Do("click PublicControl.CallYesInviteTatTay");
+		Start.Until("Opponent is breaking balls");
+		// Bob pots on the break, then a solid (his group), then every other ball: both are on the 8.
+		bob.Shoot(1, 0, 1, 1);
+		bob.Shoot(2, 1, 2, 2);
+		bob.Shoot(3, 2, 3, 3, 4, 5, 6, 7, 9, 10, 11, 12, 13, 14, 15);
+		Until(() => EightBallClientGamePlay.turnnum == 3 && EightBallClientGamePlay.endgameplayer2);
+		bob.Send(21, bob.uid, 3, 5);
+		Assert.Contains("callpoker5: shown", Start.Until("callpoker5"));
+		bob.Shoot(4, 3, 8);
+		Until(() => CallHole.cantouch);
+		UnityPlayer.Do("click CallHole.CallSelectHole 3");
+		Msg called = bob.Wait(21);
+		Assert.Equal(4, IO.readInt(called));
+		Assert.Equal(3, IO.readInt(called));
+		Assert.Contains("callpoker3: shown", UnityPlayer.Show());
 	}
 
 	[Fact]
