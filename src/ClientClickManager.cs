@@ -4,9 +4,9 @@ using UnityEngine;
 using AssemblyCSharp;
 
 /// <summary>
-/// The online table's aiming. On this player's shot, a press on the table (away from the cue ball,
-/// which ball in hand drags, and from the stick on the right) turns the cue around the cue ball so
-/// that the ball will run towards the pressed point. alpha is the cue's angle: the cue stands at
+/// The online table's aiming. On this player's shot, a press on the table (but on the stick, on the
+/// right, and near the cue ball while it is in hand, which drags it) turns the cue around the cue
+/// ball so that the ball will run towards the pressed point. alpha is the cue's angle: the cue stands at
 /// vmath.pointInCirle (CUR_MAGNITUDE from the ball) and the shot runs the opposite way, (sin alpha,
 /// -cos alpha); pi, the start, aims up the table at the rack.
 /// </summary>
@@ -35,7 +35,7 @@ public class ClientClickManager : MonoBehaviour
 		{
 			Vector3 p = vmath.get3Dposfrom2D(Input.mousePosition);
 			float x = p.x - corcueball3d.x, y = p.y - corcueball3d.y;
-			if (p.x < 6.3f && Math.Sqrt(x * x + y * y) > 1.3716)
+			if (p.x < 6.3f && (EightBallMoveCueBall.firstmove == 0 || Math.Sqrt(x * x + y * y) > 1.3716))
 			{
 				alpha = (float)Math.Atan2(x, -y);
 				if (alpha < 0)
