@@ -276,7 +276,7 @@ namespace Server
 			myIO.writeInt(t.hits, r);
 			myIO.writeInt(t.turn, r);
 			Both(t, r);
-			Log("table " + t.id + ": " + c.account.nick + " shoots from (" + v[3] / 1e4 + ", " + v[4] / 1e4 + "), aim " + v[5] / 1e3 + ", power " + v[2] / 1e4);
+			Log("table " + t.id + ": " + c.account.nick + " shoots from (" + v[3] / 1e4 + ", " + v[4] / 1e4 + "), aim " + v[5] / 1e3 + ", power " + v[2] / 1e4 + ", spin (" + v[0] / 1e4 + ", " + v[1] / 1e4 + ")");
 		}
 
 		// 8: each player's facts of the shot just played (hit and turn numbers of this shot). The
@@ -378,9 +378,10 @@ namespace Server
 		}
 
 		// The end of a game: both records and xp (51); the stake goes from the loser to the winner
-		// (at tat-tay once the series is won, by two games or a concession). A tat-tay series goes
-		// on with the next game, whose 5 is sent again a few times until the players are back at
-		// the table. The loser breaks the next game.
+		// (at tat-tay once the series is won, by two games or a concession; GameOverTatTay counts
+		// only the winner's gold, so the loser's comes as 116). A tat-tay series goes on with the
+		// next game, whose 5 is sent again a few times until the players are back at the table. The
+		// loser breaks the next game.
 		void End(Table t, int w, bool conceded)
 		{
 			Account win = t.seat[w], lose = t.seat[1 - w];
@@ -407,6 +408,15 @@ namespace Server
 				win.moneyearn += t.stake;
 				win.bestmoney = Math.Max(win.bestmoney, t.stake);
 				win.moneymax = Math.Max(win.moneymax, win.money);
+				if (t.venue == TATTAY && lose.conn != null)
+				{
+					Message m = new Message(116);
+					myIO.writeLong(lose.money, m);
+					myIO.writeLong(lose.jewel, m);
+					myIO.writeInt(lose.numspin, m);
+					myIO.writeString(lose.shopstick, m);
+					lose.conn.Send(m);
+				}
 			}
 			else
 			{

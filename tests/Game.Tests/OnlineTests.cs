@@ -180,7 +180,7 @@ public class OnlineTests
 			Assert.Equal("Perfect!", IO.readString(chat));
 		}
 		Assert.Equal(30000, ann.money);
-		Assert.Equal(10000, Start.server.accounts["bob"].money);
+		Assert.Equal(10000, IO.readLong(bob.Wait(116)));
 		UnityPlayer.Do("click GameOverTatTay.CallBack");
 		Assert.Contains("FrameMenu: [MenuControl]", Start.Until("FrameMenu"));
 	}
