@@ -80,7 +80,7 @@ namespace Server
 			ticks.Add(Clock);
 			leaves.Add(Gone);
 			// money NICK GOLD: sets a player's gold (seen at the next login).
-			Console("money", w => { Account a; if (w.Length > 2 && accounts.TryGetValue(w[1], out a)) a.money = long.Parse(w[2]); });
+			Console("money", w => { Account a; long gold; if (w.Length > 2 && accounts.TryGetValue(w[1], out a) && long.TryParse(w[2], out gold)) a.money = gold; });
 		}
 
 		// 52: refused (52 type 2) without the venue's gold or level; paired with the player who
@@ -536,8 +536,8 @@ namespace Server
 			Unseat(c.account);
 		}
 
-		// Off the table; an opponent still at the finished table hears that this one will not play
-		// again.
+		// Off the table; an opponent still at a finished regular table (GameOver) hears that this
+		// one will not play again.
 		void Unseat(Account a)
 		{
 			Table t;
@@ -545,7 +545,7 @@ namespace Server
 			tables.Remove(a);
 			t.startsLeft = 0;
 			Account other = t.seat[1 - t.Seat(a)];
-			if (!t.playing && tables.ContainsKey(other) && other.conn != null) other.conn.Send(NoReplay(a.nick, "Sorry, I can't play."));
+			if (!t.playing && t.venue != TATTAY && tables.ContainsKey(other) && other.conn != null) other.conn.Send(NoReplay(a.nick, "Sorry, I can't play."));
 		}
 
 		// A player who drops off: out of the search; at a game, a concession (98 with the nick to
