@@ -5,7 +5,8 @@
 // Entry forms: "path: Type, Type" puts behaviours on the object at that path; a leading "-" makes
 // the object start inactive ("-Dialog*": every object whose name starts so); "*name: Type" is a
 // prefab (only its copies live in the scene); "name[n]" gives a public array field n elements;
-// "name=other" makes a field of that name refer to the object other; "name@x,y" places an object.
+// "name=other" makes a field of that name refer to the object other ("Type.name=other": that
+// behaviour's field only); "name@x,y" places an object.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -32,7 +33,7 @@ namespace UnityEngine
 				"-UI Root/sDialogLevelup: LevelUp, hieu_ung_tang_level",
 				"-UI Root/ackcontrol: AckControl",
 				"*hieu_ung: destroy_Obj",
-				"FrameWorld=FrameTour", "ScrollWorld=ScrollTour", "FrameGameover=FrameGameOver", "FrameGameoverTatTay=FrameGameOverTatTay",
+				"FrameWorld=FrameTour", "ScrollWorld=ScrollTour", "FrameGameover=FrameGameOver", "FrameGameoverTatTay=FrameGameOverTatTay", "GameOverTatTay.FrameGameOver=FrameGameOverTatTay",
 				"PublicBottom=Bottom", "BottomPublic=Bottom", "PublicTotalMoney=TopTotalMoney", "TotalMoney=TopTotalMoney",
 				"-Bottom", "-TopTotalMoney", "-PublicBottom", "-PublicTotalMoney", "-ScrollMenu", "-ScrollSimple", "-ScrollTour", "-sAllProfile",
 				"-DialogLoginUser", "-DialogSignUp", "-DialogPlayOffline", "-DialogInvite", "-DialogInviteTatTay", "-DialogRecon30s", "-DialogBuySpin",
@@ -205,7 +206,11 @@ namespace UnityEngine
 					for (int i = 0; i < n; i++) a.SetValue(Reference(t.GetElementType(), f.Name + i, m.gameObject), i);
 					f.SetValue(m, a);
 				}
-				else f.SetValue(m, Reference(t, f.Name, m.gameObject));
+				else
+				{
+					string own;
+					f.SetValue(m, Reference(t, aliases.TryGetValue(m.GetType().Name + "." + f.Name, out own) ? own : f.Name, m.gameObject));
+				}
 			}
 		}
 

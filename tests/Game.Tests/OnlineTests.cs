@@ -182,7 +182,9 @@ public class OnlineTests
 		Assert.Equal(30000, ann.money);
 		Assert.Equal(10000, IO.readLong(bob.Wait(116)));
 		UnityPlayer.Do("click GameOverTatTay.CallBack");
-		Assert.Contains("FrameMenu: [MenuControl]", Start.Until("FrameMenu"));
+		string menu = Start.Until("FrameMenu");
+		Assert.Contains("FrameMenu: [MenuControl]", menu);
+		Assert.DoesNotContain("FrameGameOverTatTay", menu);
 	}
 
 	// At tat-tay a player on the 8 calls its pocket: the opponent's call shows red, one's own goes
