@@ -8,7 +8,7 @@ using UnityPluginForWindowsPhone;
 /// </summary>
 public class GameOver : MonoBehaviour, choilaiListener, noreplayListener
 {
-	public GameObject tvketqua, tvtienketqua, tvmyMoney, tvchoilaiyou, tvchoilaiother, sDialogLevelup, tvtitledialoglevelup, FrameMenu, ScrollMenu, TopTotalMoney, Bottom;
+	public GameObject tvketqua, tvtienketqua, tvmoneygameover, tvchoilaiyou, tvchoilaiother, sDialogLevelup, tvtitledialoglevelup, FrameMenu, ScrollMenu, TopTotalMoney, Bottom;
 	private string cap, des, nickchoilai, messchoilai, nicknoreplay;
 	private bool ischoilai, isnoreplay, isleaving;
 
@@ -23,7 +23,7 @@ public class GameOver : MonoBehaviour, choilaiListener, noreplayListener
 		ShareNetWork.player.moneys += win ? table.money : -table.money;
 		tvketqua.GetComponent<UILabel>().text = win ? VN.banthangcuoc : VN.banthuacuoc;
 		tvtienketqua.GetComponent<UILabel>().text = (win ? "+" : "-") + table.money;
-		tvmyMoney.GetComponent<UILabel>().text = "" + ShareNetWork.player.moneys;
+		tvmoneygameover.GetComponent<UILabel>().text = "" + ShareNetWork.player.moneys;
 		string winner = win ? table.you.name : table.sale.name, loser = win ? table.sale.name : table.you.name;
 		cap = winner + VN.thang2daucach + loser;
 		des = winner + VN.dathangduoc + table.money + " Gold";

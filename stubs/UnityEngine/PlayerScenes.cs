@@ -30,7 +30,7 @@ namespace UnityEngine
 				"-UI Root/FrameGameOverTatTay: GameOverTatTay",
 				"-UI Root/FramePublic/PanelInvite: FindPlayer",
 				"-UI Root/FrameMenu/sScrollText: ScrollTextOnGame",
-				"-UI Root/sDialogLevelup: LevelUp, hieu_ung_tang_level",
+				"-UI Root/sDialogLevelup: LevelUp, hieu_ung_tang_level", "UI Root/sDialogLevelup/tvtitledialoglevelup",
 				"-UI Root/ackcontrol: AckControl",
 				"*hieu_ung: destroy_Obj",
 				"FrameWorld=FrameTour", "ScrollWorld=ScrollTour", "FrameGameover=FrameGameOver", "FrameGameoverTatTay=FrameGameOverTatTay", "GameOverTatTay.FrameGameOver=FrameGameOverTatTay",
