@@ -2,7 +2,8 @@
 // relays, the verdicts by the game's own rule class, the turn clock), its end and settlement, play
 // again, tat-tay (best of three) with its chat, the lobby's counts and the players' info.
 //
-// Requests that src sends but whose layout no file of src fixes (chosen here):
+// Requests that src sends but whose layout no file of src fixes (chosen here; the client sends
+// them as reliable UDP, as the game's own table messages):
 //   52 find     i32 userid, i32 venue (SelectSimpleTour's simpleplayId; 8 is tat-tay)
 //   56 cancel   i32 userid
 //   7  shot     i32 userid; hit x, hit y, power, cue ball x, cue ball y (x 1e4, metres), aim (x 1e3,
@@ -10,7 +11,8 @@
 //   21 call     i32 userid, i32 turn, i32 pocket
 //   53 again    i32 userid, i32 table id (as 54)
 // The game's own: 4 drag, 8 the shot's facts, 22 (nothing to answer), 54 leave, 57 lobby, 80
-// info, 100 chat. Every reply and push is written as Messenger reads it.
+// info, 100 chat. Replies and pushes (52 types 0 waiting, 1 seated, 2 refused, 5 play again; 5, 7,
+// 8, 9, 21, 51, 53, 54, 56, 57, 80, 98, 100, 116, 126) are written as Messenger reads them.
 using System;
 using System.Collections.Generic;
 using UnityPluginForWindowsPhone;
