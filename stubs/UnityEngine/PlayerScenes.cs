@@ -30,11 +30,12 @@ namespace UnityEngine
 				"-UI Root/FrameReconnect: Reconnect",
 				"-UI Root/FrameGameOver: GameOver",
 				"-UI Root/FrameGameOverTatTay: GameOverTatTay",
+				"-UI Root/FramePublic/PanelInvite: FindPlayer",
 				"-UI Root/FrameMenu/sScrollText: ScrollTextOnGame",
-				"-UI Root/sDialogLevelup: LevelUp, hieu_ung_tang_level",
+				"-UI Root/sDialogLevelup: LevelUp, hieu_ung_tang_level", "UI Root/sDialogLevelup/tvtitledialoglevelup",
 				"-UI Root/ackcontrol: AckControl",
 				"*hieu_ung: destroy_Obj",
-				"FrameWorld=FrameTour", "ScrollWorld=ScrollTour", "FrameGameover=FrameGameOver", "FrameGameoverTatTay=FrameGameOverTatTay",
+				"FrameWorld=FrameTour", "ScrollWorld=ScrollTour", "FrameGameover=FrameGameOver", "FrameGameoverTatTay=FrameGameOverTatTay", "GameOverTatTay.FrameGameOver=FrameGameOverTatTay",
 				"PublicBottom=Bottom", "BottomPublic=Bottom", "PublicTotalMoney=TopTotalMoney", "TotalMoney=TopTotalMoney",
 				"-Bottom", "-TopTotalMoney", "-PublicBottom", "-PublicTotalMoney", "-ScrollMenu", "-ScrollSimple", "-ScrollTour", "-sAllProfile",
 				"-DialogLoginUser", "-DialogSignUp", "-DialogPlayOffline", "-DialogInvite", "-DialogInviteTatTay", "-DialogRecon30s", "-DialogBuySpin",
@@ -97,7 +98,7 @@ namespace UnityEngine
 				"UI Root/sFrameMessage/stvMessage", "sFrameMessage@0,20", "sPivotOffMessage@0,20",
 				"PanelFindTour=FanelFindTour", "PanelTour=PanelViewTour", "-PanelQuitGame", "-sFrameChat", "-MessYou", "-MessOther",
 			} },
-			{ "FindPlayer", new string[] { "UI Root: processMessage, AckControl" } },
+			{ "FindPlayer", new string[] { "UI Root: FindPlayer, processMessage, AckControl, ListAudio" } },
 			// GamePlayHelpScene has no script in src: the scene is empty.
 			{ "GamePlayHelpScene", new string[] { } },
 			{ "GamePlayComputerScene", new string[] {
@@ -113,10 +114,27 @@ namespace UnityEngine
 				"-sDialog", "-FrameStick", "-BallMenuShadow*", "*itemstick1", "*itemstick2",
 				"sFrameMessage@0,20", "sPivotOffMessage@0,20", "sFrameMenu@0,20", "pivotmenuoff@0,20", "HitPoint@-10,-8",
 			} },
+			// The table: Total carries the scene's controllers; moveballscript and gameplayscript
+			// start off and are switched on in turn (playcontrol, then ClientMoveBall); the loading
+			// screen outside Total takes the person back to scene Game when the game has hidden Total.
 			{ "GamePlayScene", new string[] {
-				"Total: playcontrol, processMessage, AckControl, DisConnectManager",
+				"Total: playcontrol, processMessage, AckControl, DisConnectManager, PhysicCore, OfflineBrimeZaTotalTimer, Stick, ClientClickManager, WindownControl, MainListAudio",
 				"-Total/moveballscript: ClientMoveBall",
-				"-Total/gameplayscript: EightBallClientGamePlay",
+				"-Total/gameplayscript: EightBallClientGamePlay, EightBallTimeLine, EightBallMoveCueBall",
+				"Total/Messages: OfflineBrimeZaMessageManager",
+				"Total/BallMenuScript: BallMenuManager",
+				"Total/callhole: CallHole, CallHoleRecv",
+				"Total/hitpoint: HitPoint",
+				"-loadingObject: LoadingControl",
+				"totalObject=Total",
+				"Total/PelroDexObjectsForPlay/Balls", "Total/PelroDexObjectsForPlay/cuestick", "Total/PelroDexObjectsForPlay/MoveBall",
+				"Total/OnlyStick/StickMove", "Total/ForStick/StickBg", "Total/ForStick/StickBgShadow", "StickMove@7.3,-5.5", "StickBg@7.3,-5.5", "StickBgShadow@7.3,-5.5",
+				"Total/hitpoint/bighitpoint", "Total/hitpoint/hitpointred", "bighitpoint@1.25,0", "-bighitpoint",
+				"Total/FrameInfo/sProAvatar", "Total/FrameInfo/tvname", "Total/FrameInfo/tvlevel", "Total/FrameInfo/tvachi", "Total/FrameInfo/sproStick",
+				"Total/FrameInfo/moneymax", "Total/FrameInfo/moneyearn", "Total/FrameInfo/moneywin", "Total/FrameInfo/totalball", "Total/FrameInfo/win",
+				"Total/FrameInfo/wintour", "Total/FrameInfo/tilethang", "Total/FrameInfo/winconsec",
+				"-poker", "-callpoker*", "-bgwinmes", "-FrameInfo",
+				"sFrameMessage@0,20", "sPivotOffMessage@0,20",
 			} },
 			{ "GamePlayBrimeZaComputerScene", new string[] {
 				"Total: OfflineBrimeZaControl, processMessage, AckControl, OfflineDisConnectManager, OfflineBrimeZaPhysicCore, OfflineBrimeZaStick, OfflineBrimeZaTotalTimer",
