@@ -46,6 +46,8 @@ public class FindPlayer : MonoBehaviour, findplayerListener, huytimkiemdoithuLis
 			isleaving = true;
 			OfflineBrimeZaLoadingControl.vaoscene = true;
 			OfflineBrimeZaLoadingControl.vaosceneluon = false;
+			// A new game, not the save of an earlier one (as ViewTour starts a hero's game).
+			PlayerPrefs.SetInt("loadvirdata", 0);
 			AutoFade.LoadLevel("GamePlayBrimeZaComputerScene", 0.5f, 0.2f, Color.clear);
 		}
 		// playcontrol starts the table from the rack, so the scene waits for message 5 too.

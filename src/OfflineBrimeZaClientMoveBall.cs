@@ -271,7 +271,7 @@ public class OfflineBrimeZaClientMoveBall : MonoBehaviour
 			init = true;
 		}
 		// The cue ball may be moved by hand only while no shot is running or being sent.
-		if (setposforcueball && !shoted && !Stick.stickshot && !Stick.sticksend)
+		if (setposforcueball && !shoted && !OfflineBrimeZaStick.stickshot && !OfflineBrimeZaStick.sticksend)
 		{
 			OfflineBrimeZaAssemblyCSharp.myProgram.balls.ball[0].r = OfflineBrimeZaAssemblyCSharp.vmath.getCoreCorFromGame(OfflineBrimeZaEightBallClientGamePlay.cueballpos);
 			OfflineBrimeZaAssemblyCSharp.myProgram.balls.ball[0].v = OfflineBrimeZaAssemblyCSharp.vmath.vec_xyz(0f, 0f, 0f);

@@ -434,7 +434,7 @@ public class OfflineBrimeZaControl : MonoBehaviour, profilegameplayListener
 			PlayerPrefs.SetString ("totaltimer1", "" + OfflineBrimeZaTotalTimer.totaltime1);
 			PlayerPrefs.SetString ("totaltimer2", "" + OfflineBrimeZaTotalTimer.totaltime2);
 			ShareNetWork.iGameOver = 5;
-			OfflineBrimeZaListAudio.numsound = 100;
+			MainListAudio.numsound = 100;
 			resetstaticvar();
 			OfflineBrimeZaClientClickManager.resetposforguideline();
 			OfflineBrimeZaClientMoveBall.setVisibleAllBallAndShadow(false);

@@ -160,7 +160,7 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 		OfflineBrimeZaTotalTimer.totaltime1=180; OfflineBrimeZaTotalTimer.totaltime2=180;
 		timeplayer1giuturn = timeplayer2giuturn = 0;
 		// Restore runs only when a save exists and loadvirdatafirsttime is 0. A fresh match saves
-		// at once and sets loadvirdata, so later sessions resume it.
+		// at once, sets loadvirdata and clears loadvirdatafirsttime, so later sessions resume it.
 		if (ShareNetWork.virtualuser && PlayerPrefs.GetInt("loadvirdata",0)==1 && PlayerPrefs.GetInt("loadvirdatafirsttime",0)==0) {
 			shottype = int.Parse (PlayerPrefs.GetString("shottype"));
 			gamerule.shottype = shottype;
@@ -234,8 +234,8 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 					// branch runs: timeplayer1giuturn becomes 148 and player2 gets 148 + 150 - 150
 					// = 148 s.
 					if (5*interval - gameplay_timeRemaining-115.0f >= 0) {
-						gameplay_timeRemaining = 35.0f;
 						timeplayer1giuturn = 2*(5*interval - gameplay_timeRemaining-115.0f)/3;
+						gameplay_timeRemaining = 35.0f;
 					}
 					else {
 						timeplayer1giuturn = gameplay_timeRemaining;
@@ -301,6 +301,7 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 			}
 			savevirtualinfo(true);
 			PlayerPrefs.SetInt("loadvirdata",1);
+			PlayerPrefs.SetInt("loadvirdatafirsttime",0);
 		}
 		if(player2){
 			if(OfflineBrimeZaStick.isinup || OfflineBrimeZaStick.ismoveup){
@@ -445,7 +446,7 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 		penalty = false;
 		OfflineBrimeZaHitPoint.needreset = true;
 		isnewshot = false;
-		OfflineBrimeZaListAudio.numsound=100;
+		MainListAudio.numsound=100;
 	}
 
 	public static void setparaaftershot(int ballfirsttouch, bool newballinhole, bool ball0inhole, int numberballinhole, bool ball8inhole, int[] bih, int numberballinwall, bool smallballinwall, bool bigballinwall, int holeball8in, int numberballouttable, int[] bot){
@@ -527,7 +528,7 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 		if (nbih <= 0) {
 			localbih = new int[6] { 0, 0, 0, 0, 0, 0 };
 		}
-		OfflineEightBallTimeLine.resettimeline = true;
+		OfflineBrimeZaEightBallTimeLine.resettimeline = true;
 		isrecv = false;
 
 		doneaftershot (actioncode,actioncode2,gamerule.getshottype(),endgameplayer1, endgameplayer2,decision,oldshottype,1);
@@ -863,7 +864,7 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 		resetballmenu ();
 		if (i != 0)
 			bgwinmes.SetActive (false);
-		OfflineBrimeZaListAudio.numsound=100;
+		MainListAudio.numsound=100;
 		OfflineBrimeZaControl.resetstaticvar ();
 		OfflineBrimeZaClientClickManager.resetstaticvar ();
 		OfflineBrimeZaEightBallMoveCueBall.resetstaticvar ();
@@ -982,7 +983,7 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 		// must also have stopped (shoted false) and at least 2 s must have passed since
 		// doneaftershot.
 		if ((isrecvendgame && OfflineBrimeZaEightBallTimeLine.initflag) || (isrecv && OfflineBrimeZaEightBallTimeLine.initflag && !OfflineBrimeZaClientMoveBall.shoted && Time.time - aftershottime > 2) ){
-			OfflineBrimeZaListAudio.numsound=100;
+			MainListAudio.numsound=100;
 			// The shooter is captured before any turn swap. The sent message and the choice of
 			// chat line both depend on it.
 			bool oldplayer=player1;
@@ -1080,8 +1081,8 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 			}
 			displayball();
 			if(player1 && actioncode!=0 && actioncode!=4){
-				OfflineBrimeZaListAudio.volume = 1;
-				OfflineBrimeZaListAudio.numsound=5;
+				MainListAudio.volume = 1;
+				MainListAudio.numsound=5;
 			}
 			showmesaftershot();
 			displayallholes ();

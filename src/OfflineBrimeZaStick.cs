@@ -253,7 +253,7 @@ public class OfflineBrimeZaStick : MonoBehaviour {
 			}
 			StickMove.transform.position=new Vector3(movestickx,initsticky,initstickz);
 			StickBg.transform.position=new Vector3(movestickbgx,initstickbgy,initstickbgz);
-			StickBgShadow.transform.position=new Vector3(movestickbgshadowx,initstickbgy,initstickbgz);
+			StickBgShadow.transform.position=new Vector3(movestickbgshadowx,initstickshadowbgy,initstickshadowbgz);
 			if(stickactive==false)
 			{
                 stickactive = true;

@@ -145,7 +145,7 @@ public class OfflineDisConnectManager : MonoBehaviour , disconnectListener, outh
 			
 			busylogo.SetActive(true);
 			
-			EightBallClientGamePlay.arraymes.Add(VN.doithudangban);
+			OfflineBrimeZaEightBallClientGamePlay.arraymes.Add(VN.doithudangban);
 			
 		}
 		
@@ -158,7 +158,7 @@ public class OfflineDisConnectManager : MonoBehaviour , disconnectListener, outh
 			
 			busylogo.SetActive(true);
 			
-			EightBallClientGamePlay.arraymes.Add(VN.doithumatketnoi);
+			OfflineBrimeZaEightBallClientGamePlay.arraymes.Add(VN.doithumatketnoi);
 		}	
 	}
 	

@@ -106,11 +106,24 @@ namespace UnityEngine
 				"-poker", "-callpoker*", "-bgwinmes", "-FrameInfo",
 				"sFrameMessage@0,20", "sPivotOffMessage@0,20",
 			} },
+			// The table against a virtual opponent: as GamePlayScene, but the ball mover starts on
+			// (it waits for OfflineBrimeZaControl) and the loading screen routes by itself (Game, or
+			// Tournament in a tournament).
 			{ "GamePlayBrimeZaComputerScene", new string[] {
-				"Total: OfflineBrimeZaControl, processMessage, AckControl, OfflineDisConnectManager, OfflineBrimeZaPhysicCore, OfflineBrimeZaStick, OfflineBrimeZaTotalTimer",
+				"Total: OfflineBrimeZaControl, processMessage, AckControl, OfflineDisConnectManager, OfflineBrimeZaPhysicCore, OfflineBrimeZaStick, OfflineBrimeZaTotalTimer, OfflineBrimeZaClientClickManager, WindownControl, MainListAudio, BuyStickOffline, ChatInGameControl",
 				"Total/moveballscript: OfflineBrimeZaClientMoveBall",
-				"-Total/gameplayscript: OfflineBrimeZaEightBallClientGamePlay",
-				"-Total/loadingObject: OfflineBrimeZaRangoaiControl",
+				"-Total/gameplayscript: OfflineBrimeZaEightBallClientGamePlay, OfflineBrimeZaEightBallTimeLine, OfflineBrimeZaEightBallMoveCueBall",
+				"Total/BallMesScript: OfflineBrimeZaMessageManager",
+				"Total/BallMenuScript: OfflineLowAIBallMenuManager",
+				"Total/callhole: OfflineBrimeZaCallHole, OfflineBrimeZaCallHoleAI",
+				"Total/hitpoint: OfflineBrimeZaHitPoint",
+				"-loadingObject: OfflineBrimeZaRangoaiControl",
+				"totalObject=Total",
+				"Total/PelroDexObjectsForPlay/Balls", "Total/PelroDexObjectsForPlay/cuestick", "Total/PelroDexObjectsForPlay/MoveBall",
+				"Total/OnlyStick/StickMove", "Total/ForStick/StickBg", "Total/ForStick/StickBgShadow", "StickMove@7.3,-5.5", "StickBg@7.3,-5.5", "StickBgShadow@7.3,-5.5",
+				"Total/hitpoint/bighitpoint/hitpointred", "bighitpoint@1.25,0", "-bighitpoint",
+				"Total/sFrameMessage/stvMessage", "sFrameMessage@0,20", "sPivotOffMessage@0,20",
+				"Total/MessOther/tvMessOther", "-MessOther", "-sFrameMenu", "-poker", "-callpoker*", "-bgwinmes", "-FrameInfo",
 			} },
 		};
 

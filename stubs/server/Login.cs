@@ -122,11 +122,16 @@ namespace Server
 
 		readonly System.Collections.Generic.List<Action<Conn>> afterLogin = new System.Collections.Generic.List<Action<Conn>>();
 
-		// 55: whether a game waits for this player; 0 is nothing to resume.
+		// 55: whether a game waits for this player; 0 is nothing to resume, 2 a game against a
+		// virtual opponent (Virtual.cs).
 		void Resume(Conn c)
 		{
-			Message r = new Message(55);
-			myIO.writeByte(0, r);
+			Message r = VirtualResume(c.account);
+			if (r == null)
+			{
+				r = new Message(55);
+				myIO.writeByte(0, r);
+			}
 			c.Send(r);
 		}
 

@@ -104,8 +104,8 @@ namespace Server
 			if (!invitedBy.TryGetValue(a, out other) || !waiting.Contains(other) || venueOf[other] != venue)
 				other = waiting.Find(w => venueOf[w] == venue);
 			invitedBy.Remove(a);
-			// Issue "Play against a virtual opponent": when nobody waits, a virtual player would be
-			// seated here (52 type 1 with isvirtual).
+			// Nobody waits: this player waits, and after virtualAfter seconds alone a virtual player
+			// is seated (Virtual.cs).
 			if (other == null)
 			{
 				waiting.Add(a);
