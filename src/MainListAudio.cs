@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityPluginForWindowsPhone;
 
 /// <summary>
-/// The online table's sounds: numsound names the sound to play (3 the clock's warning, 5 your
-/// turn, 100 stop), at volume; 0 is nothing to play.
+/// The table's sounds, online and against a virtual opponent: numsound names the sound to play (3
+/// the clock's warning, 5 your turn, 100 stop), at volume; 0 is nothing to play.
 /// </summary>
 public class MainListAudio : MonoBehaviour
 {

@@ -3,13 +3,13 @@
 // a made-up player: 52 type 1 with isvirtual. The client plays that opponent itself
 // (GamePlayBrimeZaComputerScene) and reports:
 //   74 each turn  i32 userid, the groups (isselectball, the player's group is the solids, the
-//                 opponent's), who is on the 8 (player, opponent), 7 + 7 bools: solids and stripes
-//                 still on the table, whether the player shot, i32 balls potted, i32 and i32 the
-//                 clocks; answered 74 u8 1
-//   75 the end    i32 userid, u8 code: 1 or 4 the player won, 2 or 3 lost (1 and 2 on the player's
-//                 own shot), 0 conceded; answered 75 with the code (Messenger: 0 conceded, 2 or 3
-//                 lost, else won), after 51 with the record (the stake, xp, record settled as at a
-//                 table)
+//                 opponent's), who is on the 8 (player, opponent), 7 + 7 bools: the solids and
+//                 stripes on the table, whether the turn was the player's, i32 balls potted by the
+//                 turn, i32 and i32 the match clocks; answered 74 u8 1
+//   75 the end    i32 userid, u8 code: 1 or 4 the player won, 2 or 3 lost (1 and 2 after the
+//                 player's own shot or clock), 0 conceded; answered 75 with the code (Messenger: 0
+//                 conceded, 2 or 3 lost, else won), after 51 with the record (stake, xp and record
+//                 settled as at a table)
 // The game stays open while the player is away: each login until its 75 resumes it (55 r=2 with
 // the table and both players, as Messenger reads it; the client keeps the balls in its own save).
 using System;
@@ -128,8 +128,8 @@ namespace Server
 				g.solids = myIO.readBoolean(m);
 				for (int i = 0; i < 3; i++) myIO.readBoolean(m);
 				for (int i = 0; i < 14; i++) g.left[i] = myIO.readBoolean(m);
-				bool shot = myIO.readBoolean(m);
-				Log("table " + g.id + ": " + (shot ? c.account.nick : g.bot.nick) + " shot; " + Array.FindAll(g.left, b => b).Length + " balls but the 8 on the table");
+				bool mine = myIO.readBoolean(m);
+				Log("table " + g.id + ": after " + (mine ? c.account.nick : g.bot.nick) + "'s turn " + Array.FindAll(g.left, b => b).Length + " balls but the 8 are on the table");
 			}
 			Message r = new Message(74);
 			myIO.writeByte(1, r);
