@@ -9,7 +9,7 @@
 //   75 the end    i32 userid, u8 code: 1 or 4 the player won, 2 or 3 lost (1 and 2 after the
 //                 player's own shot or clock), 0 conceded; answered 75 with the code (Messenger: 0
 //                 conceded, 2 or 3 lost, else won), after 51 with the record (stake, xp and record
-//                 settled as at a table)
+//                 settled as at a table) and, after a concession, 116 with the gold
 // The game stays open while the player is away: each login until its 75 resumes it (55 r=2 with
 // the table and both players, as Messenger reads it; the client keeps the balls in its own save).
 using System;
@@ -146,6 +146,16 @@ namespace Server
 			virtuals.Remove(c.account);
 			bool won = Settle(g, code);
 			c.Send(c.account.Record());
+			// After a concession no result screen counts the stake: the gold comes as 116.
+			if (code == 0)
+			{
+				Message u = new Message(116);
+				myIO.writeLong(c.account.money, u);
+				myIO.writeLong(c.account.jewel, u);
+				myIO.writeInt(c.account.numspin, u);
+				myIO.writeString(c.account.shopstick, u);
+				c.Send(u);
+			}
 			Message r = new Message(75);
 			myIO.writeByte(code, r);
 			c.Send(r);

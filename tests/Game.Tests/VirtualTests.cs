@@ -29,7 +29,9 @@ public class VirtualTests
 		Assert.Contains("It's your turn", Start.Until("It's your turn", 20));
 		Assert.Equal(14, System.Array.FindAll(Start.server.virtuals[ann].left, b => b).Length);
 		UnityPlayer.Do("click BuyStickOffline.CallXinThua");
-		Assert.Contains("FrameMenu: [MenuControl]", Start.Until("FrameMenu", 15));
+		string menu = Start.Until("FrameMenu", 15);
+		Assert.Contains("FrameMenu: [MenuControl]", menu);
+		Assert.Contains("tvMoney: \"4500\"", menu);
 		Assert.Equal(4500, ann.money);
 		Assert.Equal(1, ann.giveup);
 		Assert.Empty(Start.server.virtuals);
