@@ -36,6 +36,14 @@ namespace Server
 			return m;
 		}
 
+		// The id of the cue in use.
+		public int CueInUse()
+		{
+			foreach (string s in shopstick.Split(':'))
+				if (s.EndsWith("&1")) return int.Parse(s.Split('&')[0]);
+			return 1;
+		}
+
 		// The player's level, by the client's own rule (Player.getLevel).
 		public int Level()
 		{

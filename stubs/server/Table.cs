@@ -159,10 +159,7 @@ namespace Server
 				myIO.writeString(a.name, m);
 				myIO.writeLong(a.xp, m);
 				myIO.writeInt(a.logintype, m);
-				int stick = 1;
-				foreach (string s in a.shopstick.Split(':'))
-					if (s.EndsWith("&1")) stick = int.Parse(s.Split('&')[0]);
-				myIO.writeInt(stick, m);
+				myIO.writeInt(a.CueInUse(), m);
 			}
 			Both(t, m);
 			StartGame(t, 2);

@@ -83,17 +83,10 @@ namespace Server
 				myIO.writeString(p.name, m);
 				myIO.writeLong(p.xp, m);
 				myIO.writeInt(p.logintype, m);
-				myIO.writeInt(Cue(p), m);
+				myIO.writeInt(p.CueInUse(), m);
 			}
 			a.conn.Send(m);
 			Log("table " + g.id + " at venue " + g.venue + ": " + a.nick + " and the virtual " + bot.nick);
-		}
-
-		static int Cue(Account a)
-		{
-			foreach (string s in a.shopstick.Split(':'))
-				if (s.EndsWith("&1")) return int.Parse(s.Split('&')[0]);
-			return 1;
 		}
 
 		// 55 r=2 for a player with an open game against a virtual opponent (null if none): no
@@ -110,7 +103,7 @@ namespace Server
 			foreach (Account p in new[] { a, g.bot })
 			{
 				foreach (object f in new object[] { p.userid, p.nick, p.name, p.xp, p.logintype }) myIO.writeString("" + f, m);
-				myIO.writeInt(Cue(p), m);
+				myIO.writeInt(p.CueInUse(), m);
 			}
 			Log("table " + g.id + ": " + a.nick + " resumes the game against " + g.bot.nick);
 			return m;
