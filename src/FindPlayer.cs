@@ -55,6 +55,8 @@ public class FindPlayer : MonoBehaviour, findplayerListener, huytimkiemdoithuLis
 		{
 			isleaving = true;
 			ListAudio.numsound.Add("4");
+			// The table is kept until the menu clears it, for a reconnect to name (Reconnect, LoginControl).
+			ShareNative.SaveInformationToPref(ShareNetWork.player.simpleplayId, ShareNetWork.player.table.tableId, ShareNetWork.player.idtournamentpref, true);
 			LoadingControl.vaoscene = true;
 			LoadingControl.vaosceneluon = false;
 			AutoFade.LoadLevel("GamePlayScene", 0.5f, 0.2f, Color.clear);

@@ -3,7 +3,7 @@
 // cheat codes (127, logged, no reply is read), in-app purchase receipts (119 -> 118, credited from
 // this server's own price list; it runs no sales, so the sale percent is not added), the lobby's
 // cue shop (70) and the cue shop at the computer's table (82 -> 81), priced from the game's cue
-// list (Resources/data_stick.json), and the shop's reconnect (58 -> 55 r=0). Its console adds
+// list (Resources/data_stick.json); the shop's reconnect (58) is Reconnect.cs's. Its console adds
 // "down N", the network down for N seconds (every link cut, none taken), and "xp NICK N", which
 // sets a player's experience (and so the level the cues ask for).
 //
@@ -44,7 +44,6 @@ namespace Server
 			On(119, Receipt);
 			On(70, (c, m) => c.Send(Stick(70, c.account, myIO.readByte(m), myIO.readInt(m))));
 			On(82, (c, m) => c.Send(Stick(81, c.account, myIO.readByte(m), myIO.readInt(m))));
-			On(58, Reconnect);
 			Console("code", w =>
 			{
 				string[] p = w[1].Split(':');
@@ -139,25 +138,6 @@ namespace Server
 			if (t != 2) myIO.writeString("You bought the " + cue.name + ".", r);
 			Log(a.name + (owned ? " uses the " : " bought the ") + cue.name);
 			return r;
-		}
-
-		// 58 (Command.VAOLAI), sent by a reconnect: nick, userid, language, login type, name, u8,
-		// tourid, tableid, simple, idtournament. The account comes back on this link; 55 r=0 tells
-		// that no game waits.
-		void Reconnect(Conn c, Message m)
-		{
-			string nick = myIO.readString(m);
-			int userid = myIO.readInt(m);
-			Account a;
-			if (accounts.TryGetValue(nick, out a) && a.userid == userid)
-			{
-				if (a.conn != null && a.conn != c) a.conn.account = null;
-				a.conn = c;
-				c.account = a;
-				c.seen.Clear();
-				Log(a.name + " is back");
-			}
-			Resume(c);
 		}
 	}
 }

@@ -23,7 +23,8 @@ namespace Server
 	// state and its clock.
 	public class Table
 	{
-		public int id, venue, shooter, breaker, turn, seq, hits, missed, games, startsLeft;
+		// inHand: the shooter's ball in hand (1 behind the line, 5 anywhere, 0 none).
+		public int id, venue, shooter, breaker, turn, seq, hits, missed, games, startsLeft, inHand;
 		public long stake;
 		public readonly Account[] seat = new Account[2];
 		public readonly int[] wins = new int[2], balls = new int[2];
@@ -33,6 +34,8 @@ namespace Server
 		public bool playing, shotPending;
 		public OfflineBrimeZaEightBallGameRule rule = new OfflineBrimeZaEightBallGameRule(0);
 		public readonly Facts[] facts = new Facts[2];
+		// The last judged shot's facts (null before the first), for a player who comes back.
+		public Facts last;
 		public DateTime deadline, factsAt, startAt;
 		public Message start;
 
@@ -45,6 +48,9 @@ namespace Server
 		public int hitnum, turn, ballfirsttouch, nih, numberballinwall;
 		public bool newballinhole, ball0inhole, ball8inhole, smallballinwall, bigballinwall;
 		public int[] bih;
+		// After the shot: the balls' x then y (metres) and in_game.
+		public double[] pos;
+		public int[] ingame;
 	}
 
 	public partial class GameServer
@@ -181,6 +187,8 @@ namespace Server
 			t.playing = true;
 			t.shotPending = false;
 			t.facts[0] = t.facts[1] = null;
+			t.last = null;
+			t.inHand = 1;
 			List<int> rack = new List<int>();
 			for (int b = 1; b <= 15; b++)
 				if (b != 8) rack.Insert(random.Next(rack.Count + 1), b);
@@ -212,7 +220,7 @@ namespace Server
 			foreach (Account a in t.seat)
 			{
 				Table at;
-				if (a.conn != null && tables.TryGetValue(a, out at) && at == t) a.conn.Send(m);
+				if (!Absent(a) && tables.TryGetValue(a, out at) && at == t) a.conn.Send(m);
 			}
 		}
 
@@ -258,7 +266,8 @@ namespace Server
 		}
 
 		// 8: each player's facts of the shot just played (hit and turn numbers of this shot). The
-		// verdict goes out when both are in (both played the shot), or 20 s after the shooter's.
+		// verdict goes out when both are in (both played the shot), or one while the other player
+		// is away, or 20 s after the shooter's.
 		void AfterShot(Conn c, Message m)
 		{
 			Table t = TableOf(c);
@@ -278,11 +287,15 @@ namespace Server
 			f.bih = new int[f.nih];
 			for (int i = 0; i < 4; i++) myIO.readByte(m);
 			for (int i = 0; i < f.nih; i++) f.bih[i] = myIO.readInt(m);
+			f.pos = new double[32];
+			for (int i = 0; i < 32; i++) f.pos[i] = myIO.readDouble(m);
+			f.ingame = new int[16];
+			for (int i = 0; i < 16; i++) f.ingame[i] = myIO.readInt(m);
 			if (f.hitnum != t.hits || f.turn != t.turn) return;
 			int s = t.Seat(c.account);
 			t.facts[s] = f;
 			if (s == t.shooter) t.factsAt = DateTime.Now;
-			if (t.facts[0] != null && t.facts[1] != null) Judge(t);
+			if (t.facts[1 - s] != null || Absent(t.seat[1 - s])) Judge(t);
 		}
 
 		// 8 to both: ac (for seat 0), ac2 (seat 1), the shot type after, the seats on the 8, the
@@ -290,8 +303,10 @@ namespace Server
 		// and the new turn.
 		void Judge(Table t)
 		{
-			Facts f = t.facts[t.shooter];
+			Facts f = t.facts[t.shooter] ?? t.facts[1 - t.shooter];
 			int[] v = Verdict(t, f);
+			t.last = f;
+			t.inHand = v[0] == 7 || v[0] >= 20 ? 5 : 0;
 			foreach (int b in f.bih) if (b > 0) t.balls[t.shooter]++;
 			t.shotPending = false;
 			t.facts[0] = t.facts[1] = null;
@@ -441,6 +456,7 @@ namespace Server
 				return;
 			}
 			t.shooter = 1 - t.shooter;
+			t.inHand = 5;
 			Message m = new Message(9);
 			myIO.writeByte(7, m);
 			myIO.writeByte(180, m);
@@ -526,8 +542,7 @@ namespace Server
 			if (!t.playing && t.venue != TATTAY && tables.ContainsKey(other) && other.conn != null) other.conn.Send(NoReplay(a.nick, "Sorry, I can't play."));
 		}
 
-		// A player who drops off: out of the search; at a game, a concession (98 with the nick to
-		// the opponent, who wins).
+		// A player who drops off: out of the search; at a game, the seat waits (Reconnect.cs).
 		void Gone(Conn c)
 		{
 			Account a = c.account;
@@ -535,12 +550,8 @@ namespace Server
 			waiting.Remove(a);
 			invitedBy.Remove(a);
 			Table t;
-			if (tables.TryGetValue(a, out t) && t.playing)
-			{
-				Both(t, Text(98, a.nick));
-				End(t, 1 - t.Seat(a), true);
-			}
-			Unseat(a);
+			if (tables.TryGetValue(a, out t) && t.playing) Away(a, t);
+			else Unseat(a);
 		}
 
 		// 80: userid, the player asked about; 80: that player's record.

@@ -1,0 +1,98 @@
+extern alias server;
+using System;
+using UnityEngine;
+using Xunit;
+using Account = server::Server.Account;
+using Conn = server::Server.Conn;
+using IO = server::UnityPluginForWindowsPhone.myIO;
+using Raw = OnlineTests.Raw;
+
+// Reconnect after the link drops: the server's console cuts ann's link ("cut ann N": reset, and her
+// network down N s); her client shows its reconnect frame and sends 58.
+public class ReconnectTests
+{
+	static void Until(Func<bool> done, float seconds = 15)
+	{
+		for (float t = 0; t < seconds && !done(); t += 0.1f) UnityPlayer.Do("wait 0.1");
+	}
+
+	// Ann waits at Toronto, bob sits down (ann breaks); ann's break hits nothing (bob gets the
+	// ball in hand).
+	static Raw AtTable()
+	{
+		Start.Menu("ann");
+		UnityPlayer.Do("click MenuControl.CallPlaySimple");
+		Start.Until("FrameSimple: [SelectSimpleTour]");
+		UnityPlayer.Do("click SelectSimpleTour.CallToronto");
+		Start.Until("Waiting for");
+		Raw bob = new Raw("bob");
+		bob.Send(52, bob.uid, 0);
+		Start.Until("You are breaking balls");
+		foreach (string c in new[] { "mouse down 690 160", "mouse up 690 160", "mouse down 920 400", "mouse move 920 330", "mouse up 920 330" })
+			UnityPlayer.Do(c);
+		bob.Wait(7);
+		bob.Facts(1, 0, false, 0);
+		bob.Wait(8);
+		Until(() => EightBallClientGamePlay.turnnum == 1);
+		return bob;
+	}
+
+	[Fact]
+	public void ACutAtTheMenuShowsTheReconnectFrameThenTheMenu()
+	{
+		Start.Server();
+		Start.Menu("ann");
+		Start.server.Command("cut ann 1");
+		Assert.Contains("FrameReconnect: [Reconnect]", Start.Until("FrameReconnect"));
+		string menu = Start.Until("FrameMenu", 15);
+		Assert.Contains("FrameMenu: [MenuControl]", menu);
+		Assert.DoesNotContain("FrameReconnect", menu);
+	}
+
+	// Cut in the middle of a game, ann comes back to it (55 r=1, 17): the balls where her break
+	// left them, bob's turn; bob's next shot and verdict reach her.
+	[Fact]
+	public void ACutInTheMiddleOfAGameResumesIt()
+	{
+		Start.Server();
+		Raw bob = AtTable();
+		double x = AssemblyCSharp.myProgram.balls.ball[0].r.x, y = AssemblyCSharp.myProgram.balls.ball[0].r.y;
+		Start.server.Command("cut ann 1");
+		Assert.Contains("FrameReconnect: [Reconnect]", Start.Until("FrameReconnect"));
+		Assert.Contains("tvNameOther: \"bob\"", Start.Until("tvNameOther", 15));
+		Until(() => EightBallClientGamePlay.initflag);
+		Assert.Equal(1, EightBallClientGamePlay.turnnum);
+		Assert.False(EightBallClientGamePlay.isshootable);
+		Assert.Equal(x, AssemblyCSharp.myProgram.balls.ball[0].r.x, 6);
+		Assert.Equal(y, AssemblyCSharp.myProgram.balls.ball[0].r.y, 6);
+		bob.Shoot(2, 1, 8, 8);
+		Assert.Contains("tvketqua: \"You win\"", Start.Until("tvketqua", 20));
+	}
+
+	// The seat waits no longer: bob wins by concession, ann's reconnect finds nothing (55 r=0).
+	[Fact]
+	public void WhenTheGameHasEndedTheReconnectGoesToTheMenuWithANotice()
+	{
+		Start.Server().reconnectWait = 0;
+		Raw bob = AtTable();
+		Start.server.Command("cut ann 1");
+		Assert.Equal("ann", IO.readString(bob.Wait(98)));
+		string menu = Start.Until("Your previous match has ended!", 20);
+		Assert.Contains("Your previous match has ended!", menu);
+		Assert.Contains("FrameMenu: [MenuControl]", menu);
+	}
+
+	// A bare reset: the client's own TCP reconnect sends 107, and the account is on the new link.
+	[Fact]
+	public void TheTcpReconnectIsAttachedToTheAccount()
+	{
+		Start.Server();
+		Account ann = Start.Menu("ann");
+		Conn old = ann.conn;
+		Start.server.Command("cut ann");
+		Until(() => ann.conn != null);
+		Assert.NotNull(ann.conn);
+		Assert.NotSame(old, ann.conn);
+		Assert.DoesNotContain("FrameReconnect", Start.Until("FrameReconnect", 2));
+	}
+}
