@@ -139,7 +139,7 @@ public class LoginControl : MonoBehaviour , disvaolaiListner, loginListener, rec
         {
 
         }
-        if (PlayerPrefs.GetInt("stylelogin") > 0 && !ShareNetWork.isBackLogin && ShareNetWork.session!=null)
+        if (PlayerPrefs.GetInt("stylelogin") > 0 && !ShareNetWork.isBackLogin)
         {
             issansanglogin = true;
             PanelLoading.SetActive(true);

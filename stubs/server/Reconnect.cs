@@ -58,24 +58,30 @@ namespace Server
 		// network is still down (the link is closed: 107).
 		bool Relink(Conn c, int userid, string nick)
 		{
-			Account a = null;
-			foreach (Account x in accounts.Values)
-				if (x.userid == userid && (nick == null || x.nick == nick)) a = x;
-			if (a == null) return false;
-			DateTime until;
-			if (cutUntil.TryGetValue(a, out until) && DateTime.Now < until)
-			{
-				c.Send(new Message(107));
-				Log(a.nick + "'s network is still down: the link is closed (107)");
-				return false;
-			}
-			if (a.conn != null && a.conn != c) a.conn.account = null;
-			a.conn = c;
-			c.account = a;
-			c.seen.Clear();
-			Log(a.name + " is back");
-			if (away.Remove(a)) Opponent(tables[a], a, Text(16, "True"));
+			foreach (Account a in accounts.Values)
+				if (a.userid == userid && (nick == null || a.nick == nick))
+				{
+					DateTime until;
+					if (cutUntil.TryGetValue(a, out until) && DateTime.Now < until)
+					{
+						c.Send(new Message(107));
+						Log(a.nick + "'s network is still down: the link is closed (107)");
+						return false;
+					}
+					if (a.conn != null && a.conn != c) a.conn.account = null;
+					a.conn = c;
+					c.account = a;
+					c.seen.Clear();
+					Log(a.name + " is back");
+					Back(a);
+				}
 			return true;
+		}
+
+		// A player away from a game is back: 16 to the opponent.
+		void Back(Account a)
+		{
+			if (away.Remove(a)) Opponent(tables[a], a, Text(16, "True"));
 		}
 
 		void Reconnect(Conn c, Message m)
@@ -100,6 +106,7 @@ namespace Server
 		{
 			Table t;
 			if (a == null || !tables.TryGetValue(a, out t) || !t.playing) return false;
+			Back(a);
 			resuming.Add(a);
 			Rejoin();
 			return true;

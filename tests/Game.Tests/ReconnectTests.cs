@@ -16,11 +16,15 @@ public class ReconnectTests
 		for (float t = 0; t < seconds && !done(); t += 0.1f) UnityPlayer.Do("wait 0.1");
 	}
 
-	// Ann waits at Toronto, bob sits down (ann breaks); ann's break hits nothing (bob gets the
-	// ball in hand).
-	static Raw AtTable()
+	// Ann (her login remembered) waits at Toronto, bob sits down (ann breaks); ann's break hits
+	// nothing (bob gets the ball in hand).
+	static Raw AtTable(out string data)
 	{
-		Start.Menu("ann");
+		Start.server.NewAccount("ann", "ann", "pw", 1);
+		data = Start.Player();
+		PlayerPrefs.SetInt("chaygamelandau", 1);
+		UnityPlayer.Do("click LoginControl.CallNote");
+		Start.Login("ann", "pw");
 		UnityPlayer.Do("click MenuControl.CallPlaySimple");
 		Start.Until("FrameSimple: [SelectSimpleTour]");
 		UnityPlayer.Do("click SelectSimpleTour.CallToronto");
@@ -55,7 +59,7 @@ public class ReconnectTests
 	public void ACutInTheMiddleOfAGameResumesIt()
 	{
 		Start.Server();
-		Raw bob = AtTable();
+		Raw bob = AtTable(out _);
 		double x = AssemblyCSharp.myProgram.balls.ball[0].r.x, y = AssemblyCSharp.myProgram.balls.ball[0].r.y;
 		Start.server.Command("cut ann 1");
 		Assert.Contains("FrameReconnect: [Reconnect]", Start.Until("FrameReconnect"));
@@ -74,7 +78,7 @@ public class ReconnectTests
 	public void WhenTheGameHasEndedTheReconnectGoesToTheMenuWithANotice()
 	{
 		Start.Server().reconnectWait = 0;
-		Raw bob = AtTable();
+		Raw bob = AtTable(out _);
 		Start.server.Command("cut ann 1");
 		Assert.Equal("ann", IO.readString(bob.Wait(98)));
 		string menu = Start.Until("Your previous match has ended!", 20);
@@ -94,5 +98,52 @@ public class ReconnectTests
 		Assert.NotNull(ann.conn);
 		Assert.NotSame(old, ann.conn);
 		Assert.DoesNotContain("FrameReconnect", Start.Until("FrameReconnect", 2));
+	}
+
+	// Ann's app goes to the background at the table (10, then her link closes): bob hears 10 and
+	// 15; back, she resumes the game and bob hears 16.
+	[Fact]
+	public void APauseAtTheTableTellsTheOpponentAndTheGameResumes()
+	{
+		Start.Server();
+		Raw bob = AtTable(out _);
+		UnityPlayer.Do("pause true");
+		Assert.Equal("True", IO.readString(bob.Wait(10)));
+		bob.Wait(15);
+		UnityPlayer.Do("pause false");
+		bob.Wait(16);
+		Assert.Contains("tvNameOther: \"bob\"", Start.Until("tvNameOther", 15));
+	}
+
+	// Ann's player stops mid-game and starts again: it logs in by itself (her login remembered)
+	// and the login's 55 r=1 and 17 take her back to the table.
+	[Fact]
+	public void ARestartMidGameLogsInByItselfAndResumes()
+	{
+		Start.Server().reconnectWait = 8;
+		string data;
+		AtTable(out data);
+		Start.Player(data);
+		Assert.Contains("tvNameOther: \"bob\"", Start.Until("tvNameOther", 15));
+		Assert.Equal(1, EightBallClientGamePlay.turnnum);
+		UnityPlayer.Do("wait 8");
+		Assert.True(Start.server.tables[Start.server.accounts["ann"]].playing);
+	}
+
+	// At the virtual opponent's table the app goes to the background (10, then the link closes);
+	// back, the reconnect's 55 r=2 resumes that game.
+	[Fact]
+	public void APauseAtTheVirtualTableResumesItsGame()
+	{
+		Start.Server().virtualAfter = 1;
+		Start.Menu("ann");
+		UnityPlayer.Do("click MenuControl.CallPlaySimple");
+		Start.Until("FrameSimple: [SelectSimpleTour]");
+		UnityPlayer.Do("click SelectSimpleTour.CallToronto");
+		Start.Until("It's your turn", 25);
+		UnityPlayer.Do("pause true");
+		UnityPlayer.Do("pause false");
+		Assert.Contains("FrameReconnect: [Reconnect]", Start.Until("FrameReconnect"));
+		Assert.Contains("scene GamePlayBrimeZaComputerScene", Start.Until("scene GamePlayBrimeZaComputerScene", 20));
 	}
 }
