@@ -146,4 +146,28 @@ public class ReconnectTests
 		Assert.Contains("FrameReconnect: [Reconnect]", Start.Until("FrameReconnect"));
 		Assert.Contains("scene GamePlayBrimeZaComputerScene", Start.Until("scene GamePlayBrimeZaComputerScene", 20));
 	}
+
+	// Cut before bob's break: 17 case 2 gives back the rack; his break (the 8 falls) reaches her.
+	[Fact]
+	public void ACutBeforeTheBreakResumesWithTheRack()
+	{
+		Start.Server();
+		Start.Menu("ann");
+		Raw bob = new Raw("bob");
+		bob.Send(52, bob.uid, 0);
+		UnityPlayer.Do("click MenuControl.CallPlaySimple");
+		Start.Until("FrameSimple: [SelectSimpleTour]");
+		UnityPlayer.Do("click SelectSimpleTour.CallToronto");
+		Start.Until("Opponent is breaking balls");
+		double x = AssemblyCSharp.myProgram.balls.ball[8].r.x, y = AssemblyCSharp.myProgram.balls.ball[8].r.y;
+		Start.server.Command("cut ann 1");
+		Start.Until("FrameReconnect");
+		Start.Until("tvNameOther", 15);
+		Until(() => EightBallClientGamePlay.initflag);
+		Assert.Equal(x, AssemblyCSharp.myProgram.balls.ball[8].r.x, 9);
+		Assert.Equal(y, AssemblyCSharp.myProgram.balls.ball[8].r.y, 9);
+		Assert.False(EightBallClientGamePlay.isshootable);
+		bob.Shoot(1, 0, 8, 8);
+		Assert.Contains("tvketqua: \"You win\"", Start.Until("tvketqua", 20));
+	}
 }
