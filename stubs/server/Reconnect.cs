@@ -81,7 +81,8 @@ namespace Server
 		// A player away from a game is back: 16 to the opponent.
 		void Back(Account a)
 		{
-			if (away.Remove(a)) Opponent(tables[a], a, Text(16, "True"));
+			Table t;
+			if (away.Remove(a) && tables.TryGetValue(a, out t)) Opponent(t, a, Text(16, "True"));
 		}
 
 		void Reconnect(Conn c, Message m)
