@@ -21,6 +21,8 @@ public class FindPlayer : MonoBehaviour, findplayerListener, huytimkiemdoithuLis
 		ShareNetWork.isdonefindplayervirtual = false;
 		ShareNetWork.guigoitin5roi = false;
 		ShareNetWork.startgamenum = -1;
+		// A table found here is no tournament's (the table scenes and their loading screens read tourId).
+		ShareNetWork.player.tourId = -1;
 		isnotice = isexception = ishuytimkiem = isleaving = false;
 		tvwaitfindplayer.GetComponent<UILabel>().text = VN.dangchodoithu;
 		ShareNetWork.session.itsMessenger.setFindPlayerListener(this);

@@ -215,8 +215,7 @@ public class GameOverTour : MonoBehaviour,chatListener
 	}
 
 	/// <summary>
-	/// When the opponent won, this calls MoveChip(false) again for the same chips right after
-	/// hiding them. The prize is credited only in the branch where the local player won.
+	/// The prize is credited only in the branch where the local player won.
 	/// </summary>
 	void completeChip()
 	{
@@ -239,7 +238,6 @@ public class GameOverTour : MonoBehaviour,chatListener
 			else
 			{
 				AudioTour.numsound.Add("3");
-				MoveChip(false);
 			}
 		}
 		else if (ShareNetWork.player.tournament.finalmatch.iwin == 2)
@@ -247,7 +245,6 @@ public class GameOverTour : MonoBehaviour,chatListener
 			if (ShareNetWork.player.tournament.finalmatch.player1.nick.Equals(ShareNetWork.player.nick))
 			{
 				AudioTour.numsound.Add("3");
-				MoveChip(false);
 			}
 			else
 			{

@@ -1,10 +1,12 @@
 using UnityEngine;
+using UnityPluginForWindowsPhone;
 
 /// <summary>
 /// The loading screen that takes the online table back to scene Game after the game. vaoscene
 /// stays set while the table is on (FindPlayer, the tournament and the game-over frames set it
 /// before loading the table); winlosegame and a lost link clear it and show this screen, which
-/// then loads scene Game, where iGameOver names the frame to open.
+/// then loads scene Game, where iGameOver names the frame to open, or in a tournament (tourId &gt;= 0,
+/// the link up) scene Tournament, as OfflineBrimeZaRangoaiControl does.
 /// </summary>
 public class LoadingControl : MonoBehaviour
 {
@@ -21,7 +23,15 @@ public class LoadingControl : MonoBehaviour
 		if (!vaoscene && !isleaving)
 		{
 			isleaving = true;
-			AutoFade.LoadLevel("Game", 0.5f, 0.2f, Color.clear);
+			if (ShareNetWork.player.tourId < 0 || ShareNetWork.disconnectudp)
+			{
+				AutoFade.LoadLevel("Game", 0.5f, 0.2f, Color.clear);
+			}
+			else
+			{
+				ShareNetWork.steptournament = 1;
+				AutoFade.LoadLevel("Tournament", 0.5f, 0.2f, Color.clear);
+			}
 		}
 	}
 }

@@ -490,6 +490,7 @@ public class MenuControl : MonoBehaviour, bonusnumspinListener, logoutListener, 
             return;
         }
         ShareNetWork.isshowdialogpublic = true;
+        isSimple = false;
         ScrollMenu.SetActive(false);
         sAllProfile.SetActive(false);
         FrameLoading.SetActive(true);

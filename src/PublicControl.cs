@@ -699,9 +699,7 @@ public class PublicControl : MonoBehaviour,moidauListener, moidautattayListener,
 	//moidautour
 	public void  donemoidautour (int tourid, long moeny)
 	{
-		// This checks iscompletemoidau, the quick-match gate, not iscompletemoidautour. A pending
-		// match invite therefore also blocks tournament invites.
-		if(iscompletemoidau && istatusmoi == 0)
+		if(iscompletemoidautour && istatusmoi == 0)
 		{
 			istatusmoi = 3;
 			moneytournament = moeny;

@@ -167,7 +167,6 @@ public class PublicTour : MonoBehaviour {
 		if (last_timebackgame == -1) {
 			last_timebackgame = Time.time;
 		}
-		isclickhuytimkiem = true;
 		// CallYes dereferences the tournament with no null check, so callers must make sure it is
 		// set.
 		if (ShareNetWork.player.tournament.idtournament >= 0) {

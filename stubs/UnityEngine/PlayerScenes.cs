@@ -90,13 +90,19 @@ namespace UnityEngine
 				"UI Root/obLuatchoi/loaddingluatchoi", "UI Root/obLuatchoi/tvdefaultcontent", "UI Root/obGoiy/buttonlydo", "UI Root/obGoiy/tvlydoname",
 				"UI Root/obGoiy/tvnoidung", "UI Root/obGoiy/FrameListLyDo",
 			} },
+			// PublicTour opens one of its three panels (FindTour's search, ViewTour's bracket, which
+			// FindTour calls PanelTour, GameOverTour's final); the logo, the gold and the back button
+			// (PublicTour.CallBack) are the scene's own. The final's names under the bracket and under
+			// the result are two sets.
 			{ "Tournament", new string[] {
 				"UI Root: PublicTour, processMessage, AckControl, TourPublic, AudioTour",
+				"UI Root/sLogo", "UI Root/lbmoneytotal", "UI Root/sBack", "-UI Root/PanelQuitGame",
 				"-UI Root/FanelFindTour: FindTour",
-				"-UI Root/PanelViewTour: ViewTour",
 				"-UI Root/PanelGameOver: GameOverTour",
+				"-UI Root/PanelViewTour: ViewTour",
 				"UI Root/sFrameMessage/stvMessage", "sFrameMessage@0,20", "sPivotOffMessage@0,20",
-				"PanelFindTour=FanelFindTour", "PanelTour=PanelViewTour", "-PanelQuitGame", "-sFrameChat", "-MessYou", "-MessOther",
+				"PanelFindTour=FanelFindTour", "PanelTour=PanelViewTour", "GameOverTour.*",
+				"-sFrameChat", "-MessYou", "-MessOther", "-sWin", "-buttonshareface", "-buttonsharetweter", "-sAddXp", "-swon*", "-sbglose*",
 			} },
 			{ "FindPlayer", new string[] { "UI Root: FindPlayer, processMessage, AckControl, ListAudio" } },
 			// GamePlayHelpScene has no script in src: the scene is empty.

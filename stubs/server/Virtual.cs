@@ -133,7 +133,7 @@ namespace Server
 		void VirtualEnd(Conn c, Message m)
 		{
 			VirtualGame g;
-			if (c.account == null || !virtuals.TryGetValue(c.account, out g)) return;
+			if (c.account == null || TourHeroEnd(c, m) || !virtuals.TryGetValue(c.account, out g)) return;
 			myIO.readInt(m);
 			byte code = myIO.readByte(m);
 			virtuals.Remove(c.account);
