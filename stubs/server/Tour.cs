@@ -4,11 +4,11 @@
 //                   it cannot be); the queue's size goes out as step 2 (with a text, to the one who
 //                   joins) and step 3 (to the others); idle players are invited (87/9 tier, fee).
 //                   Eight in the queue, or the first's tourFillAfter seconds gone (step 5, 8), start
-//                   a tournament: heroes fill the free places (persons on places 0, 2, 4, 6, ...) and
+//                   a tournament: the persons in the order they came, heroes in the free places, and
 //                   each person gets the bracket (step 1: 8 Player7, the tournament's id).
 //   87 u8 1 cancel  i32 userid, u8 1, i32 tier: out of the queue, the fee back; 87/6.
-//   87 u8 2 leave   i32 userid, u8 2, i32 tournament id: out of the tournament; 87/7. What is left of
-//                   the person's way through the bracket is lost.
+//   87 u8 2 leave   i32 userid, u8 2, i32 tournament id: 87/7; out of the tournament (a match the
+//                   person has yet to play is lost).
 // A match whose two players are known starts: a person gets step 4 (tournament id, table id, tier);
 // against a hero the person's client plays the hero (GamePlayBrimeZaComputerScene, 74 as Virtual.cs
 // answers it) and reports the end in 75 (answered here as Virtual.cs answers it, no stake); two persons
@@ -104,11 +104,12 @@ namespace Server
 				TourCancel(a);
 				TourSend(a, Tour87(6));
 			}
-			else if (type == 2 && tours.TryGetValue(a, out t) && t.id == arg)
+			else if (type == 2)
 			{
+				TourSend(a, Tour87(7));
+				if (!tours.TryGetValue(a, out t) || t.id != arg) return;
 				tours.Remove(a);
 				Log(a.nick + " leaves tournament " + t.id);
-				TourSend(a, Tour87(7));
 				for (int i = 0; i < 7; i++) TourReady(t, i);
 			}
 		}
@@ -181,10 +182,9 @@ namespace Server
 			List<string> names = new List<string>(HeroNames);
 			for (int i = 0; i < 8; i++)
 			{
-				int place = i < 4 ? 2 * i : 2 * (i - 4) + 1;
 				if (i < q.Count)
 				{
-					t.slot[place] = q[i];
+					t.slot[i] = q[i];
 					t.persons.Add(q[i]);
 					tours[q[i]] = t;
 					q[i].totaltour++;
@@ -193,9 +193,9 @@ namespace Server
 				{
 					string name = names[random.Next(names.Count)];
 					names.Remove(name);
-					Account h = new Account { userid = 800000 + 8 * t.id + place, nick = name.Replace(" ", "").ToLower() + random.Next(10, 99), name = name, logintype = 1,
+					Account h = new Account { userid = 800000 + 8 * t.id + i, nick = name.Replace(" ", "").ToLower() + random.Next(10, 99), name = name, logintype = 1,
 						xp = random.Next(0, 3000 * (tier + 1)), shopstick = random.Next(1, 7) + "&1" };
-					t.slot[place] = h;
+					t.slot[i] = h;
 					t.heroes.Add(h);
 				}
 			}

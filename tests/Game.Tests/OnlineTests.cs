@@ -19,7 +19,7 @@ using GameServer = server::Server.GameServer;
 public class OnlineTests
 {
 	// bob: a client over TCP built from the server's own Message and myIO; Wait runs ann's frames.
-	class Raw
+	internal class Raw
 	{
 		readonly TcpClient tcp = new TcpClient("127.0.0.1", Start.server.port);
 		readonly ConcurrentQueue<Msg> inbox = new ConcurrentQueue<Msg>();
