@@ -47,7 +47,6 @@ namespace Server
 
 	public partial class GameServer
 	{
-		public static readonly long[] TourFees = { 2000, 10000, 20000, 40000, 60000, 100000, 500000, 1000000 };
 		static readonly string[] HeroNames = { "Ace Nguyen", "Black Tiger", "Cue King", "Duc Pro", "Lucky Lan", "Master Hoa", "Red Dragon", "Shark Vo" };
 		// Seconds the first of a queue waits before heroes fill the tournament; seconds a heroes' match lasts.
 		public float tourFillAfter = 10, heroSeconds = 20;
@@ -117,7 +116,7 @@ namespace Server
 		void TourJoin(Account a, int tier)
 		{
 			TourCancel(a);
-			if (a.money < TourFees[tier])
+			if (a.money < tourFees[tier])
 			{
 				Message e = Tour87(0);
 				myIO.writeByte(0, e);
@@ -125,17 +124,17 @@ namespace Server
 				TourSend(a, e);
 				return;
 			}
-			a.money -= TourFees[tier];
+			a.money -= tourFees[tier];
 			List<Account> q = tourQueue[tier];
 			if (q.Count == 0)
 			{
 				queueSince[tier] = DateTime.Now;
 				foreach (Account b in accounts.Values)
-					if (b != a && b.conn != null && b.money >= TourFees[tier] && !tables.ContainsKey(b) && !waiting.Contains(b) && !virtuals.ContainsKey(b) && !tours.ContainsKey(b) && Array.Find(tourQueue, x => x.Contains(b)) == null)
+					if (b != a && b.conn != null && b.money >= tourFees[tier] && !tables.ContainsKey(b) && !waiting.Contains(b) && !virtuals.ContainsKey(b) && !tours.ContainsKey(b) && Array.Find(tourQueue, x => x.Contains(b)) == null)
 					{
 						Message inv = Tour87(9);
 						myIO.writeInt(tier, inv);
-						myIO.writeLong(TourFees[tier], inv);
+						myIO.writeLong(tourFees[tier], inv);
 						TourSend(b, inv);
 					}
 			}
@@ -169,7 +168,7 @@ namespace Server
 			for (int tier = 0; tier < 8; tier++)
 				if (tourQueue[tier].Remove(a))
 				{
-					a.money += TourFees[tier];
+					a.money += tourFees[tier];
 					Log(a.nick + " stops waiting for tournament tier " + tier);
 					TourQueueSize(tier, null, 3);
 				}
@@ -177,7 +176,7 @@ namespace Server
 
 		void TourBegin(int tier)
 		{
-			Tour t = new Tour { id = nextTourId++, tier = tier, fee = TourFees[tier] };
+			Tour t = new Tour { id = nextTourId++, tier = tier, fee = tourFees[tier] };
 			List<Account> q = tourQueue[tier];
 			List<string> names = new List<string>(HeroNames);
 			for (int i = 0; i < 8; i++)
