@@ -50,7 +50,7 @@ namespace UnityEngine
 				"sFrameMessage@0,20", "sPivotOffMessage@0,20", "sFrameMoiDau@0,20", "spivotoffmoidau@0,20", "sFrameMoiDauTatTay@0,20",
 				"sFrameMoiDauTour@0,20", "spivotoffmoidautaytay@0,20",
 				"NumPlayer[9]", "arrObjectAchi[5]", "arrtvNumAchi[5]",
-				"SelectTour.NumPlayer=NumTour", "SelectTour.sFrameReq=FrameTour/sFrameReq", "SelectTour.tvReqMoney=FrameTour/tvReqMoney", "SelectSimpleTour.ScrollTour=ScrollSimple", "SelectSimpleTour.PanelTour=FrameSimple", "PanelTour=FrameTour",
+				"SelectTour.NumPlayer=NumTour", "SelectTour.sFrameReq=sFrameReqTour", "SelectTour.tvReqMoney=tvReqMoneyTour", "UI Root/FrameTour/sFrameReqTour/tvReqMoneyTour", "-sFrameReqTour", "SelectSimpleTour.ScrollTour=ScrollSimple", "SelectSimpleTour.PanelTour=FrameSimple", "PanelTour=FrameTour",
 				"ScrollTourView=ScrollTour", "PanelMenu=FrameMenu", "ScrollMenuView=ScrollMenu",
 				"UI Root/FrameMenu/sFrameDialogNotification/tvcontentnotification", "UI Root/FrameMenu/sScrollText/sFrame/tvscrolltext", "-sFrame",
 				"pivotxon@8,11", "pivotxoff@-8,11",

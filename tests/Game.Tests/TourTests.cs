@@ -31,7 +31,7 @@ public class TourTests
 		Assert.Contains("FrameTour: [SelectTour]", tiers);
 		Assert.DoesNotContain("FrameSimple: [SelectSimpleTour]", tiers);
 		UnityPlayer.Do("click SelectTour.CallWorld");
-		Assert.Contains("tvReqMoney: \"2000\"", Start.Until("sFrameReq"));
+		Assert.Contains("tvReqMoneyTour: \"2000\"", Start.Until("sFrameReqTour"));
 		UnityPlayer.Do("click SelectTour.CallYes");
 		Assert.Contains("FrameMuaGold: [MuaGoldControl]", Start.Until("FrameMuaGold"));
 	}
