@@ -129,7 +129,7 @@ namespace Server
 			c.Send(r);
 		}
 
-		// 75: the end of the game; settled, then answered with the code.
+		// 75: the end of the game; settled, then answered with the code (a tournament hero's game by Tour.cs).
 		void VirtualEnd(Conn c, Message m)
 		{
 			VirtualGame g;
