@@ -9,12 +9,12 @@ using Account = server::Server.Account;
 public class TourTests
 {
 	// A tier's fee is 2000 (tier 0): the search takes it.
-	static string Join()
+	static void Join()
 	{
 		UnityPlayer.Do("click MenuControl.CallTournament");
 		Start.Until("FrameTour: [SelectTour]");
 		UnityPlayer.Do("click SelectTour.CallWorld");
-		return Start.Until("scene Tournament");
+		Start.Until("scene Tournament");
 	}
 
 	// Too little gold for the tier: its notice with the fee, and Yes opens the shop's gold page. The
