@@ -50,7 +50,7 @@ namespace UnityEngine
 				"sFrameMessage@0,20", "sPivotOffMessage@0,20", "sFrameMoiDau@0,20", "spivotoffmoidau@0,20", "sFrameMoiDauTatTay@0,20",
 				"sFrameMoiDauTour@0,20", "spivotoffmoidautaytay@0,20",
 				"NumPlayer[9]", "arrObjectAchi[5]", "arrtvNumAchi[5]",
-				"SelectTour.NumPlayer=NumTour", "SelectSimpleTour.ScrollTour=ScrollSimple", "SelectSimpleTour.PanelTour=FrameSimple", "PanelTour=FrameTour",
+				"SelectTour.NumPlayer=NumTour", "SelectTour.sFrameReq=sFrameReqTour", "SelectTour.tvReqMoney=tvReqMoneyTour", "UI Root/FrameTour/sFrameReqTour/tvReqMoneyTour", "-sFrameReqTour", "SelectSimpleTour.ScrollTour=ScrollSimple", "SelectSimpleTour.PanelTour=FrameSimple", "PanelTour=FrameTour",
 				"ScrollTourView=ScrollTour", "PanelMenu=FrameMenu", "ScrollMenuView=ScrollMenu",
 				"UI Root/FrameMenu/sFrameDialogNotification/tvcontentnotification", "UI Root/FrameMenu/sScrollText/sFrame/tvscrolltext", "-sFrame",
 				"pivotxon@8,11", "pivotxoff@-8,11",
@@ -90,13 +90,19 @@ namespace UnityEngine
 				"UI Root/obLuatchoi/loaddingluatchoi", "UI Root/obLuatchoi/tvdefaultcontent", "UI Root/obGoiy/buttonlydo", "UI Root/obGoiy/tvlydoname",
 				"UI Root/obGoiy/tvnoidung", "UI Root/obGoiy/FrameListLyDo",
 			} },
+			// PublicTour opens one of its three panels (FindTour's search, ViewTour's bracket, which
+			// FindTour calls PanelTour, GameOverTour's final); the logo, the gold and the back button
+			// (PublicTour.CallBack) are the scene's own. The final's names under the bracket and under
+			// the result are two sets.
 			{ "Tournament", new string[] {
 				"UI Root: PublicTour, processMessage, AckControl, TourPublic, AudioTour",
+				"UI Root/sLogo", "UI Root/lbmoneytotal", "UI Root/sBack", "-UI Root/PanelQuitGame",
 				"-UI Root/FanelFindTour: FindTour",
-				"-UI Root/PanelViewTour: ViewTour",
 				"-UI Root/PanelGameOver: GameOverTour",
+				"-UI Root/PanelViewTour: ViewTour",
 				"UI Root/sFrameMessage/stvMessage", "sFrameMessage@0,20", "sPivotOffMessage@0,20",
-				"PanelFindTour=FanelFindTour", "PanelTour=PanelViewTour", "-PanelQuitGame", "-sFrameChat", "-MessYou", "-MessOther",
+				"PanelFindTour=FanelFindTour", "PanelTour=PanelViewTour", "GameOverTour.*",
+				"-sFrameChat", "-MessYou", "-MessOther", "-sWin", "-buttonshareface", "-buttonsharetweter", "-sAddXp", "-swon*", "-sbglose*",
 			} },
 			{ "FindPlayer", new string[] { "UI Root: FindPlayer, processMessage, AckControl, ListAudio" } },
 			// GamePlayHelpScene has no script in src: the scene is empty.

@@ -129,11 +129,11 @@ namespace Server
 			c.Send(r);
 		}
 
-		// 75: the end of the game; settled, then answered with the code.
+		// 75: the end of the game; settled, then answered with the code (a tournament hero's game by Tour.cs).
 		void VirtualEnd(Conn c, Message m)
 		{
 			VirtualGame g;
-			if (c.account == null || !virtuals.TryGetValue(c.account, out g)) return;
+			if (c.account == null || TourHeroEnd(c, m) || !virtuals.TryGetValue(c.account, out g)) return;
 			myIO.readInt(m);
 			byte code = myIO.readByte(m);
 			virtuals.Remove(c.account);
