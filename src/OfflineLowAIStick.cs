@@ -1,90 +1,26 @@
-using System;
-using UnityEngine;
-using OfflineLowAIAssemblyCSharp;
 using UnityPluginForWindowsPhone;
 
 /// <summary>
-/// Power at the table against the computer: press on the power bar (x 6.3..8.3, y -10..-1 in
-/// vmath.get3Dposfrom2D space), pull down and release to shoot, as OfflineBrimeZaStick does. A pull
-/// of 0.7 or less is a tap and is dropped; power = (pull - 0.7) / 5.3 x the cap of the player's cue.
-/// The shot goes to OfflineLowAIClientMoveBall (the cue ball in scene units) with stickshot; the
-/// computer's shots go there too (OfflineLowAIEightBallClientGamePlay).
+/// Power at the table against the computer: OfflineStick's bar, capped by the player's cue. The shot
+/// goes to OfflineLowAIClientMoveBall (the cue ball in scene units) with stickshot; the computer's
+/// shots go there too (OfflineLowAIEightBallClientGamePlay).
 /// </summary>
-public class OfflineLowAIStick : MonoBehaviour
+public class OfflineLowAIStick : OfflineStick
 {
-	private const float MAX_POWER_1 = .8f;
-	private const float MAX_LEFT_Y = -10f;
-	private const float MAX_RIGHT_Y = -1f;
-	private const float MAX_UP_X = 6.3f;
-	private const float MAX_DOWN_X = 8.3f;
-	private const float FIX_SIZE = 6f;
-	public static bool stickshot;
-	private bool flag;
-	private float firstychange, ychange;
-
-	void Update()
+	protected override int shooterstick()
 	{
-		if (!OfflineLowAIClientClickManager.batmesbatgl)
-		{
-			flag = false;
-			return;
-		}
-		Vector3 pos = vmath.get3Dposfrom2D(Input.mousePosition);
-		if (Input.GetMouseButtonDown(0) && pos.y >= MAX_LEFT_Y && pos.y <= MAX_RIGHT_Y && pos.x >= MAX_UP_X && pos.x <= MAX_DOWN_X)
-		{
-			firstychange = ychange = pos.y;
-			flag = true;
-		}
-		if (!flag)
-			return;
-		if (Input.GetMouseButton(0))
-		{
-			// Leaving the bar cancels; the pull follows the mouse down to FIX_SIZE, the cue with it.
-			if (pos.x < MAX_UP_X || pos.x > MAX_DOWN_X)
-			{
-				flag = false;
-				OfflineLowAIClientClickManager.place(0);
-				return;
-			}
-			if (pos.y <= firstychange && firstychange - pos.y <= FIX_SIZE)
-			{
-				ychange = pos.y;
-				OfflineLowAIClientClickManager.place((firstychange - ychange) / FIX_SIZE * 3f);
-			}
-			return;
-		}
-		flag = false;
-		OfflineLowAIClientClickManager.place(0);
-		float powerlimit = loadMaxPower(ShareNetWork.player != null ? ShareNetWork.player.idstick : 1);
-		float power = (firstychange - ychange - .7f) / 5.3f * powerlimit;
-		if (power <= .01f)
-			return;
-		vmath.setDirCue(OfflineLowAIClientClickManager.alpha);
-		Vector3 shotdir = vmath.dirShot();
-		OfflineLowAIClientMoveBall.dx = -shotdir.x;
-		OfflineLowAIClientMoveBall.dy = -shotdir.y;
-		OfflineLowAIClientMoveBall.dz = shotdir.z;
-		OfflineLowAIClientMoveBall.pw = Math.Min(power, powerlimit);
+		return ShareNetWork.player != null ? ShareNetWork.player.idstick : 1;
+	}
+
+	protected override void shoot(float dx, float dy, float dz, float power)
+	{
+		OfflineLowAIClientMoveBall.dx = dx;
+		OfflineLowAIClientMoveBall.dy = dy;
+		OfflineLowAIClientMoveBall.dz = dz;
+		OfflineLowAIClientMoveBall.pw = power;
 		OfflineLowAIClientMoveBall.hitx = OfflineLowAIHitPoint.hitpoint_x;
 		OfflineLowAIClientMoveBall.hity = OfflineLowAIHitPoint.hitpoint_y;
 		OfflineLowAIClientMoveBall.cuex = OfflineLowAIClientMoveBall.Ball[0].transform.position.x;
 		OfflineLowAIClientMoveBall.cuey = OfflineLowAIClientMoveBall.Ball[0].transform.position.y;
-		stickshot = true;
-	}
-
-	/// <summary>
-	/// The cap of a cue by its sucmanh, 0.8 up to 1.2; the lowest for an unknown cue.
-	/// </summary>
-	private float loadMaxPower(int idstick)
-	{
-		if (ShareNetWork.arrStick != null)
-		{
-			for (int i = 0; i < ShareNetWork.arrStick.Count; i++)
-			{
-				if (ShareNetWork.arrStick[i].id == idstick)
-					return MAX_POWER_1 + .05f * Math.Min(ShareNetWork.arrStick[i].sucmanh, 8);
-			}
-		}
-		return MAX_POWER_1;
 	}
 }

@@ -7,7 +7,8 @@ using UnityPluginForWindowsPhone;
 /// Power: press on the power bar (x 6.3..8.3, y -10..-1 in vmath.get3Dposfrom2D space), pull down
 /// and release to shoot, as OfflineBrimeZaStick does. A pull of 0.7 or less is a tap and is
 /// dropped; power = (pull - 0.7) / 5.3 x the cap of the shooter's cue (idp1, idp2). The shot goes
-/// to OfflineClientMoveBall (the cue ball in scene units) with stickshot.
+/// to OfflineClientMoveBall (the cue ball in scene units) with stickshot. OfflineLowAIStick is this bar
+/// at the table against the computer.
 /// </summary>
 public class OfflineStick : MonoBehaviour
 {
@@ -20,7 +21,7 @@ public class OfflineStick : MonoBehaviour
 	public static bool stickshot, flag;
 	private float firstychange, ychange;
 
-	void Update()
+	protected void Update()
 	{
 		if (!OfflineClientClickManager.batmesbatgl)
 		{
@@ -53,21 +54,31 @@ public class OfflineStick : MonoBehaviour
 		}
 		flag = false;
 		OfflineClientClickManager.place(0);
-		float powerlimit = loadMaxPower(OfflineEightBallClientGamePlay.player1 ? OfflineEightBallClientGamePlay.idp1 : OfflineEightBallClientGamePlay.idp2);
+		float powerlimit = loadMaxPower(shooterstick());
 		float power = (firstychange - ychange - .7f) / 5.3f * powerlimit;
 		if (power <= .01f)
 			return;
 		vmath.setDirCue(OfflineClientClickManager.alpha);
 		Vector3 shotdir = vmath.dirShot();
-		OfflineClientMoveBall.dx = -shotdir.x;
-		OfflineClientMoveBall.dy = -shotdir.y;
-		OfflineClientMoveBall.dz = shotdir.z;
-		OfflineClientMoveBall.pw = Math.Min(power, powerlimit);
+		shoot(-shotdir.x, -shotdir.y, shotdir.z, Math.Min(power, powerlimit));
+		stickshot = true;
+	}
+
+	protected virtual int shooterstick()
+	{
+		return OfflineEightBallClientGamePlay.player1 ? OfflineEightBallClientGamePlay.idp1 : OfflineEightBallClientGamePlay.idp2;
+	}
+
+	protected virtual void shoot(float dx, float dy, float dz, float power)
+	{
+		OfflineClientMoveBall.dx = dx;
+		OfflineClientMoveBall.dy = dy;
+		OfflineClientMoveBall.dz = dz;
+		OfflineClientMoveBall.pw = power;
 		OfflineClientMoveBall.hitx = OfflineHitPoint.hitpoint_x;
 		OfflineClientMoveBall.hity = OfflineHitPoint.hitpoint_y;
 		OfflineClientMoveBall.cuex = OfflineClientMoveBall.Ball[0].transform.position.x;
 		OfflineClientMoveBall.cuey = OfflineClientMoveBall.Ball[0].transform.position.y;
-		stickshot = true;
 	}
 
 	/// <summary>
