@@ -18,7 +18,7 @@ public class VirtualTests
 		Start.Until("Opponent is breaking balls");
 	}
 
-	// The virtual opponent breaks (its turn goes to the server in 74); on her turn ann concedes
+	// The virtual opponent breaks (its turns go to the server in 74); on her turn ann concedes
 	// from the table's menu (75 code 0): the stake is gone and she is back at the menu.
 	[Fact]
 	public void AloneAtAVenueAnnPlaysTheVirtualOpponentAndConcedes()
@@ -26,8 +26,11 @@ public class VirtualTests
 		Start.Server().virtualAfter = 1;
 		Account ann = Start.Menu("ann");
 		AloneAtToronto();
-		Assert.Contains("It's your turn", Start.Until("It's your turn", 20));
-		Assert.Equal(14, System.Array.FindAll(Start.server.virtuals[ann].left, b => b).Length);
+		// The break may pot (the physics differs by a last bit between machines): then it plays on.
+		Assert.Contains("It's your turn", Start.Until("It's your turn", 90));
+		int onTable = 0;
+		for (int i = 1; i < 16; i++) if (i != 8 && myProgram.balls.ball[i].in_game != 0) onTable++;
+		Assert.Equal(onTable, System.Array.FindAll(Start.server.virtuals[ann].left, b => b).Length);
 		UnityPlayer.Do("click BuyStickOffline.CallXinThua");
 		string menu = Start.Until("FrameMenu", 15);
 		Assert.Contains("FrameMenu: [MenuControl]", menu);
@@ -48,7 +51,7 @@ public class VirtualTests
 		PlayerPrefs.SetInt("chaygamelandau", 1);
 		Start.Login("ann", "pw");
 		AloneAtToronto();
-		Start.Until("It's your turn", 20);
+		Start.Until("It's your turn", 90);
 		string opponent = Start.server.virtuals[Start.server.accounts["ann"]].bot.name;
 		float x = myProgram.balls.ball[5].r.x, y = myProgram.balls.ball[5].r.y;
 		Start.Player(data);
