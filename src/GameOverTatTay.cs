@@ -124,7 +124,7 @@ public class GameOverTatTay : MonoBehaviour, noreplayListener, startgameListener
             youName.GetComponent<TextMesh>().text = ShareNetWork.player.name.Split(' ')[0] + ShareNetWork.player.name.Split(' ')[1].Substring(0, 4) + "..";
 		if (ShareNative.textFb2 != null)
 			GetTexture(AvatarYou, ShareNative.textFb2);
-		else if (ShareNetWork.player.login == 0)
+		else if (ShareNetWork.player.ilogin == 0)
 			StartCoroutine(GetTextureYou(ShareNetWork.player.nick, AvatarYou));
 		// Assumes exactly two seats. The first seat whose nick differs from the local nick is
 		// taken as the opponent.

@@ -282,6 +282,13 @@ public class PublicControl : MonoBehaviour,moidauListener, moidautattayListener,
 
 	void Update()
 	{
+		// Maintenance announced away from the login frame (LoginControl shows it there): the
+		// countdown, then the maintenance panel.
+		if(ShareNetWork.baotri == 1 && !isbaotri && ShareNetWork.iApps != 0)
+		{
+			isbaotri = true;
+			StartCoroutine("CallBaotri");
+		}
 		// The if/else chain handles only one event per frame, earliest branch first. A balance
 		// refresh delays everything else by a frame, and a disconnect is handled only when nothing
 		// else is pending.

@@ -184,7 +184,8 @@ namespace UnityEngine
 
 	public class SpriteRenderer : Renderer
 	{
-		public Sprite sprite { get; set; }
+		// A renderer whose art the scene would give starts with a blank, unnamed sprite.
+		public Sprite sprite { get; set; } = new Sprite();
 		public Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
 	}
 

@@ -177,7 +177,7 @@ namespace UnityEngine
 				else if (c is UISprite && !string.IsNullOrEmpty(((UISprite)c).spriteName)) what.Add("sprite " + ((UISprite)c).spriteName);
 				else if (c is UI2DSprite && ((UI2DSprite)c).sprite2D != null) what.Add("sprite " + ((UI2DSprite)c).sprite2D.name);
 				else if (c is TextMesh && !string.IsNullOrEmpty(((TextMesh)c).text)) what.Add("\"" + ((TextMesh)c).text + "\"");
-				else if (c is SpriteRenderer && ((SpriteRenderer)c).enabled && ((SpriteRenderer)c).sprite != null) what.Add("sprite " + ((SpriteRenderer)c).sprite.name);
+				else if (c is SpriteRenderer && ((SpriteRenderer)c).enabled && ((SpriteRenderer)c).sprite != null && ((SpriteRenderer)c).sprite.name != null) what.Add("sprite " + ((SpriteRenderer)c).sprite.name);
 				else if (c is Renderer && ((Renderer)c).enabled) what.Add("shown");
 				else if (c is BoxCollider) what.Add(((BoxCollider)c).enabled ? "button" : "button (off)");
 				else if (c is UIProgressBar) what.Add("bar " + ((UIProgressBar)c).value.ToString("0.00"));

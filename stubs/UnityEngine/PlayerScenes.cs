@@ -54,6 +54,7 @@ namespace UnityEngine
 				"ScrollTourView=ScrollTour", "PanelMenu=FrameMenu", "ScrollMenuView=ScrollMenu",
 				"UI Root/FrameMenu/sFrameDialogNotification/tvcontentnotification", "UI Root/FrameMenu/sScrollText/sFrame/tvscrolltext", "-sFrame",
 				"pivotxon@8,11", "pivotxoff@-8,11",
+				"PublicControl.PanelBaotri=PanelBaotriPublic", "PublicControl.tvminbaotri=tvminbaotripublic", "-PanelBaotriPublic", "UI Root/FramePublic/PanelBaotriPublic/tvminbaotripublic",
 			} },
 			{ "Shop", new string[] {
 				"UI Root: ShopPublic, processMessage, ListAudio, MessagePublic, CheatGame",

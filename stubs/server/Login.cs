@@ -21,7 +21,6 @@ namespace Server
 			Console("update", w =>
 			{
 				updateUrl = w.Length > 1 && w[1] != "off" ? w[1] : null;
-				if (updateUrl != null) foreach (Conn c in conns.ToArray()) if (c.account == null) c.Send(Text(119, updateUrl));
 			});
 			Console("maintenance", w =>
 			{

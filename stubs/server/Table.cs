@@ -530,16 +530,17 @@ namespace Server
 			Unseat(c.account);
 		}
 
-		// Off the table; an opponent still at a finished regular table (GameOver) hears that this
-		// one will not play again.
+		// Off the table; an opponent who has already asked to play again (at GameOver) hears that
+		// this one will not; one who asks later hears it as the answer (Again).
 		void Unseat(Account a)
 		{
 			Table t;
 			if (!tables.TryGetValue(a, out t)) return;
 			tables.Remove(a);
 			t.startsLeft = 0;
-			Account other = t.seat[1 - t.Seat(a)];
-			if (!t.playing && t.venue != TATTAY && tables.ContainsKey(other) && other.conn != null) other.conn.Send(NoReplay(a.nick, "Sorry, I can't play."));
+			int s = t.Seat(a);
+			Account other = t.seat[1 - s];
+			if (!t.playing && t.venue != TATTAY && t.again[1 - s] && tables.ContainsKey(other) && other.conn != null) other.conn.Send(NoReplay(a.nick, "Sorry, I can't play."));
 		}
 
 		// A player who drops off: out of the search; at a game, the seat waits (Reconnect.cs).

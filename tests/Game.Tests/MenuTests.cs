@@ -249,6 +249,17 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void MaintenanceAnnouncedAtTheMenuCountsDownToItsPanel()
+	{
+		LogIn("ann");
+		server.Command("maintenance 15 Upgrade");
+		Assert.Contains("The system shall be maintained the 30s", Start.Until("maintained the 30s"));
+		string screen = Start.Until("PanelBaotriPublic", 35);
+		Assert.Contains("tvminbaotripublic: \"15 ", screen);
+		Assert.DoesNotContain("FrameMenu", screen);
+	}
+
+	[Fact]
 	public void QuitFromTheLoginScreenAndFromTheMaintenancePanel()
 	{
 		Start.Player();

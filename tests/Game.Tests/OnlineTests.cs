@@ -160,8 +160,7 @@ public class OnlineTests
 	public void ATatTayInviteLeadsToABestOfThreeWithAChatLineAndBackToTheMenu()
 	{
 		Start.Server();
-		Account ann = Start.Menu("ann");
-		ann.money = 20000;
+		Account ann = Start.Menu("ann", 20000);
 		Raw bob = new Raw("bob", 20000);
 		bob.Send(52, bob.uid, 8);
 		Start.Until("sFrameMoiDauTatTay");
@@ -181,6 +180,7 @@ public class OnlineTests
 		}
 		Assert.Equal(30000, ann.money);
 		Assert.Equal(10000, IO.readLong(bob.Wait(116)));
+		Assert.Contains("tvmyMoney: \"30000\"", Start.Until("tvmyMoney: \"30000\""));
 		UnityPlayer.Do("click GameOverTatTay.CallBack");
 		string menu = Start.Until("FrameMenu");
 		Assert.Contains("FrameMenu: [MenuControl]", menu);

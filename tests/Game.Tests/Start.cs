@@ -58,9 +58,10 @@ static class Start
 	}
 
 	// A returning player (the tutorial seen) with an account on the server, logged in at the menu.
-	public static server::Server.Account Menu(string name)
+	public static server::Server.Account Menu(string name, long money = 5000)
 	{
 		server::Server.Account a = server.NewAccount(name, name, "pw", 1);
+		a.money = money;
 		Player();
 		PlayerPrefs.SetInt("chaygamelandau", 1);
 		Login(name, "pw");
