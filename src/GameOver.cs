@@ -4,9 +4,11 @@ using UnityPluginForWindowsPhone;
 /// <summary>
 /// The regular game-over frame (FrameGameOver, iGameOver 1): the result and the stake won or lost,
 /// play again (53: when both players ask, the server starts the next game with 52 type 5 and 5)
-/// and leave (54, back to the menu). Callbacks only set flags; Update acts on them, one per frame.
+/// and leave (54, back to the menu). After a game against a virtual opponent the server answers
+/// play again with 121 (the opponent's nick), then seats the same opponent (52 type 1, virtual).
+/// Callbacks only set flags; Update acts on them, one per frame.
 /// </summary>
-public class GameOver : MonoBehaviour, choilaiListener, noreplayListener
+public class GameOver : MonoBehaviour, choilaiListener, noreplayListener, choilaivirtualListener
 {
 	public GameObject tvketqua, tvtienketqua, tvmoneygameover, tvchoilaiyou, tvchoilaiother, sDialogLevelup, tvtitledialoglevelup, FrameMenu, ScrollMenu, TopTotalMoney, Bottom;
 	private string cap, des, nickchoilai, messchoilai, nicknoreplay;
@@ -36,9 +38,12 @@ public class GameOver : MonoBehaviour, choilaiListener, noreplayListener
 		ShareNetWork.guigoitin5roi = false;
 		ShareNetWork.startgamenum = -1;
 		ShareNetWork.isstartgame = false;
+		ShareNetWork.isdonefindplayer = false;
+		ShareNetWork.isdonefindplayervirtual = false;
 		ischoilai = isnoreplay = isleaving = false;
 		ShareNetWork.session.itsMessenger.setChoilaiListener(this);
 		ShareNetWork.session.itsMessenger.setNoreplayListener(this);
+		ShareNetWork.session.itsMessenger.setChoiLaiVirtualListener(this);
 	}
 
 	void Update()
@@ -59,6 +64,15 @@ public class GameOver : MonoBehaviour, choilaiListener, noreplayListener
 			LoadingControl.vaoscene = true;
 			LoadingControl.vaosceneluon = false;
 			AutoFade.LoadLevel("GamePlayScene", 0.5f, 0.2f, Color.clear);
+		}
+		// The next game against the virtual opponent, as FindPlayer starts one.
+		else if (ShareNetWork.isdonefindplayer && ShareNetWork.isdonefindplayervirtual)
+		{
+			isleaving = true;
+			OfflineBrimeZaLoadingControl.vaoscene = true;
+			OfflineBrimeZaLoadingControl.vaosceneluon = false;
+			PlayerPrefs.SetInt("loadvirdata", 0);
+			AutoFade.LoadLevel("GamePlayBrimeZaComputerScene", 0.5f, 0.2f, Color.clear);
 		}
 		else if (ischoilai)
 		{
@@ -128,6 +142,11 @@ public class GameOver : MonoBehaviour, choilaiListener, noreplayListener
 		nickchoilai = nick;
 		messchoilai = mess;
 		ischoilai = true;
+	}
+
+	public virtual void donechoilaivirtual(string nick)
+	{
+		donechoilai(nick);
 	}
 
 	public virtual void donenoreplay(string nick)

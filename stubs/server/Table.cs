@@ -480,10 +480,12 @@ namespace Server
 		}
 
 		// 53: play again. 53 u8 1 (nick) to both; when both asked, 52 type 5 and the next game. A
-		// player short of the stake, or whose opponent has left, gets 53 u8 0 (nick, notice).
+		// player short of the stake, or whose opponent has left, gets 53 u8 0 (nick, notice). After a
+		// game against a virtual opponent there is no table (Virtual.cs).
 		void Again(Conn c, Message m)
 		{
 			Table t = TableOf(c);
+			if (t == null) VirtualAgain(c);
 			if (t == null || t.playing || t.venue == TATTAY) return;
 			int s = t.Seat(c.account);
 			Account other = t.seat[1 - s];
@@ -530,10 +532,11 @@ namespace Server
 			Unseat(c.account);
 		}
 
-		// Off the table; an opponent still at a finished regular table (GameOver) hears that this
-		// one will not play again.
+		// Off the table (and a finished virtual game's); an opponent still at a finished regular table
+		// (GameOver) hears that this one will not play again.
 		void Unseat(Account a)
 		{
+			finished.Remove(a);
 			Table t;
 			if (!tables.TryGetValue(a, out t)) return;
 			tables.Remove(a);

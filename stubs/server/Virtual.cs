@@ -12,6 +12,8 @@
 //                 settled as at a table) and, after a concession, 116 with the gold
 // The game stays open while the player is away: each login until its 75 resumes it (55 r=2 with
 // the table and both players, as Messenger reads it; the client keeps the balls in its own save).
+// Play again after it (53 from GameOver) is answered 121 with the opponent's nick; virtualAfter
+// seconds later, as at the venue, the next game against the same opponent at the same stake.
 using System;
 using System.Collections.Generic;
 using UnityPluginForWindowsPhone;
@@ -26,6 +28,8 @@ namespace Server
 		public int id, venue;
 		public long stake;
 		public bool groups, solids;
+		// When the player asked to play again after this game.
+		public DateTime again;
 		public readonly bool[] left = new bool[14];
 	}
 
@@ -34,6 +38,8 @@ namespace Server
 		// Seconds a player waits alone at a venue before a virtual opponent is seated.
 		public float virtualAfter = 8;
 		public readonly Dictionary<Account, VirtualGame> virtuals = new Dictionary<Account, VirtualGame>();
+		// The player's last finished game against a virtual opponent, until played again or left.
+		readonly Dictionary<Account, VirtualGame> finished = new Dictionary<Account, VirtualGame>();
 		readonly Dictionary<Account, DateTime> alone = new Dictionary<Account, DateTime>();
 		static readonly string[] BotNames = { "Minh Tran", "Lan Pham", "Tuan Le", "Hoa Nguyen", "Duc Vo", "Mai Do" };
 
@@ -56,10 +62,15 @@ namespace Server
 				if (!alone.ContainsKey(a)) alone[a] = DateTime.Now;
 				else if ((DateTime.Now - alone[a]).TotalSeconds >= virtualAfter) SeatVirtual(a);
 			}
+			foreach (VirtualGame g in new List<VirtualGame>(finished.Values))
+				if (g.again != default(DateTime) && (DateTime.Now - g.again).TotalSeconds >= virtualAfter)
+				{
+					finished.Remove(g.player);
+					SeatVirtual(new VirtualGame { player = g.player, bot = g.bot, id = nextTableId++, venue = g.venue, stake = g.stake });
+				}
 		}
 
-		// 52 type 1 with isvirtual: the venue, the table, the stake, then the player and the made-up
-		// one (a level near the player's, a cue of the shop's).
+		// A made-up opponent (a level near the player's, a cue of the shop's) at the player's venue.
 		void SeatVirtual(Account a)
 		{
 			waiting.Remove(a);
@@ -67,7 +78,13 @@ namespace Server
 			string name = BotNames[random.Next(BotNames.Length)];
 			Account bot = new Account { userid = 900000 + nextTableId, nick = name.Replace(" ", "").ToLower() + random.Next(10, 99), name = name, logintype = 1,
 				xp = Math.Max(0, a.xp + random.Next(-300, 300)), shopstick = random.Next(1, 7) + "&1" };
-			VirtualGame g = new VirtualGame { player = a, bot = bot, id = nextTableId++, venue = venueOf[a], stake = Stakes[venueOf[a]] };
+			SeatVirtual(new VirtualGame { player = a, bot = bot, id = nextTableId++, venue = venueOf[a], stake = Stakes[venueOf[a]] });
+		}
+
+		// 52 type 1 with isvirtual: the venue, the table, the stake, then the player and the made-up one.
+		void SeatVirtual(VirtualGame g)
+		{
+			Account a = g.player, bot = g.bot;
 			virtuals[a] = g;
 			Message m = new Message(52);
 			myIO.writeByte(1, m);
@@ -137,6 +154,7 @@ namespace Server
 			myIO.readInt(m);
 			byte code = myIO.readByte(m);
 			virtuals.Remove(c.account);
+			finished[c.account] = g;
 			bool won = Settle(g, code);
 			c.Send(c.account.Record());
 			// After a concession no result screen counts the stake: the gold comes as 116.
@@ -153,6 +171,22 @@ namespace Server
 			myIO.writeByte(code, r);
 			c.Send(r);
 			Log("table " + g.id + ": " + c.account.nick + (won ? " wins" : code == 0 ? " concedes" : " loses") + " against " + g.bot.nick + " (code " + code + ")");
+		}
+
+		// 53 after a finished game against a virtual opponent: 121 (the opponent's nick), and the next
+		// game is due (SeatVirtuals); a player short of the stake gets 53 u8 0.
+		void VirtualAgain(Conn c)
+		{
+			VirtualGame g;
+			if (c.account == null || !finished.TryGetValue(c.account, out g)) return;
+			if (c.account.money < g.stake)
+			{
+				c.Send(NoReplay(c.account.nick, "You are not enough gold to play!"));
+				return;
+			}
+			g.again = DateTime.Now;
+			c.Send(Text(121, g.bot.nick));
+			Log("table " + g.id + ": " + c.account.nick + " plays " + g.bot.nick + " again");
 		}
 
 		// The player's record after the end code (1 or 4 won, 2 or 3 lost, 0 conceded): the stake

@@ -63,6 +63,32 @@ public class VirtualTests
 		Assert.True(OfflineBrimeZaEightBallClientGamePlay.player1);
 	}
 
+	// On her turn only the 8 is left, in front of the corner across from the cue ball: she pots it
+	// and the game is over. Play again: the opponent's answer (121) shows, then the next game
+	// against the same opponent at the same stake.
+	[Fact]
+	public void AfterTheGamePlayAgainStartsTheNextAgainstTheSameOpponent()
+	{
+		Start.Server().virtualAfter = 1;
+		Account ann = Start.Menu("ann");
+		AloneAtToronto();
+		Start.Until("It's your turn", 90);
+		Account bot = Start.server.virtuals[ann].bot;
+		myVec c = myProgram.balls.ball[0].r, p = vmath.vec_xyz(c.x < 0 ? vmath.TABLE_W : -vmath.TABLE_W, c.y < 0 ? vmath.TABLE_H : -vmath.TABLE_H, 0);
+		float d = 0.2f / vmath.vec_abs(vmath.vec_diff(c, p));
+		for (int i = 1; i < 16; i++) myProgram.balls.ball[i].in_game = i == 8 ? 1 : 0;
+		myProgram.balls.ball[8].r = vmath.vec_xyz(p.x + (c.x - p.x) * d, p.y + (c.y - p.y) * d, 0);
+		Vector3 aim = vmath.getTableCorFromCore(myProgram.balls.ball[8].r);
+		TwoPlayerTests.Shoot(aim.x, aim.y, 6, () => OfflineBrimeZaEightBallClientGamePlay.isfinished);
+		Assert.Contains("FrameGameOver", Start.Until("tvketqua", 20));
+		UnityPlayer.Do("click GameOver.CallChoiLai");
+		Assert.Contains("tvchoilaiother: \"I want to play again\"", Start.Until("play again"));
+		Assert.Contains("Opponent is breaking balls", Start.Until("Opponent is breaking balls", 15));
+		Assert.Contains("scene GamePlayBrimeZaComputerScene", UnityPlayer.Show());
+		Assert.Same(bot, Start.server.virtuals[ann].bot);
+		Assert.Equal(500, Start.server.virtuals[ann].stake);
+	}
+
 	// The end codes of 75: 1 and 4 (player1's or the opponent's last shot) the player won, 2 and 3
 	// lost, 0 conceded.
 	[Fact]
