@@ -244,7 +244,7 @@ public class EightBallClientGamePlay : MonoBehaviour, actioncodeListener, endgam
 			timeneedsendendshotmes = -1f;
 			needsendendshotmes = 0;
 			
-			OfflineBrimeZaTotalTimer.totaltime1 = OfflineBrimeZaTotalTimer.totaltime2 = 180;
+			TotalTimer.totaltime1 = TotalTimer.totaltime2 = 180;
 			// The reconnect path restores the whole match state from playcontrol. Timers arrive in
 			// host order and are swapped for host 2.
 			if(playcontrol.initbyotherplayer){
@@ -252,11 +252,11 @@ public class EightBallClientGamePlay : MonoBehaviour, actioncodeListener, endgam
 				turnnum = playcontrol.turnnum;
 				hitnum = playcontrol.hitnum;
 				if(playcontrol.hostplayer==1){
-					OfflineBrimeZaTotalTimer.totaltime1 = playcontrol.totaltime1;
-					OfflineBrimeZaTotalTimer.totaltime2 = playcontrol.totaltime2;
+					TotalTimer.totaltime1 = playcontrol.totaltime1;
+					TotalTimer.totaltime2 = playcontrol.totaltime2;
 				}else if(playcontrol.hostplayer==2){
-					OfflineBrimeZaTotalTimer.totaltime1 = playcontrol.totaltime2;
-					OfflineBrimeZaTotalTimer.totaltime2 = playcontrol.totaltime1;
+					TotalTimer.totaltime1 = playcontrol.totaltime2;
+					TotalTimer.totaltime2 = playcontrol.totaltime1;
 				}
 				firstmoveadv = playcontrol.myfirstmoveadv;
 				penaltyadv = playcontrol.mypenaltyadv;
@@ -898,7 +898,7 @@ public class EightBallClientGamePlay : MonoBehaviour, actioncodeListener, endgam
 			}else{
 				for(int i = 0; i < ShareNetWork.player.table.Listlayer.Count; i++){
 					if(ShareNetWork.player.table.Listlayer[i].nick.Equals(nickxinthua)){
-						if(ShareNetWork.player.tourId<0 || (ShareNetWork.player.tourId>=0 && OfflineBrimeZaTotalTimer.totaltime2>=2))
+						if(ShareNetWork.player.tourId<0 || (ShareNetWork.player.tourId>=0 && TotalTimer.totaltime2>=2))
 							arraymes.Add(ShareNetWork.player.table.Listlayer[i].name+VN.cachdabocuoc);
 						else
 							arraymes.Add(VN.thangdothoigiantong);
@@ -1407,15 +1407,15 @@ public class EightBallClientGamePlay : MonoBehaviour, actioncodeListener, endgam
 		// The server sends the timers in host order (tt1 for host player 1). The guest swaps them
 		// so that totaltime1 is always the local player.
 		if(playcontrol.hostplayer==1){
-			if(OfflineBrimeZaTotalTimer.totaltime1 != tt1)
-				OfflineBrimeZaTotalTimer.totaltime1 = tt1;
-			if(OfflineBrimeZaTotalTimer.totaltime2 != tt2)
-				OfflineBrimeZaTotalTimer.totaltime2 = tt2;
+			if(TotalTimer.totaltime1 != tt1)
+				TotalTimer.totaltime1 = tt1;
+			if(TotalTimer.totaltime2 != tt2)
+				TotalTimer.totaltime2 = tt2;
 		}else if(playcontrol.hostplayer==2){
-			if(OfflineBrimeZaTotalTimer.totaltime1 != tt2)
-				OfflineBrimeZaTotalTimer.totaltime1 = tt2;
-			if(OfflineBrimeZaTotalTimer.totaltime2 != tt1)
-				OfflineBrimeZaTotalTimer.totaltime2 = tt1;
+			if(TotalTimer.totaltime1 != tt2)
+				TotalTimer.totaltime1 = tt2;
+			if(TotalTimer.totaltime2 != tt1)
+				TotalTimer.totaltime2 = tt1;
 		}
 		actioncode = ac;
 		actioncode2 = ac2;
@@ -1441,15 +1441,15 @@ public class EightBallClientGamePlay : MonoBehaviour, actioncodeListener, endgam
 		
 		EightBallTimeLine.resettimeline = true;
 		if(playcontrol.hostplayer==1){
-			if(OfflineBrimeZaTotalTimer.totaltime1 != tt1)
-				OfflineBrimeZaTotalTimer.totaltime1 = tt1;
-			if(OfflineBrimeZaTotalTimer.totaltime2 != tt2)
-				OfflineBrimeZaTotalTimer.totaltime2 = tt2;
+			if(TotalTimer.totaltime1 != tt1)
+				TotalTimer.totaltime1 = tt1;
+			if(TotalTimer.totaltime2 != tt2)
+				TotalTimer.totaltime2 = tt2;
 		}else if(playcontrol.hostplayer==2){
-			if(OfflineBrimeZaTotalTimer.totaltime1 != tt2)
-				OfflineBrimeZaTotalTimer.totaltime1 = tt2;
-			if(OfflineBrimeZaTotalTimer.totaltime2 != tt1)
-				OfflineBrimeZaTotalTimer.totaltime2 = tt1;
+			if(TotalTimer.totaltime1 != tt2)
+				TotalTimer.totaltime1 = tt2;
+			if(TotalTimer.totaltime2 != tt1)
+				TotalTimer.totaltime2 = tt1;
 		}
 		actioncode = ac;
 		supactioncode = -1;

@@ -44,15 +44,15 @@ public class EightBallTimeLine: MonoBehaviour
           
             if (EightBallClientGamePlay.isshootable)
             {
-                OfflineBrimeZaTotalTimer.totaltime1 -= totalminus;
-				if(OfflineBrimeZaTotalTimer.totaltime1 < 0) OfflineBrimeZaTotalTimer.totaltime1 = 0;
+                TotalTimer.totaltime1 -= totalminus;
+				if(TotalTimer.totaltime1 < 0) TotalTimer.totaltime1 = 0;
             }
             else
             {
-                OfflineBrimeZaTotalTimer.totaltime2-=totalminus;
-				if(OfflineBrimeZaTotalTimer.totaltime2 < 0) OfflineBrimeZaTotalTimer.totaltime2 = 0;
+                TotalTimer.totaltime2-=totalminus;
+				if(TotalTimer.totaltime2 < 0) TotalTimer.totaltime2 = 0;
             }
-			myDebug.mDebug(1, " xuly totaltime endtimline luc xuly timeremain"+OfflineBrimeZaTotalTimer.totaltime1 +" "+OfflineBrimeZaTotalTimer.totaltime2);
+			myDebug.mDebug(1, " xuly totaltime endtimline luc xuly timeremain"+TotalTimer.totaltime1 +" "+TotalTimer.totaltime2);
 		}
 
         timelinemasterplayer.GetComponent<UISlider>().value = 0;
@@ -117,12 +117,12 @@ public class EightBallTimeLine: MonoBehaviour
         if (safetime > 0 && !initsafetime && Time.time - safetime > 0.25f)
             initsafetime = true;
 		lock (_lock) {
-			if(OfflineBrimeZaTotalTimer.endgame)
+			if(TotalTimer.endgame)
 				resettimeline = true;
 			if(resettimeline){
 				resetalltimeline();
 				resettimeline=false;
-				if(OfflineBrimeZaTotalTimer.endgame)
+				if(TotalTimer.endgame)
 					return;
 			}
 			// Not started while a server end-of-timeline message is pending. That message wins and
@@ -140,19 +140,19 @@ public class EightBallTimeLine: MonoBehaviour
 				// tt1 and tt2 come from the server in host order, so player 2 swaps them into
 				// local totaltime1 and totaltime2.
 				if (playcontrol.hostplayer == 1) {
-					if (OfflineBrimeZaTotalTimer.totaltime1 != Messenger.tt1) {
-						OfflineBrimeZaTotalTimer.totaltime1 = Messenger.tt1;
+					if (TotalTimer.totaltime1 != Messenger.tt1) {
+						TotalTimer.totaltime1 = Messenger.tt1;
 					}
-					if (OfflineBrimeZaTotalTimer.totaltime2 != Messenger.tt2) {
-						OfflineBrimeZaTotalTimer.totaltime2 = Messenger.tt2;
+					if (TotalTimer.totaltime2 != Messenger.tt2) {
+						TotalTimer.totaltime2 = Messenger.tt2;
 					}
 					
 				} else if (playcontrol.hostplayer == 2) {
-					if (OfflineBrimeZaTotalTimer.totaltime1 != Messenger.tt2) {
-						OfflineBrimeZaTotalTimer.totaltime1 = Messenger.tt2;
+					if (TotalTimer.totaltime1 != Messenger.tt2) {
+						TotalTimer.totaltime1 = Messenger.tt2;
 					}
-					if (OfflineBrimeZaTotalTimer.totaltime2 != Messenger.tt1) {
-						OfflineBrimeZaTotalTimer.totaltime2 = Messenger.tt1;
+					if (TotalTimer.totaltime2 != Messenger.tt1) {
+						TotalTimer.totaltime2 = Messenger.tt1;
 					}
 				}
 				EightBallClientGamePlay.actioncode = Messenger.code;
@@ -234,7 +234,7 @@ public class EightBallTimeLine: MonoBehaviour
     /// </summary>
     public static void treatendtimeline()
     {
-        OfflineBrimeZaTotalTimer.canceltime = true;
+        TotalTimer.canceltime = true;
         if (Stick.sticksend || Stick.stickshot || ClientMoveBall.shoted)
             return;
         EightBallClientGamePlay.setparabeforeshot();
@@ -252,7 +252,7 @@ public class EightBallTimeLine: MonoBehaviour
     
     void resetalltimeline()
     {
-		OfflineBrimeZaTotalTimer.canceltime = true;
+		TotalTimer.canceltime = true;
 		timeRemaining = MAX_DRAW * MAX_TIME;
         invokenum = 0;
         CancelInvoke();
@@ -267,14 +267,14 @@ public class EightBallTimeLine: MonoBehaviour
 		// 10 s left gives at most 50 ticks.
 		if (ShareNetWork.player.tourId>=0) {
 			if (EightBallClientGamePlay.isshootable) {
-				OfflineBrimeZaTotalTimer.starttotaltime1 = true;
-				if (OfflineBrimeZaTotalTimer.totaltime1*MAX_DRAW < timeRemaining) {
-				timeRemaining=(int)OfflineBrimeZaTotalTimer.totaltime1*MAX_DRAW;
+				TotalTimer.starttotaltime1 = true;
+				if (TotalTimer.totaltime1*MAX_DRAW < timeRemaining) {
+				timeRemaining=(int)TotalTimer.totaltime1*MAX_DRAW;
 				}
 			} else {
-				OfflineBrimeZaTotalTimer.starttotaltime2 = true;
-				if (OfflineBrimeZaTotalTimer.totaltime2*MAX_DRAW < timeRemaining) {
-				timeRemaining=(int)OfflineBrimeZaTotalTimer.totaltime2*MAX_DRAW;
+				TotalTimer.starttotaltime2 = true;
+				if (TotalTimer.totaltime2*MAX_DRAW < timeRemaining) {
+				timeRemaining=(int)TotalTimer.totaltime2*MAX_DRAW;
 				}
 			}
 		}

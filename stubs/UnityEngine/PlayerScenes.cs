@@ -124,7 +124,7 @@ namespace UnityEngine
 			// start off and are switched on in turn (playcontrol, then ClientMoveBall); the loading
 			// screen outside Total takes the person back to scene Game when the game has hidden Total.
 			{ "GamePlayScene", new string[] {
-				"Total: playcontrol, processMessage, AckControl, DisConnectManager, PhysicCore, OfflineBrimeZaTotalTimer, Stick, ClientClickManager, WindownControl, MainListAudio",
+				"Total: playcontrol, processMessage, AckControl, DisConnectManager, PhysicCore, TotalTimer, Stick, ClientClickManager, WindownControl, MainListAudio",
 				"-Total/moveballscript: ClientMoveBall",
 				"-Total/gameplayscript: EightBallClientGamePlay, EightBallTimeLine, EightBallMoveCueBall",
 				"Total/Messages: OfflineBrimeZaMessageManager",

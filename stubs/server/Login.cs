@@ -123,11 +123,12 @@ namespace Server
 		readonly System.Collections.Generic.List<Action<Conn>> afterLogin = new System.Collections.Generic.List<Action<Conn>>();
 
 		// 55: whether a game waits for this player; 0 is nothing to resume, 2 a game against a
-		// virtual opponent (Virtual.cs), 1 a game at a table (sent by Reconnect.cs).
+		// virtual opponent (Virtual.cs), 1 a game at a table (sent by Reconnect.cs); a tournament
+		// answers with 87/5 (Tour.cs).
 		void Resume(Conn c)
 		{
 			Message r = VirtualResume(c.account);
-			if (r == null && TableResume(c.account)) return;
+			if (r == null && (TableResume(c.account) || TourResume(c.account))) return;
 			if (r == null)
 			{
 				r = new Message(55);

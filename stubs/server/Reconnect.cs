@@ -6,7 +6,7 @@
 //   107 (the TCP reconnect): i32 userid; the account moves to the new link, nothing is answered;
 //   58 (Command.VAOLAI, the reconnect screens): nick, userid, language, login type, name, u8,
 //      tourid, tableid, simple, idtournament (the saved table, not needed here); the account
-//      moves to the new link and 55 answers, as after a login.
+//      moves to the new link and 55 answers, as after a login (87/5 in a tournament: Tour.cs).
 // 55 (Login.cs's Resume) is r=2 for a game against a virtual opponent (Virtual.cs), r=1 for a game
 // at a table, r=0 when none waits. After r=1 comes 17, the game as this player's client takes it
 // (the reader's field order is fixed by Messenger; every number but the stick ids, clocks, balls
@@ -144,7 +144,8 @@ namespace Server
 			}
 		}
 
-		// 17 for seat s. Numbers go as text but the stick ids, clocks, balls and rack.
+		// 17 for seat s. Numbers go as text but the stick ids, clocks, balls and rack. The pocket called
+		// this turn and the match clocks at the turn's start (the client takes this turn's time off).
 		Message State(Table t, int s)
 		{
 			Account me = t.seat[s], other = t.seat[1 - s];
@@ -182,10 +183,10 @@ namespace Server
 				for (int i = 0; i < 15; i++) myIO.writeInt(myIO.readInt(rack), m);
 				for (int i = 0; i < 30; i++) myIO.writeDouble(myIO.readDouble(rack), m);
 			}
-			else Put(m, -1, false);
+			else Put(m, t.pocket, t.pocket >= 0);
 			Put(m, t.turn, t.hits);
-			myIO.writeInt(180, m);
-			myIO.writeInt(180, m);
+			myIO.writeInt(t.clock[0], m);
+			myIO.writeInt(t.clock[1], m);
 			myIO.writeString(t.seat[0].nick + ":" + t.wins[0] + ":" + t.wins[1], m);
 			return m;
 		}

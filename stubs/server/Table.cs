@@ -28,6 +28,10 @@ namespace Server
 		public long stake;
 		public readonly Account[] seat = new Account[2];
 		public readonly int[] wins = new int[2], balls = new int[2];
+		// Each seat's match clock (seconds left at the start of the turn; run only at a tournament's
+		// table) and the pocket called this turn (-1 none).
+		public readonly int[] clock = { 180, 180 };
+		public int pocket = -1;
 		public readonly bool[] endgame = new bool[2], again = new bool[2];
 		// The seat that has the solids, -1 while the table is open.
 		public int small = -1;
@@ -189,6 +193,7 @@ namespace Server
 			t.facts[0] = t.facts[1] = null;
 			t.last = null;
 			t.inHand = 1;
+			t.pocket = -1;
 			List<int> rack = new List<int>();
 			for (int b = 1; b <= 15; b++)
 				if (b != 8) rack.Insert(random.Next(rack.Count + 1), b);
@@ -255,6 +260,7 @@ namespace Server
 			myIO.readInt(m);
 			if (myIO.readInt(m) != t.turn) return;
 			t.hits++;
+			t.clock[t.shooter] = Left(t);
 			t.shotPending = true;
 			t.missed = 0;
 			Message r = new Message(7);
@@ -299,8 +305,7 @@ namespace Server
 		}
 
 		// 8 to both: ac (for seat 0), ac2 (seat 1), the shot type after, the seats on the 8, the
-		// decision, the shot type before, the two clocks (no clocks here: 180), the verdict's number
-		// and the new turn.
+		// decision, the shot type before, the two match clocks, the verdict's number and the new turn.
 		void Judge(Table t)
 		{
 			Facts f = t.facts[t.shooter] ?? t.facts[1 - t.shooter];
@@ -309,6 +314,7 @@ namespace Server
 			t.inHand = v[0] == 7 || v[0] >= 20 ? 5 : 0;
 			foreach (int b in f.bih) if (b > 0) t.balls[t.shooter]++;
 			t.shotPending = false;
+			t.pocket = -1;
 			t.facts[0] = t.facts[1] = null;
 			t.seq++;
 			t.turn++;
@@ -320,8 +326,8 @@ namespace Server
 			myIO.writeBoolean(t.endgame[1], m);
 			myIO.writeShort(v[3], m);
 			myIO.writeShort(v[4], m);
-			myIO.writeByte(180, m);
-			myIO.writeByte(180, m);
+			myIO.writeByte(t.clock[0], m);
+			myIO.writeByte(t.clock[1], m);
 			myIO.writeInt(t.seq, m);
 			myIO.writeInt(t.turn, m);
 			Both(t, m);
@@ -435,6 +441,8 @@ namespace Server
 				}
 				else if (t.shotPending && t.facts[t.shooter] != null && (now - t.factsAt).TotalSeconds > 20)
 					Judge(t);
+				else if (t.playing && !t.shotPending && Left(t) <= 0)
+					OutOfTime(t);
 				else if (t.playing && !t.shotPending && now >= t.deadline)
 					TimeOut(t);
 			}
@@ -445,6 +453,8 @@ namespace Server
 		// the table closes.
 		void TimeOut(Table t)
 		{
+			t.clock[t.shooter] = Left(t);
+			t.pocket = -1;
 			t.turn++;
 			Log("table " + t.id + ": " + t.seat[t.shooter].nick + "'s time ran out, turn " + t.turn);
 			if (++t.missed >= 6)
@@ -459,22 +469,41 @@ namespace Server
 			t.inHand = 5;
 			Message m = new Message(9);
 			myIO.writeByte(7, m);
-			myIO.writeByte(180, m);
-			myIO.writeByte(180, m);
+			myIO.writeByte(t.clock[0], m);
+			myIO.writeByte(t.clock[1], m);
 			myIO.writeInt(t.turn, m);
 			Both(t, m);
 			t.deadline = DateTime.Now.AddSeconds(turnSeconds);
 		}
 
-		// 21: the pocket the shooter called goes to the opponent (turn, pocket).
+		// The shooter's match clock now: at a tournament's table (venue -1) the seconds left less
+		// this turn's so far (the first turn's slack not counted); elsewhere 180.
+		int Left(Table t)
+		{
+			return t.venue >= 0 ? 180 : t.clock[t.shooter] - (int)Math.Max(0, (DateTime.Now - t.deadline).TotalSeconds + turnSeconds);
+		}
+
+		// The shooter's match clock ran out: 98 with the shooter's nick (the opponent's screen reads
+		// it as won on total time) and the opponent wins.
+		void OutOfTime(Table t)
+		{
+			t.clock[t.shooter] = 0;
+			Log("table " + t.id + ": " + t.seat[t.shooter].nick + "'s match clock ran out");
+			Both(t, Text(98, t.seat[t.shooter].nick));
+			End(t, 1 - t.shooter, false);
+		}
+
+		// 21: the pocket the shooter called (kept for a resume) goes to the opponent (turn, pocket).
 		void CallPocket(Conn c, Message m)
 		{
 			Table t = TableOf(c);
 			if (t == null) return;
 			myIO.readInt(m);
+			int turn = myIO.readInt(m), pocket = myIO.readInt(m);
+			if (turn == t.turn && t.Seat(c.account) == t.shooter) t.pocket = pocket;
 			Message r = new Message(21);
-			myIO.writeInt(myIO.readInt(m), r);
-			myIO.writeInt(myIO.readInt(m), r);
+			myIO.writeInt(turn, r);
+			myIO.writeInt(pocket, r);
 			Account other = t.seat[1 - t.Seat(c.account)];
 			if (other.conn != null) other.conn.Send(r);
 		}

@@ -17,6 +17,8 @@
 // (the match, the next match and, for a person whose next match is ready, 4 and its id); a finished
 // round as 87/1 (the whole bracket); running matches every 10 s as 87/2; the final's result as 87/8.
 // The winner of the final is paid six fees. 101 (quick chat after the final) is answered with 100.
+// A person whose link drops keeps the place reconnectWait seconds; back, 87/5 (TourResume). A
+// tournament's table runs each player's match clock (tourClock, Table.cs).
 // Console: "tour win NICK" - NICK's opponent in the running match concedes.
 using System;
 using System.Collections.Generic;
@@ -50,8 +52,12 @@ namespace Server
 		static readonly string[] HeroNames = { "Ace Nguyen", "Black Tiger", "Cue King", "Duc Pro", "Lucky Lan", "Master Hoa", "Red Dragon", "Shark Vo" };
 		// Seconds the first of a queue waits before heroes fill the tournament; seconds a heroes' match lasts.
 		public float tourFillAfter = 10, heroSeconds = 20;
+		// Each player's match clock (seconds) at a tournament's table.
+		public int tourClock = 180;
 		readonly List<Account>[] tourQueue = new List<Account>[8];
 		readonly DateTime[] queueSince = new DateTime[8];
+		// When a person in a tournament dropped off: the place waits reconnectWait seconds.
+		readonly Dictionary<Account, DateTime> tourAway = new Dictionary<Account, DateTime>();
 		public readonly Dictionary<Account, Tour> tours = new Dictionary<Account, Tour>();
 		int nextTourId = 1;
 		DateTime tourStatusAt;
@@ -62,7 +68,12 @@ namespace Server
 			On(87, TourRequest);
 			On(101, TourChat);
 			ticks.Add(TourClock);
-			leaves.Add(c => { if (c.account != null) TourCancel(c.account); });
+			leaves.Add(c =>
+			{
+				if (c.account == null) return;
+				TourCancel(c.account);
+				if (tours.ContainsKey(c.account)) tourAway[c.account] = DateTime.Now;
+			});
 			Console("tour", w =>
 			{
 				Account a;
@@ -226,10 +237,77 @@ namespace Server
 			myIO.writeInt(p.CueInUse(), m);
 		}
 
-		// A person who left or is gone loses the match as soon as it can start.
+		// A person who left, or is gone for longer than a table's seat waits, loses the match as soon
+		// as it can start.
 		bool Out(Tour t, Account p)
 		{
-			return !t.heroes.Contains(p) && (p.conn == null || !In(t).Contains(p));
+			DateTime since;
+			bool waits = tourAway.TryGetValue(p, out since) && (DateTime.Now - since).TotalSeconds < reconnectWait;
+			return !t.heroes.Contains(p) && (p.conn == null && !waits || !In(t).Contains(p));
+		}
+
+		// A person back in a running tournament (login or 58) but at no table: 87/5, the bracket as it
+		// stands (id, isA, the eight players without the hero flag, id, tier, fee, the quarter-finals'
+		// iwin and status, then the semi-finals and the final: u8 has, iwin, status, u8 has + nick for
+		// each player). isA 1 takes the game to scene Tournament. During a match against a hero, isA 0
+		// and 55 r=2 (with the tournament's table, as Messenger reads it) take it back to that match,
+		// which the game resumes from its own save; the bracket comes after it.
+		bool TourResume(Account a)
+		{
+			Tour t;
+			if (a == null || !tours.TryGetValue(a, out t)) return false;
+			tourAway.Remove(a);
+			int i = Array.FindIndex(t.match, x => x.started && x.iwin == 0 && x.table == null && (x.a == a || x.b == a));
+			Message m = Tour87(5);
+			myIO.writeInt(t.id, m);
+			myIO.writeByte(i < 0 ? 1 : 0, m);
+			myIO.writeInt(8, m);
+			foreach (Account p in t.slot)
+			{
+				myIO.writeInt(p.userid, m);
+				myIO.writeString(p.nick, m);
+				myIO.writeString(p.name, m);
+				myIO.writeLong(p.xp, m);
+				myIO.writeInt(p.logintype, m);
+				myIO.writeInt(p.CueInUse(), m);
+			}
+			myIO.writeInt(t.id, m);
+			myIO.writeInt(t.tier, m);
+			myIO.writeLong(t.fee, m);
+			for (int q = 0; q < 4; q++) WriteMatch(t, t.match[q], false, m);
+			for (int q = 4; q < 7; q++)
+			{
+				TourMatch g = t.match[q];
+				myIO.writeByte(g.a != null || g.b != null ? 1 : 0, m);
+				if (g.a == null && g.b == null) continue;
+				WriteMatch(t, g, false, m);
+				foreach (Account p in new[] { g.a, g.b })
+				{
+					myIO.writeByte(p != null ? 1 : 0, m);
+					if (p != null) myIO.writeString(p.nick, m);
+				}
+			}
+			TourSend(a, m);
+			Log(a.nick + " is back in tournament " + t.id + (i < 0 ? "" : ", match " + (i + 1)));
+			if (i < 0) return true;
+			TourMatch h = t.match[i];
+			Account hero = h.a == a ? h.b : h.a;
+			Message r = new Message(55);
+			myIO.writeByte(2, r);
+			myIO.writeByte(1, r);
+			myIO.writeInt(t.tier, r);
+			myIO.writeInt(h.tableid, r);
+			myIO.writeInt(t.id, r);
+			myIO.writeInt(0, r);
+			myIO.writeByte(i < 4 ? 0 : i < 6 ? 1 : 2, r);
+			foreach (object f in new object[] { 0, h.tableid, 0, "False" }) myIO.writeString("" + f, r);
+			foreach (Account p in new[] { a, hero })
+			{
+				foreach (object f in new object[] { p.userid, p.nick, p.name, p.xp, p.logintype }) myIO.writeString("" + f, r);
+				myIO.writeInt(p.CueInUse(), r);
+			}
+			TourSend(a, r);
+			return true;
 		}
 
 		// Starts match i once its two players are known.
@@ -258,6 +336,7 @@ namespace Server
 			if (t.persons.Contains(m.a) && t.persons.Contains(m.b))
 			{
 				m.table = new Table { id = m.tableid, venue = -1 };
+				m.table.clock[0] = m.table.clock[1] = tourClock;
 				m.table.seat[0] = m.a;
 				m.table.seat[1] = m.b;
 				tables[m.a] = tables[m.b] = m.table;

@@ -170,4 +170,30 @@ public class ReconnectTests
 		bob.Shoot(1, 0, 8, 8);
 		Assert.Contains("tvketqua: \"You win\"", Start.Until("tvketqua", 20));
 	}
+
+	// At tat-tay, on the 8, ann calls a pocket and her link drops: the resume (17) gives back her
+	// called pocket.
+	[Fact]
+	public void ACalledPocketIsBackAfterAResume()
+	{
+		Start.Server();
+		Start.Menu("ann").money = 20000;
+		Raw bob = new Raw("bob", 20000);
+		bob.Send(52, bob.uid, 8);
+		Start.Until("sFrameMoiDauTatTay");
+		UnityPlayer.Do("click PublicControl.CallYesInviteTatTay");
+		Start.Until("Opponent is breaking balls");
+		bob.Shoot(1, 0, 1, 1);
+		bob.Shoot(2, 1, 2, 2);
+		bob.Shoot(3, 2, 3, 3, 4, 5, 6, 7, 9, 10, 11, 12, 13, 14, 15);
+		bob.Shoot(4, 3, 8);
+		Until(() => CallHole.cantouch);
+		UnityPlayer.Do("click CallHole.CallSelectHole 3");
+		bob.Wait(21);
+		Start.server.Command("cut ann 1");
+		Assert.Contains("FrameReconnect: [Reconnect]", Start.Until("FrameReconnect"));
+		Start.Until("tvNameOther", 15);
+		Until(() => EightBallClientGamePlay.initflag);
+		Assert.Contains("callpoker3: shown", Start.Until("callpoker3"));
+	}
 }

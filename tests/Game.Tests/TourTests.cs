@@ -103,6 +103,48 @@ public class TourTests
 		Assert.Contains("statusQuarterfinals01: \"ann Win\"", Start.Until("ann Win", 15));
 	}
 
+	// At a tournament's online table each player's match clock runs (tt1/tt2 in the verdicts): ann
+	// breaks, bob does not shoot and his clock runs out; her screen reads it as won on total time
+	// and she wins the quarter-final.
+	[Fact]
+	public void AMatchClockThatRunsOutAtTheOnlineTableLosesTheMatch()
+	{
+		Start.Server().tourFillAfter = 3;
+		Start.server.tourClock = 8;
+		Start.Menu("ann");
+		Join();
+		Start.Until("Waiting for players");
+		OnlineTests.Raw bob = new OnlineTests.Raw("bob");
+		bob.Send(87, bob.uid, (byte)0, 0);
+		Start.Until("You are breaking balls", 20);
+		foreach (string c in new[] { "mouse down 690 160", "mouse up 690 160", "mouse down 920 400", "mouse move 920 330", "mouse up 920 330" })
+			UnityPlayer.Do(c);
+		bob.Wait(7);
+		bob.Facts(1, 0, false, 0);
+		bob.Wait(8);
+		Assert.Contains("totaltimeobj2: \"0:0", Start.Until("totaltimeobj2: \"0:0"));
+		for (int i = 0; i < 150 && !EightBallClientGamePlay.arraymes.Contains(VN.thangdothoigiantong); i++) UnityPlayer.Do("wait 0.1");
+		Assert.Contains(VN.thangdothoigiantong, EightBallClientGamePlay.arraymes);
+		Assert.Contains("statusQuarterfinals01: \"ann Win\"", Start.Until("ann Win", 20));
+	}
+
+	// Ann's link drops during her quarter-final against a hero: the place waits, and back (58) she
+	// is at that match again (87/5 and 55 r=2); her concession then takes her to the bracket.
+	[Fact]
+	public void ACutDuringAMatchAgainstAHeroKeepsThePlace()
+	{
+		Start.Server().tourFillAfter = 1;
+		Account ann = Start.Menu("ann");
+		Join();
+		Start.Until("You are breaking balls", 15);
+		Start.server.Command("cut ann 3");
+		Assert.Contains("FrameReconnect: [Reconnect]", Start.Until("FrameReconnect"));
+		Assert.Contains("tourlb: \" Quarterfinal\"", Start.Until("scene GamePlayBrimeZaComputerScene", 20));
+		Assert.Equal(0, Start.server.tours[ann].match[0].iwin);
+		UnityPlayer.Do("click BuyStickOffline.CallXinThua");
+		Assert.Contains("statusQuarterfinals01", Start.Until("PanelViewTour", 15));
+	}
+
 	// Each of ann's heroes concedes ("tour win ann" at its table): she wins the final. The result
 	// shows her as the winner with the prize (six fees) added, and her quick chat.
 	[Fact]
