@@ -61,21 +61,21 @@ public class ShopTests
 		Assert.Contains("stvMessage: \"Code can't be empty.\"", Start.Until("Code can't be empty."));
 	}
 
-	// Billing is never ready on its own; once a test makes it ready with a receipt, the receipt goes
-	// to the server (119) and its 118 credits the pack.
+	// The store is ready but answers a purchase as not paid; once a test queues a receipt, the
+	// receipt goes to the server (119) and its 118 credits the pack.
 	[Fact]
-	public void PurchaseWaitsForBillingAndAReceiptIsCreditedByTheServer()
+	public void AnUnpaidPurchaseBringsNothingAndAReceiptIsCreditedByTheServer()
 	{
 		Account a = LoggedIn();
 		UnityPlayer.Do("click PublicControl.CallMuaKimCuong");
 		Start.Until("FrameJewel: [MuaKimCuong]");
 		UnityPlayer.Do("click MuaKimCuong.CallBilling299");
-		Assert.Contains("stvMessage: \"Please, try again!\"", Start.Until("Please, try again!"));
-		WinphoneBilling.isreadybuy = true;
+		UnityPlayer.Do("wait 4");
+		Assert.Equal(5, a.jewel);
 		WinphoneBilling.vdamua.Add("jewel.299");
 		string screen;
 		try { screen = Start.Until("You got 70 jewels.", 8); }
-		finally { WinphoneBilling.isreadybuy = false; WinphoneBilling.vdamua.Clear(); }
+		finally { WinphoneBilling.vdamua.Clear(); }
 		Assert.Contains("FrameJewel/tvMoneyTotal: \"75\"", screen);
 		Assert.Equal(75, a.jewel);
 	}
