@@ -220,7 +220,8 @@ namespace UnityEngine
 		public Vector3 WorldToScreenPoint(Vector3 p) { return new Vector3(p.x * 40f + 640f, p.y * 40f + 480f, p.z); }
 	}
 
-	// Real HTTP: the coroutine that yields it waits until the answer (or the error) is in.
+	// Real HTTP: the coroutine that yields it waits until the answer (or the error) is in. Facebook
+	// is a stand-in (stubs/Plugins/Facebook.cs): its profile pictures are not fetched (no picture).
 	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -228,7 +229,7 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
-			task = client.GetStringAsync(url);
+			task = url.StartsWith("https://graph.facebook.com/") ? Task.FromResult("") : client.GetStringAsync(url);
 		}
 
 		internal bool isDone { get { return task.IsCompleted; } }

@@ -30,11 +30,13 @@ namespace UnityEngine
 			string data = Environment.GetEnvironmentVariable("GAME_DATA");
 			string server = Environment.GetEnvironmentVariable("GAME_SERVER") ?? "127.0.0.1";
 			string portUrl = Environment.GetEnvironmentVariable("GAME_PORT_URL") ?? "http://127.0.0.1:8888/CollectionServices/readFile.jsp";
+			string facebook = Environment.GetEnvironmentVariable("GAME_FACEBOOK");
 			for (int i = 0; i + 1 < args.Length; i += 2)
 			{
 				if (args[i] == "--data") data = args[i + 1];
 				else if (args[i] == "--server") server = args[i + 1];
 				else if (args[i] == "--port-url") portUrl = args[i + 1];
+				else if (args[i] == "--facebook") facebook = args[i + 1];
 			}
 			ConcurrentQueue<string> typed = new ConcurrentQueue<string>();
 			Thread reader = new Thread(() =>
@@ -45,7 +47,7 @@ namespace UnityEngine
 			});
 			reader.IsBackground = true;
 			reader.Start();
-			Boot(data, server, portUrl);
+			Boot(data, server, portUrl, facebook);
 			float busyUntil = 0f;
 			while (!quit)
 			{
@@ -62,8 +64,9 @@ namespace UnityEngine
 			return 0;
 		}
 
-		// Starts the player on scene Game with a profile folder (PlayerPrefs) and the server setting.
-		public static void Boot(string data, string server, string portUrl)
+		// Starts the player on scene Game with a profile folder (PlayerPrefs), the server setting and
+		// the person who signs in to Facebook (ID:NAME[:FRIEND,FRIEND...], or null: they cancel).
+		public static void Boot(string data, string server, string portUrl, string facebook = null)
 		{
 			CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
@@ -71,6 +74,7 @@ namespace UnityEngine
 			Directory.CreateDirectory(dataPath);
 			PlayerPrefs.Reload();
 			quit = false;
+			FB.Start(facebook);
 			if (!string.IsNullOrEmpty(server)) ShareNetWork.serverhost = server;
 			if (!string.IsNullOrEmpty(portUrl))
 			{

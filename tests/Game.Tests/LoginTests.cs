@@ -76,6 +76,20 @@ public class LoginTests
 	}
 
 	[Fact]
+	public void FacebookSignInReachesTheMenuAndAgainTheSameAccount()
+	{
+		Start.Server();
+		for (int i = 0; i < 2; i++)
+		{
+			Start.Player(null, "4242:Ann Lee");
+			PlayerPrefs.SetInt("chaygamelandau", 1);
+			UnityPlayer.Do("click LoginControl.CallLoginFace");
+			Assert.Contains("tvName: \"Ann Lee\"", Start.Until("FrameMenu: [MenuControl]"));
+		}
+		Assert.Equal(new[] { "fb4242" }, Start.server.accounts.Keys);
+	}
+
+	[Fact]
 	public void TheBackKeyLogsOutAndSettingSwitchesToAGuestLogin()
 	{
 		Start.Server();

@@ -29,8 +29,9 @@ static class Start
 		return server;
 	}
 
-	// The player on a new profile (or the given one), against the server if one runs.
-	public static string Player(string data = null)
+	// The player on a new profile (or the given one), against the server if one runs; facebook: the
+	// person who signs in to Facebook (ID:NAME[:FRIEND,...]).
+	public static string Player(string data = null, string facebook = null)
 	{
 		data = data ?? Path.Combine(Path.GetTempPath(), "eightball-test-" + System.Guid.NewGuid().ToString("N"));
 		if (ShareNetWork.session != null) ShareNetWork.session.setnullTCP();
@@ -42,7 +43,7 @@ static class Start
 		ShareNetWork.baotri = 0;
 		// A new process: no online table's state left by the last test's game.
 		EightBallClientGamePlay.resetstaticvar();
-		UnityPlayer.Boot(data, "127.0.0.1", server == null ? "http://127.0.0.1:9/" : "http://127.0.0.1:" + server.httpPort + "/CollectionServices/readFile.jsp");
+		UnityPlayer.Boot(data, "127.0.0.1", server == null ? "http://127.0.0.1:9/" : "http://127.0.0.1:" + server.httpPort + "/CollectionServices/readFile.jsp", facebook);
 		UnityPlayer.Do("wait 1");
 		return data;
 	}
