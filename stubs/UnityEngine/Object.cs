@@ -164,10 +164,19 @@ namespace UnityEngine
 
 		static float Angle(float a) { return (a % 360f + 360f) % 360f; }
 
+		// As in Unity (rotation aside), the local position is in the parent's scale: under NGUI's UI
+		// root, whose scale turns pixels into world units, it is in pixels.
 		public Vector3 position
 		{
-			get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
-			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
+			get { return parentTransform == null ? localPosition : parentTransform.position + Scaled(localPosition, parentTransform.lossyScale, false); }
+			set { localPosition = parentTransform == null ? value : Scaled(value - parentTransform.position, parentTransform.lossyScale, true); }
+		}
+
+		internal Vector3 lossyScale { get { return parentTransform == null ? localScale : Scaled(localScale, parentTransform.lossyScale, false); } }
+
+		static Vector3 Scaled(Vector3 v, Vector3 s, bool divide)
+		{
+			return divide ? new Vector3(v.x / s.x, v.y / s.y, v.z / s.z) : new Vector3(v.x * s.x, v.y * s.y, v.z * s.z);
 		}
 
 		// Setting the parent keeps the world position, as in Unity.

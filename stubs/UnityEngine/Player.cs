@@ -282,13 +282,15 @@ namespace UnityEngine
 			go = new GameObject(name);
 			go.activeSelf = active;
 			named[name] = go;
-			Vector3 p;
-			if (positions.TryGetValue(name, out p)) go.transform.localPosition = p;
+			// NGUI's UI root scales its tree so that a pixel is a pixel of the 1280 x 960 screen.
+			if (name == "UI Root") go.transform.localScale = new Vector3(1f / 40f, 1f / 40f, 1f / 40f);
 			if (parent != null)
 			{
 				RemoveRoot(go);
 				go.transform.SetParentQuiet(parent.transform);
 			}
+			Vector3 p;
+			if (positions.TryGetValue(name, out p)) go.transform.position = p;
 			return go;
 		}
 	}

@@ -1,9 +1,12 @@
 // Stand-in for the Unity player's start and for what a person does with the screen: the program's
 // entry point. It loads scene Game, runs frames by the clock and reads typed commands, one a line:
 //   click Class.Method [arg]   a button: calls that method on the live instance
+//   click object Class.Method [arg]  the button of that row (object on the screen): the instance
+//                              on it or its parents, else the live one
 //   type objectName text       sets that object's UIInput value
 //   mouse down|move|up x y     the mouse at screen point (x, y); the screen is 1280 x 960 and
-//                              world = (screen - (640, 480)) / 40
+//                              world = (screen - (640, 480)) / 40 (under NGUI's UI root, a pixel
+//                              offset is a screen pixel)
 //   key escape                 the back key
 //   pause true|false           the app sent to the background and back (OnApplicationPause)
 //   wait seconds               lets the game run
@@ -145,19 +148,47 @@ namespace UnityEngine
 			return "";
 		}
 
-		// A button press: the method on the live instance of the class, an active one first.
+		// A button press: the method on the live instance of the class, an active one first. With the
+		// name of an object on the screen first (a row of a list, or its button), the instance on that
+		// object or its nearest parent that has one, else the live one the row's button is wired to.
 		static void Click(string target, string arg)
 		{
+			Transform row = null;
+			if (target.IndexOf('.') < 0)
+			{
+				row = OnScreen(target, rootOrder.ConvertAll(g => g.transform));
+				if (row == null) throw new InvalidOperationException("no " + target + " on the screen");
+				string[] rest = arg.Split(new[] { ' ' }, 2);
+				target = rest[0];
+				arg = rest.Length > 1 ? rest[1] : null;
+			}
 			int dot = target.LastIndexOf('.');
 			Type type = Type.GetType(target.Substring(0, dot), true);
 			MonoBehaviour instance = null;
 			foreach (MonoBehaviour m in behaviours)
 				if (type.IsInstanceOfType(m) && (instance == null || m.gameObject.activeInHierarchy && !instance.gameObject.activeInHierarchy)) instance = m;
+			for (Transform t = row; t != null; t = t.parent)
+			{
+				Component own = t.gameObject.components.Find(type.IsInstanceOfType);
+				if (own != null) { instance = (MonoBehaviour)own; break; }
+			}
 			if (instance == null) throw new InvalidOperationException("no live " + type.Name + " in scene " + scene);
 			MethodInfo mi = type.GetMethod(target.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
 			object[] args = mi.GetParameters().Length == 0 ? null : new object[] { Convert.ChangeType(arg, mi.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
 			try { mi.Invoke(mi.IsStatic ? null : instance, args); }
 			catch (TargetInvocationException ex) { Report(instance, mi.Name, ex.InnerException); }
+		}
+
+		// The object of that name that `show` lists.
+		static Transform OnScreen(string name, List<Transform> level)
+		{
+			foreach (Transform t in level)
+			{
+				if (!t.gameObject.activeInHierarchy || Math.Abs(t.position.x) > 16f || Math.Abs(t.position.y) > 12f) continue;
+				Transform found = t.gameObject.name == name ? t : OnScreen(name, t.children);
+				if (found != null) return found;
+			}
+			return null;
 		}
 
 		// The screen as text: each active object on the screen (but the invisible pivots that mark

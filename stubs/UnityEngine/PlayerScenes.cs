@@ -6,9 +6,9 @@
 // the object start inactive ("-Dialog*": every object whose name starts so); "*name: Type" is a
 // prefab (only its copies live in the scene); "name[n]" gives a public array field n elements;
 // "name=other" makes a field of that name refer to the object other ("Class.name=other": that class's
-// field only); "name@x,y" places an object; "Type.*" gives that behaviour's fields their own objects,
-// known as "host/field" (two frames whose scripts name their widgets alike), but for names the table
-// or an alias already gives.
+// field only); "name@x,y" places an object at world point (x, y); "Type.*" gives that behaviour's
+// fields their own objects, known as "host/field" (two frames whose scripts name their widgets
+// alike), but for names the table or an alias already gives.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -107,16 +107,17 @@ namespace UnityEngine
 			{ "FindPlayer", new string[] { "UI Root: FindPlayer, processMessage, AckControl, ListAudio" } },
 			// GamePlayHelpScene has no script in src: the scene is empty.
 			{ "GamePlayHelpScene", new string[] { } },
+			// At the computer's table the cue picker (FrameStick) is NGUI's, under the UI root.
 			{ "GamePlayComputerScene", new string[] {
 				"Total: OfflineControl, processMessage, OfflineClientMoveBall, OfflineEightBallClientGamePlay, OfflineStick, OfflineClientClickManager, OfflineEightBallTimeLine",
-				"Total/HitPoint: OfflineHitPoint", "Total/sFrameMessage/stvMessage", "Total/FrameStick/StickGrid", "Total/PelroDexObjectsForPlay/cuestick",
+				"Total/HitPoint: OfflineHitPoint", "Total/sFrameMessage/stvMessage", "UI Root/FrameStick/StickGrid", "Total/PelroDexObjectsForPlay/cuestick",
 				"-sDialog", "-FrameStick", "*itemstick1", "*itemstick2",
 				"sFrameMessage@0,20", "sPivotOffMessage@0,20", "sFrameMenu@0,20", "pivotmenuoff@0,20", "HitPoint@-10,-8",
 			} },
 			{ "GamePlayLowAIComputerScene", new string[] {
 				"Total: OfflineControl, processMessage, OfflineLowAIClientMoveBall, OfflineLowAIEightBallClientGamePlay, OfflineLowAIStick, OfflineLowAIClientClickManager",
 				"Total/BallMenuScript: OfflineLowAIBallMenuManager",
-				"Total/HitPoint: OfflineLowAIHitPoint", "Total/sFrameMessage/stvMessage", "Total/FrameStick/StickGrid", "Total/PelroDexObjectsForPlay/cuestick",
+				"Total/HitPoint: OfflineLowAIHitPoint", "Total/sFrameMessage/stvMessage", "UI Root/FrameStick/StickGrid", "Total/PelroDexObjectsForPlay/cuestick",
 				"-sDialog", "-FrameStick", "-BallMenuShadow*", "*itemstick1", "*itemstick2",
 				"sFrameMessage@0,20", "sPivotOffMessage@0,20", "sFrameMenu@0,20", "pivotmenuoff@0,20", "HitPoint@-10,-8",
 			} },

@@ -165,6 +165,20 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void TheSecondNewsRowOpensItsOwnText()
+	{
+		server.Command("news Cup | Double prizes on Saturday");
+		server.Command("news Cues | New cues in the shop");
+		server.Command("news Spins | Free spins all week");
+		LogIn("ann");
+		UnityPlayer.Do("click MenuControl.CallInbox");
+		Start.Until("scene Inbox");
+		UnityPlayer.Do("click Inbox.CallTabThongtin");
+		UnityPlayer.Do("click itemthongtin1 ItemInbox.CallDetail");
+		Assert.Contains("tvcontent: \"New cues in the shop\"", UnityPlayer.Show());
+	}
+
+	[Fact]
 	public void LuckySpinTellsTheServerWhatWasWon()
 	{
 		Account a = LogIn("ann");
