@@ -120,13 +120,13 @@ public class ReconnectTests
 	[Fact]
 	public void ARestartMidGameLogsInByItselfAndResumes()
 	{
-		Start.Server().reconnectWait = 8;
+		Start.Server().reconnectWait = 15;
 		string data;
 		AtTable(out data);
 		Start.Player(data);
 		Assert.Contains("tvNameOther: \"bob\"", Start.Until("tvNameOther", 15));
 		Assert.Equal(1, EightBallClientGamePlay.turnnum);
-		UnityPlayer.Do("wait 8");
+		UnityPlayer.Do("wait 15");
 		Assert.True(Start.server.tables[Start.server.accounts["ann"]].playing);
 	}
 

@@ -70,7 +70,7 @@ public class TourTests
 		Assert.Contains("tourlb: \" Quarterfinal\"", table);
 		string hero = Start.server.tours[ann].match[0].b.name;
 		UnityPlayer.Do("click BuyStickOffline.CallXinThua");
-		string bracket = Start.Until("PanelViewTour", 15);
+		string bracket = Start.Until("statusQuarterfinals01: \"" + hero + " Win\"", 15);
 		Assert.Contains("statusQuarterfinals01: \"" + hero + " Win\"", bracket);
 		Assert.Contains("nameP1Semifinal01: \"" + hero + "\"", bracket);
 		server::Server.Conn link = ann.conn;
