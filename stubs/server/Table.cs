@@ -162,15 +162,7 @@ namespace Server
 			myIO.writeLong(t.stake, m);
 			myIO.writeBoolean(true, m);
 			myIO.writeBoolean(false, m);
-			foreach (Account a in t.seat)
-			{
-				myIO.writeInt(a.userid, m);
-				myIO.writeString(a.nick, m);
-				myIO.writeString(a.name, m);
-				myIO.writeLong(a.xp, m);
-				myIO.writeInt(a.logintype, m);
-				myIO.writeInt(a.CueInUse(), m);
-			}
+			foreach (Account a in t.seat) WriteSeat(a, m);
 			Both(t, m);
 			StartGame(t, 2);
 		}
@@ -540,6 +532,17 @@ namespace Server
 				Both(t, go);
 				StartGame(t, 2);
 			}
+		}
+
+		// One player of 52 type 1 (and of 87/5): userid, nick, name, xp, login, cue.
+		static void WriteSeat(Account p, Message m)
+		{
+			myIO.writeInt(p.userid, m);
+			myIO.writeString(p.nick, m);
+			myIO.writeString(p.name, m);
+			myIO.writeLong(p.xp, m);
+			myIO.writeInt(p.logintype, m);
+			myIO.writeInt(p.CueInUse(), m);
 		}
 
 		static Message NoReplay(string nick, string notice)

@@ -262,15 +262,7 @@ namespace Server
 			myIO.writeInt(t.id, m);
 			myIO.writeByte(i < 0 ? 1 : 0, m);
 			myIO.writeInt(8, m);
-			foreach (Account p in t.slot)
-			{
-				myIO.writeInt(p.userid, m);
-				myIO.writeString(p.nick, m);
-				myIO.writeString(p.name, m);
-				myIO.writeLong(p.xp, m);
-				myIO.writeInt(p.logintype, m);
-				myIO.writeInt(p.CueInUse(), m);
-			}
+			foreach (Account p in t.slot) WriteSeat(p, m);
 			myIO.writeInt(t.id, m);
 			myIO.writeInt(t.tier, m);
 			myIO.writeLong(t.fee, m);
@@ -300,10 +292,10 @@ namespace Server
 			myIO.writeInt(t.id, r);
 			myIO.writeInt(0, r);
 			myIO.writeByte(i < 4 ? 0 : i < 6 ? 1 : 2, r);
-			foreach (object f in new object[] { 0, h.tableid, 0, "False" }) myIO.writeString("" + f, r);
+			Put(r, 0, h.tableid, 0, "False");
 			foreach (Account p in new[] { a, hero })
 			{
-				foreach (object f in new object[] { p.userid, p.nick, p.name, p.xp, p.logintype }) myIO.writeString("" + f, r);
+				Put(r, p.userid, p.nick, p.name, p.xp, p.logintype);
 				myIO.writeInt(p.CueInUse(), r);
 			}
 			TourSend(a, r);

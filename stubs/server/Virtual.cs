@@ -93,15 +93,7 @@ namespace Server
 			myIO.writeLong(g.stake, m);
 			myIO.writeBoolean(true, m);
 			myIO.writeBoolean(true, m);
-			foreach (Account p in new[] { a, bot })
-			{
-				myIO.writeInt(p.userid, m);
-				myIO.writeString(p.nick, m);
-				myIO.writeString(p.name, m);
-				myIO.writeLong(p.xp, m);
-				myIO.writeInt(p.logintype, m);
-				myIO.writeInt(p.CueInUse(), m);
-			}
+			foreach (Account p in new[] { a, bot }) WriteSeat(p, m);
 			a.conn.Send(m);
 			Log("table " + g.id + " at venue " + g.venue + ": " + a.nick + " and the virtual " + bot.nick);
 		}

@@ -156,15 +156,23 @@ public class OnlineTests
 		Assert.Contains("Opponent is breaking balls", Start.Until("Opponent is breaking balls"));
 	}
 
-	[Fact]
-	public void ATatTayInviteLeadsToABestOfThreeWithAChatLineAndBackToTheMenu()
+	// ann, at the menu with 20000, accepts bob's tat-tay invite.
+	internal static Raw TatTay()
 	{
 		Start.Server();
-		Account ann = Start.Menu("ann", 20000);
+		Start.Menu("ann", 20000);
 		Raw bob = new Raw("bob", 20000);
 		bob.Send(52, bob.uid, 8);
 		Start.Until("sFrameMoiDauTatTay");
 		UnityPlayer.Do("click PublicControl.CallYesInviteTatTay");
+		return bob;
+	}
+
+	[Fact]
+	public void ATatTayInviteLeadsToABestOfThreeWithAChatLineAndBackToTheMenu()
+	{
+		Raw bob = TatTay();
+		Account ann = Start.server.accounts["ann"];
 		for (int game = 1; game <= 2; game++)
 		{
 			Start.Until("Opponent is breaking balls", 20);
@@ -192,12 +200,7 @@ public class OnlineTests
 	[Fact]
 	public void OnTheEightThePocketIsCalledAndShownToTheOpponent()
 	{
-		Start.Server();
-		Start.Menu("ann").money = 20000;
-		Raw bob = new Raw("bob", 20000);
-		bob.Send(52, bob.uid, 8);
-		Start.Until("sFrameMoiDauTatTay");
-		UnityPlayer.Do("click PublicControl.CallYesInviteTatTay");
+		Raw bob = TatTay();
 		Start.Until("Opponent is breaking balls");
 		// Bob pots on the break, then a solid (his group), then every other ball: both are on the 8.
 		bob.Shoot(1, 0, 1, 1);

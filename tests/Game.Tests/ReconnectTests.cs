@@ -176,12 +176,7 @@ public class ReconnectTests
 	[Fact]
 	public void ACalledPocketIsBackAfterAResume()
 	{
-		Start.Server();
-		Start.Menu("ann").money = 20000;
-		Raw bob = new Raw("bob", 20000);
-		bob.Send(52, bob.uid, 8);
-		Start.Until("sFrameMoiDauTatTay");
-		UnityPlayer.Do("click PublicControl.CallYesInviteTatTay");
+		Raw bob = OnlineTests.TatTay();
 		Start.Until("Opponent is breaking balls");
 		bob.Shoot(1, 0, 1, 1);
 		bob.Shoot(2, 1, 2, 2);
