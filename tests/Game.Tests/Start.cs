@@ -41,6 +41,7 @@ static class Start
 		ShareNetWork.port = 9;
 		ShareNetWork.isBackLogin = false;
 		ShareNetWork.baotri = 0;
+		ShareNetWork.virfirstturn = false;
 		// A new process: no online table's state left by the last test's game.
 		EightBallClientGamePlay.resetstaticvar();
 		UnityPlayer.Boot(data, "127.0.0.1", server == null ? "http://127.0.0.1:9/" : "http://127.0.0.1:" + server.httpPort + "/CollectionServices/readFile.jsp", facebook);
