@@ -894,6 +894,15 @@ public class EightBallClientGamePlay : MonoBehaviour, actioncodeListener, endgam
 		if(isxinthua){
 			isxinthua = false;
 			if(nickxinthua.Equals(ShareNetWork.player.nick)){
+				// The match clock ran out (the server's 98 with the player's own nick): the line at once,
+				// then the result screen's wait, as for a lost game.
+				if(ShareNetWork.player.tourId>=0 && TotalTimer.totaltime1<2){
+					isfinished = true;
+					StopCoroutine("CallMessage");
+					endruniteew = false;
+					arraymes.Insert(0, VN.ketthucthoigiantong);
+					wintime = Time.time;
+				}else
 				xulyxinthua(0);
 			}else{
 				for(int i = 0; i < ShareNetWork.player.table.Listlayer.Count; i++){

@@ -59,6 +59,7 @@ public class ShopStickControl : MonoBehaviour, buystickListener {
 			obj.name = "itemstick" + i;
 			obj.transform.parent = StickGrid.transform;
 			obj.transform.localScale = new Vector3(1, 1, 1);
+			obj.transform.localPosition = new Vector3(0, -i * 80, 0);
 			arrItemStick.Add(obj);
 			obj.transform.Find("tvname").gameObject.GetComponent<UILabel>().text = ShareNetWork.arrStick[i].name;
 			if(ShareNetWork.arrStick[i].jewel > 0){

@@ -23,6 +23,7 @@ namespace Server
 		public readonly object sync = new object();
 		readonly Dictionary<byte, Action<Conn, Message>> handlers = new Dictionary<byte, Action<Conn, Message>>();
 		readonly Dictionary<string, Action<string[]>> console = new Dictionary<string, Action<string[]>>();
+		readonly Dictionary<string, string> forms = new Dictionary<string, string>();
 		readonly Dictionary<string, Func<HttpListenerRequest, string>> pages = new Dictionary<string, Func<HttpListenerRequest, string>>();
 		readonly List<Action> ticks = new List<Action>();
 		readonly List<Action<Conn>> leaves = new List<Action<Conn>>();
@@ -45,7 +46,13 @@ namespace Server
 		}
 
 		void On(byte cmd, Action<Conn, Message> handler) { handlers[cmd] = handler; }
-		void Console(string word, Action<string[]> command) { console[word] = command; }
+		// form: the command as the operator types it, its word first ("xp NICK N").
+		void Console(string form, Action<string[]> command)
+		{
+			string word = form.Split(' ')[0];
+			console[word] = command;
+			forms[word] = form;
+		}
 
 		public void Start()
 		{
@@ -75,15 +82,18 @@ namespace Server
 
 		public static void Log(string text) { System.Console.WriteLine("[server] " + text); }
 
-		// An operator's line from the console: the first word names the command.
+		// An operator's line from the console: the first word names the command. A line that names
+		// no account, or leaves out a number, is logged with the command's form.
 		public void Command(string line)
 		{
 			string[] w = line.Trim().Split(' ');
 			Action<string[]> command;
 			lock (sync)
 			{
-				if (console.TryGetValue(w[0], out command)) command(w);
-				else Log("commands: " + string.Join(", ", console.Keys));
+				if (!console.TryGetValue(w[0], out command)) Log("commands: " + string.Join(", ", console.Keys));
+				else
+					try { command(w); }
+					catch (Exception) { Log("not understood: \"" + line.Trim() + "\"; the form is " + forms[w[0]]); }
 			}
 		}
 

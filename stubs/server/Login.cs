@@ -18,11 +18,11 @@ namespace Server
 			leaves.Add(c => { if (c.account != null && c.account.conn == c) c.account.conn = null; });
 			// update URL: this version must be updated; every login is answered with 119 and the link
 			// ("update off" lifts it).
-			Console("update", w =>
+			Console("update URL|off", w =>
 			{
 				updateUrl = w.Length > 1 && w[1] != "off" ? w[1] : null;
 			});
-			Console("maintenance", w =>
+			Console("maintenance MINUTES [TEXT]", w =>
 			{
 				Message m = new Message(125);
 				myIO.writeByte(0, m);
@@ -127,7 +127,7 @@ namespace Server
 		void Resume(Conn c)
 		{
 			Message r = VirtualResume(c.account);
-			if (r == null && (TableResume(c.account) || TourResume(c.account))) return;
+			if (r == null && (TourResume(c.account) || TableResume(c.account))) return;
 			if (r == null)
 			{
 				r = new Message(55);

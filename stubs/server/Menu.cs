@@ -47,7 +47,7 @@ namespace Server
 				return "{\"result\":1}";
 			};
 			afterLogin.Add(SendInbox);
-			Console("news", w =>
+			Console("news TITLE | TEXT", w =>
 			{
 				string[] t = Rest(w, 1).Split('|');
 				News n = new News { id = nextItemId++, title = t[0].Trim(), content = t.Length > 1 ? t[1].Trim() : "" };
@@ -57,7 +57,7 @@ namespace Server
 				WriteNews(n, m);
 				Broadcast(m);
 			});
-			Console("reward", w =>
+			Console("reward NICK MONEY JEWEL TITLE", w =>
 			{
 				Account a = accounts[w[1]];
 				Reward r = new Reward { id = nextItemId++, money = long.Parse(w[2]), jewel = long.Parse(w[3]), title = Rest(w, 4), icon = long.Parse(w[2]) > 0 ? "gold" : "diamond" };
@@ -70,24 +70,24 @@ namespace Server
 				myIO.writeLong(r.jewel, m);
 				if (a.conn != null) a.conn.Send(m);
 			});
-			Console("promo", w =>
+			Console("promo IMAGE PERCENT TEXT", w =>
 			{
 				promos.Add(new Promo { id = nextItemId++, image = w[1], value = int.Parse(w[2]), content = Rest(w, 3), details = "1;" });
 				Broadcast(Promos());
 			});
-			Console("achieve", w =>
+			Console("achieve NICK CODE", w =>
 			{
 				Account a = accounts[w[1]];
 				achievements[a] = achievements.TryGetValue(a, out string had) && had.Length > 0 ? had + ":" + w[2] : w[2];
 				if (a.conn != null) a.conn.Send(Text(113, achievements[a]));
 			});
-			Console("notify", w =>
+			Console("notify LINK|- TEXT", w =>
 			{
 				Message m = Text(69, Rest(w, 2));
 				myIO.writeString(w[1] == "-" ? "" : w[1], m);
 				Broadcast(m);
 			});
-			Console("ticker", w =>
+			Console("ticker TEXT", w =>
 			{
 				Message m = new Message(63);
 				myIO.writeInt(1, m);
@@ -95,7 +95,7 @@ namespace Server
 				myIO.writeInt(1, m);
 				Broadcast(m);
 			});
-			Console("xp", w =>
+			Console("xp NICK N", w =>
 			{
 				Account a = accounts[w[1]];
 				int level = a.Level();
@@ -104,7 +104,7 @@ namespace Server
 				if (a.Level() > level) a.jewel++;
 				if (a.conn != null) a.conn.Send(a.Record());
 			});
-			Console("spins", w =>
+			Console("spins NICK N", w =>
 			{
 				Account a = accounts[w[1]];
 				a.numspin += int.Parse(w[2]);

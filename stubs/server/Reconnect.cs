@@ -8,11 +8,12 @@
 //      tourid, tableid, simple, idtournament (the saved table, not needed here); the account
 //      moves to the new link and 55 answers, as after a login (87/5 in a tournament: Tour.cs).
 // 55 (Login.cs's Resume) is r=2 for a game against a virtual opponent (Virtual.cs), r=1 for a game
-// at a table, r=0 when none waits. After r=1 comes 17, the game as this player's client takes it
-// (the reader's field order is fixed by Messenger; every number but the stick ids, clocks, balls
-// and rack is text): case 2 before the first shot (the rack of 5) or -100 (the balls where the
-// last judged shot left them). Both wait while a shot is on its way: the player gets nothing
-// from the table until 17 is sent, and 55 r=0 if the game ended meanwhile.
+// at a table (with the tournament's block at a tournament's table), r=0 when none waits. After r=1
+// comes 17, the game as this player's client takes it (the reader's field order is fixed by
+// Messenger; every number but the stick ids, clocks, balls and rack is text): case 2 before the
+// first shot (the rack of 5) or -100 (the balls where the last judged shot left them). Both wait
+// while a shot is on its way: the player gets nothing from the table until 17 is sent, and 55 r=0
+// if the game ended meanwhile.
 // Its console adds "cut NICK [N]": that player's link is reset (RST); for N seconds more the
 // player's network stays down: a link that names the player (107, 58) is closed by the server
 // (107).
@@ -36,10 +37,10 @@ namespace Server
 			On(107, (c, m) => Relink(c, myIO.readInt(m), null));
 			On(10, (c, m) => { Table t = TableOf(c); if (t != null) Opponent(t, c.account, Text(10, myIO.readString(m))); });
 			ticks.Add(Rejoin);
-			Console("cut", w =>
+			Console("cut NICK [N]", w =>
 			{
-				Account a;
-				if (w.Length < 2 || !accounts.TryGetValue(w[1], out a) || a.conn == null) return;
+				Account a = accounts[w[1]];
+				if (a.conn == null) return;
 				cutUntil[a] = DateTime.Now.AddSeconds(w.Length > 2 ? double.Parse(w[2]) : 0);
 				Log(a.nick + "'s link is cut" + (w.Length > 2 ? ", the network down for " + w[2] + " s" : ""));
 				a.conn.Close(true);
@@ -125,7 +126,9 @@ namespace Server
 				if (a.conn == null) continue;
 				Message r = new Message(55);
 				myIO.writeByte(open ? 1 : 0, r);
-				if (open) myIO.writeByte(0, r);
+				Tour tr = null;
+				if (open && t.venue == -1) tours.TryGetValue(a, out tr);
+				if (open) WriteTour(tr, tr == null ? 0 : Array.FindIndex(tr.match, x => x.table == t), r);
 				a.conn.Send(r);
 				if (open) a.conn.Send(State(t, t.Seat(a)));
 				Log("table " + (open ? t.id + ": " + a.nick + " resumes the game" : "of " + a.nick + " has ended"));

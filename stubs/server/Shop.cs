@@ -44,13 +44,13 @@ namespace Server
 			On(119, Receipt);
 			On(70, (c, m) => c.Send(Stick(70, c.account, myIO.readByte(m), myIO.readInt(m))));
 			On(82, (c, m) => c.Send(Stick(81, c.account, myIO.readByte(m), myIO.readInt(m))));
-			Console("code", w =>
+			Console("code CODE:gold|jewel:N", w =>
 			{
 				string[] p = w[1].Split(':');
 				codes[p[0]] = new Pack { style = (byte)(p[1] == "jewel" ? 1 : 0), amount = long.Parse(p[2]) };
 				Log("the code " + p[0] + " gives " + p[2] + " " + p[1]);
 			});
-			Console("down", w =>
+			Console("down SECONDS", w =>
 			{
 				Log("the network is down for " + w[1] + " s");
 				tcp.Stop();

@@ -91,7 +91,7 @@ namespace Server
 			ticks.Add(Clock);
 			leaves.Add(Gone);
 			// money NICK GOLD: sets a player's gold (seen at the next login).
-			Console("money", w => { Account a; long gold; if (w.Length > 2 && accounts.TryGetValue(w[1], out a) && long.TryParse(w[2], out gold)) a.money = gold; });
+			Console("money NICK GOLD", w => accounts[w[1]].money = long.Parse(w[2]));
 		}
 
 		// 52: refused (52 type 2) without the venue's gold or level; paired with the player who
@@ -500,9 +500,9 @@ namespace Server
 			if (other.conn != null) other.conn.Send(r);
 		}
 
-		// 53: play again. 53 u8 1 (nick) to both; when both asked, 52 type 5 and the next game. A
-		// player short of the stake, or whose opponent has left, gets 53 u8 0 (nick, notice). After a
-		// game against a virtual opponent there is no table (Virtual.cs).
+		// 53: play again. 53 u8 1 (nick, Replay) to both; when both asked, 52 type 5 and the next
+		// game. A player short of the stake, or whose opponent has left, gets 53 u8 0 (nick, notice).
+		// After a game against a virtual opponent there is no table (Virtual.cs).
 		void Again(Conn c, Message m)
 		{
 			Table t = TableOf(c);
@@ -521,10 +521,7 @@ namespace Server
 				return;
 			}
 			t.again[s] = true;
-			Message r = new Message(53);
-			myIO.writeByte(1, r);
-			myIO.writeString(c.account.nick, r);
-			Both(t, r);
+			Both(t, Replay(c.account.nick));
 			if (t.again[1 - s])
 			{
 				Message go = new Message(52);
@@ -543,6 +540,14 @@ namespace Server
 			myIO.writeLong(p.xp, m);
 			myIO.writeInt(p.logintype, m);
 			myIO.writeInt(p.CueInUse(), m);
+		}
+
+		static Message Replay(string nick)
+		{
+			Message m = new Message(53);
+			myIO.writeByte(1, m);
+			myIO.writeString(nick, m);
+			return m;
 		}
 
 		static Message NoReplay(string nick, string notice)

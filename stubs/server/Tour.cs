@@ -74,11 +74,11 @@ namespace Server
 				TourCancel(c.account);
 				if (tours.ContainsKey(c.account)) tourAway[c.account] = DateTime.Now;
 			});
-			Console("tour", w =>
+			Console("tour win NICK", w =>
 			{
-				Account a;
+				Account a = accounts[w[2]];
 				Tour t;
-				if (w.Length > 2 && w[1] == "win" && accounts.TryGetValue(w[2], out a) && tours.TryGetValue(a, out t)) TourForfeit(t, a);
+				if (w[1] == "win" && tours.TryGetValue(a, out t)) TourForfeit(t, a);
 			});
 		}
 
@@ -246,18 +246,19 @@ namespace Server
 			return !t.heroes.Contains(p) && (p.conn == null && !waits || !In(t).Contains(p));
 		}
 
-		// A person back in a running tournament (login or 58) but at no table: 87/5, the bracket as it
+		// A person back in a running tournament (login or 58): 87/5, the bracket as it
 		// stands (id, isA, the eight players without the hero flag, id, tier, fee, the quarter-finals'
 		// iwin and status, then the semi-finals and the final: u8 has, iwin, status, u8 has + nick for
 		// each player). isA 1 takes the game to scene Tournament. During a match against a hero, isA 0
 		// and 55 r=2 (with the tournament's table, as Messenger reads it) take it back to that match,
-		// which the game resumes from its own save; the bracket comes after it.
+		// which the game resumes from its own save; the bracket comes after it. At a table of two
+		// persons, isA 0 and the table's 55 r=1 (with the same block) and 17.
 		bool TourResume(Account a)
 		{
 			Tour t;
 			if (a == null || !tours.TryGetValue(a, out t)) return false;
 			tourAway.Remove(a);
-			int i = Array.FindIndex(t.match, x => x.started && x.iwin == 0 && x.table == null && (x.a == a || x.b == a));
+			int i = Array.FindIndex(t.match, x => x.started && x.iwin == 0 && (x.a == a || x.b == a));
 			Message m = Tour87(5);
 			myIO.writeInt(t.id, m);
 			myIO.writeByte(i < 0 ? 1 : 0, m);
@@ -283,15 +284,11 @@ namespace Server
 			Log(a.nick + " is back in tournament " + t.id + (i < 0 ? "" : ", match " + (i + 1)));
 			if (i < 0) return true;
 			TourMatch h = t.match[i];
+			if (h.table != null) return TableResume(a);
 			Account hero = h.a == a ? h.b : h.a;
 			Message r = new Message(55);
 			myIO.writeByte(2, r);
-			myIO.writeByte(1, r);
-			myIO.writeInt(t.tier, r);
-			myIO.writeInt(h.tableid, r);
-			myIO.writeInt(t.id, r);
-			myIO.writeInt(0, r);
-			myIO.writeByte(i < 4 ? 0 : i < 6 ? 1 : 2, r);
+			WriteTour(t, i, r);
 			Put(r, 0, h.tableid, 0, "False");
 			foreach (Account p in new[] { a, hero })
 			{
@@ -300,6 +297,19 @@ namespace Server
 			}
 			TourSend(a, r);
 			return true;
+		}
+
+		// 55's tournament block for match i: u8 1, the tier, the match's table, the tournament, simple
+		// (0) and the stage (0 quarter-finals, 1 semi-finals, 2 the final); u8 0 for none (t null).
+		void WriteTour(Tour t, int i, Message r)
+		{
+			myIO.writeByte(t == null ? 0 : 1, r);
+			if (t == null) return;
+			myIO.writeInt(t.tier, r);
+			myIO.writeInt(t.match[i].tableid, r);
+			myIO.writeInt(t.id, r);
+			myIO.writeInt(0, r);
+			myIO.writeByte(i < 4 ? 0 : i < 6 ? 1 : 2, r);
 		}
 
 		// Starts match i once its two players are known.

@@ -12,8 +12,9 @@
 //                 settled as at a table) and, after a concession, 116 with the gold
 // The game stays open while the player is away: each login until its 75 resumes it (55 r=2 with
 // the table and both players, as Messenger reads it; the client keeps the balls in its own save).
-// Play again after it (53 from GameOver) is answered 121 with the opponent's nick; virtualAfter
-// seconds later, as at the venue, the next game against the same opponent at the same stake.
+// Play again after it (53 from GameOver) is answered 53 u8 1 with the player's nick, as at a table,
+// and 121 with the opponent's nick; virtualAfter seconds later, as at the venue, the next game
+// against the same opponent at the same stake.
 using System;
 using System.Collections.Generic;
 using UnityPluginForWindowsPhone;
@@ -49,7 +50,7 @@ namespace Server
 			On(75, VirtualEnd);
 			ticks.Add(SeatVirtuals);
 			// virtual NICK: seats a virtual opponent for that waiting player now.
-			Console("virtual", w => { Account a; if (w.Length > 1 && accounts.TryGetValue(w[1], out a) && waiting.Contains(a)) SeatVirtual(a); });
+			Console("virtual NICK", w => { Account a = accounts[w[1]]; if (waiting.Contains(a)) SeatVirtual(a); });
 		}
 
 		void SeatVirtuals()
@@ -177,6 +178,7 @@ namespace Server
 				return;
 			}
 			g.again = DateTime.Now;
+			c.Send(Replay(c.account.nick));
 			c.Send(Text(121, g.bot.nick));
 			Log("table " + g.id + ": " + c.account.nick + " plays " + g.bot.nick + " again");
 		}

@@ -236,6 +236,7 @@ public class MenuTests
 		Assert.DoesNotContain("Cup tonight", UnityPlayer.Show());
 		server.Command("ticker Restart at midnight");
 		Assert.Contains("tvscrolltext: \" Restart at midnight\"", Start.Until("Restart at midnight"));
+		server.Command("xp nobody 5");
 		server.Command("xp ann 1500");
 		Wait(() => ShareNetWork.player.getLevel() == 2);
 		Assert.Equal(6, ShareNetWork.player.jewel);

@@ -87,6 +87,7 @@ public class ShopTests
 		UnityPlayer.Do("click PublicControl.CallShop");
 		Start.Until("FrameShop: [ShopControl]");
 		UnityPlayer.Do("click ShopControl.CallShopStick");
+		Assert.Contains("itemstick5 at (0.00, -10.00)", Start.Until("itemstick5"));
 		UnityPlayer.Do("click ShopStickControl.CallBuyStick 1");
 		Start.Until("You bought the Oak Cue.");
 		UnityPlayer.Do("click ShopStickControl.CallBuyStick 3");

@@ -128,6 +128,49 @@ public class TourTests
 		Assert.Contains("statusQuarterfinals01: \"ann Win\"", Start.Until("ann Win", 20));
 	}
 
+	// Bob joins first and breaks; ann does not shoot and her match clock runs out: her screen says
+	// why at once, ahead of the turn's messages, then the bracket.
+	[Fact]
+	public void TheSideWhoseMatchClockRunsOutIsToldWhy()
+	{
+		Start.Server().tourFillAfter = 5;
+		Start.server.tourClock = 8;
+		OnlineTests.Raw bob = new OnlineTests.Raw("bob");
+		bob.Send(87, bob.uid, (byte)0, 0);
+		Start.Menu("ann");
+		Join();
+		Start.Until("Opponent is breaking balls", 20);
+		bob.Shoot(1, 0, 0);
+		Assert.Contains("stvMessage: \"" + VN.ketthucthoigiantong, Start.Until(VN.ketthucthoigiantong, 30));
+		Assert.Contains("statusQuarterfinals01: \"bob Win\"", Start.Until("bob Win", 20));
+	}
+
+	// Ann's player stops mid-match at a tournament's table of two persons and starts again: the
+	// login's 55 r=1 carries the tournament (after 87/5 isA 0), so the table is the match's and
+	// its end leads to the bracket.
+	[Fact]
+	public void ARestartMidMatchAtATournamentTableResumesTheMatch()
+	{
+		Start.Server().tourFillAfter = 3;
+		Start.server.reconnectWait = 15;
+		Start.server.NewAccount("ann", "ann", "pw", 1);
+		string data = Start.Player();
+		PlayerPrefs.SetInt("chaygamelandau", 1);
+		UnityPlayer.Do("click LoginControl.CallNote");
+		Start.Login("ann", "pw");
+		Join();
+		Start.Until("Waiting for players");
+		OnlineTests.Raw bob = new OnlineTests.Raw("bob");
+		bob.Send(87, bob.uid, (byte)0, 0);
+		Start.Until("You are breaking balls", 20);
+		Start.Player(data);
+		string table = Start.Until("tourlb", 20);
+		Assert.Contains("tourlb: \" Quarterfinal\"", table);
+		Assert.Matches("totaltimeobj1: \"[23]:[0-5][0-9]\"", table);
+		Start.server.Command("tour win ann");
+		Assert.Contains("statusQuarterfinals01: \"ann Win\"", Start.Until("ann Win", 15));
+	}
+
 	// Ann's link drops during her quarter-final against a hero: the place waits, and back (58) she
 	// is at that match again (87/5 and 55 r=2); her concession then takes her to the bracket.
 	[Fact]

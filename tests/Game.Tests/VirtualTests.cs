@@ -82,7 +82,9 @@ public class VirtualTests
 		TwoPlayerTests.Shoot(aim.x, aim.y, 6, () => OfflineBrimeZaEightBallClientGamePlay.isfinished);
 		Assert.Contains("FrameGameOver", Start.Until("tvketqua", 20));
 		UnityPlayer.Do("click GameOver.CallChoiLai");
-		Assert.Contains("tvchoilaiother: \"I want to play again\"", Start.Until("play again"));
+		string again = Start.Until("tvchoilaiother: \"I");
+		Assert.Contains("tvchoilaiyou: \"I want to play again\"", again);
+		Assert.Contains("tvchoilaiother: \"I want to play again\"", again);
 		Assert.Contains("Opponent is breaking balls", Start.Until("Opponent is breaking balls", 15));
 		Assert.Contains("scene GamePlayBrimeZaComputerScene", UnityPlayer.Show());
 		Assert.Same(bot, Start.server.virtuals[ann].bot);
