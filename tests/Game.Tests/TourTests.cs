@@ -17,6 +17,16 @@ public class TourTests
 		Start.Until("scene Tournament");
 	}
 
+	// Ann joins, then bob: their quarter-final is at the online table.
+	static OnlineTests.Raw JoinWithBob()
+	{
+		Join();
+		Start.Until("Waiting for players");
+		OnlineTests.Raw bob = new OnlineTests.Raw("bob");
+		bob.Send(87, bob.uid, (byte)0, 0);
+		return bob;
+	}
+
 	// Too little gold for the tier: its notice with the fee, and Yes opens the shop's gold page. The
 	// menu's tournament button opens the tiers, not the venues.
 	[Fact]
@@ -92,10 +102,7 @@ public class TourTests
 	{
 		Start.Server().tourFillAfter = 3;
 		Account ann = Start.Menu("ann");
-		Join();
-		Start.Until("Waiting for players");
-		OnlineTests.Raw bob = new OnlineTests.Raw("bob");
-		bob.Send(87, bob.uid, (byte)0, 0);
+		OnlineTests.Raw bob = JoinWithBob();
 		string table = Start.Until("scene GamePlayScene", 15);
 		Assert.Contains("tvNameOther: \"bob\"", Start.Until("You are breaking balls"));
 		Assert.Contains("tourlb: \" Quarterfinal\"", table);
@@ -112,10 +119,7 @@ public class TourTests
 		Start.Server().tourFillAfter = 3;
 		Start.server.tourClock = 8;
 		Start.Menu("ann");
-		Join();
-		Start.Until("Waiting for players");
-		OnlineTests.Raw bob = new OnlineTests.Raw("bob");
-		bob.Send(87, bob.uid, (byte)0, 0);
+		OnlineTests.Raw bob = JoinWithBob();
 		Start.Until("You are breaking balls", 20);
 		foreach (string c in new[] { "mouse down 690 160", "mouse up 690 160", "mouse down 920 400", "mouse move 920 330", "mouse up 920 330" })
 			UnityPlayer.Do(c);
@@ -158,10 +162,7 @@ public class TourTests
 		PlayerPrefs.SetInt("chaygamelandau", 1);
 		UnityPlayer.Do("click LoginControl.CallNote");
 		Start.Login("ann", "pw");
-		Join();
-		Start.Until("Waiting for players");
-		OnlineTests.Raw bob = new OnlineTests.Raw("bob");
-		bob.Send(87, bob.uid, (byte)0, 0);
+		OnlineTests.Raw bob = JoinWithBob();
 		Start.Until("You are breaking balls", 20);
 		Start.Player(data);
 		string table = Start.Until("tourlb", 20);
