@@ -183,12 +183,17 @@ public class Control : MonoBehaviour
 		
 		if(www != null && www.text != null && ! www.text.Equals(string.Empty))
 		{	
-			// Expects "host:port" text and uses the part after the first colon; text without a
-			// colon throws.
-			ShareNetWork.port = int.Parse(www.text.Split(new char[]
+			// Expects "host:port" text and uses the part after the first colon; other text keeps
+			// the current port.
+			string[] parts = www.text.Split(new char[]
 			                                             {
 				':'
-			})[1]);
+			});
+			int parsedPort;
+			if(parts.Length > 1 && int.TryParse(parts[1], out parsedPort))
+			{
+				ShareNetWork.port = parsedPort;
+			}
 		}
 		
 		if(ShareNetWork.IsConnected())
