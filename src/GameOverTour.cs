@@ -576,10 +576,10 @@ public class GameOverTour : MonoBehaviour,chatListener
 				}
 			}
 
-			if (ishavewin)
+			if (ishavewin == ShareNetWork.player.tournament.finalmatch.player1.nick.Equals(ShareNetWork.player.nick))
 			{
-				// The share text names the winner. player1 is treated as the winner when ishavewin
-				// is true, which matches the local player only when the local player is player1.
+				// The share text names the winner. player1 is treated as the winner when the local
+				// player is player1 and won, or is player2 and lost.
 				cap = ShareNetWork.player.tournament.finalmatch.player1.name+ShareNetWork.player.tournament.finalmatch.player2.name;
 				des = VN.trandaudienraratcangthang+ShareNetWork.player.tournament.finalmatch.player1.name+VN.dathangduoc+ShareNetWork.moneytour(ShareNetWork.player.tourId) * 6+" Gold";
 			}
