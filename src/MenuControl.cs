@@ -79,9 +79,8 @@ public class MenuControl : MonoBehaviour, bonusnumspinListener, logoutListener, 
         try {
             spr.sprite = Sprite.Create(ShareNative.textFb2, spr.sprite.rect, new Vector2(.5f, .5f));
         } catch (Exception) {
-            // This call only creates the iterator without running it, because it is not passed to
-            // StartCoroutine.
-            LoadAvatar(ShareNetWork.player.nick);
+            // Falls back to downloading the picture.
+            StartCoroutine(LoadAvatar(ShareNetWork.player.nick));
         }
     }
 
@@ -265,9 +264,8 @@ public class MenuControl : MonoBehaviour, bonusnumspinListener, logoutListener, 
         Inbox.deletethongtin = PlayerPrefs.GetString("deletethongtinsss", "0");
         if (ShareNetWork.player.vThongtin != null && ShareNetWork.player.vThongtin.Count > 0) {
             if (ShareNetWork.oldthongtin != null && !ShareNetWork.oldthongtin.Equals("0")) {
-                // The loop starts at index 1, so the first info item is never counted when a seen
-                // list exists.
-                for (int i = 1; i < ShareNetWork.player.vThongtin.Count; i++) {
+                // Every info item is checked against the seen list.
+                for (int i = 0; i < ShareNetWork.player.vThongtin.Count; i++) {
                     bool isold = false;
                     for (int j = 0; j < ShareNetWork.oldthongtin.Split(':').Length; j++) {
                         if (ShareNetWork.oldthongtin.Split(':')[j].Equals("" + ShareNetWork.player.vThongtin[i].id)) {
@@ -294,9 +292,9 @@ public class MenuControl : MonoBehaviour, bonusnumspinListener, logoutListener, 
         }
         if (ShareNetWork.player.vKhuyenMai != null && ShareNetWork.player.vKhuyenMai.Count > 0) {
             if (ShareNetWork.oldkhuyenmai != null && !ShareNetWork.oldkhuyenmai.Equals("0")) {
-                // The loop starts at 1, like the info loop above. Deleted ids are not checked for
+                // Every promotion is checked, like the info loop above. Deleted ids are not checked for
                 // promotions.
-                for (int i = 1; i < ShareNetWork.player.vKhuyenMai.Count; i++) {
+                for (int i = 0; i < ShareNetWork.player.vKhuyenMai.Count; i++) {
                     bool isold = false;
                     for (int j = 0; j < ShareNetWork.oldkhuyenmai.Split(':').Length; j++) {
                         if (ShareNetWork.oldkhuyenmai.Split(':')[j].Equals("" + ShareNetWork.player.vKhuyenMai[i].id)) {
@@ -815,6 +813,8 @@ public class MenuControl : MonoBehaviour, bonusnumspinListener, logoutListener, 
 
         else if (iscall8ball) {
             iscall8ball = false;
+            isdangvaosimpleplay = false;
+            isdangvaotournament = false;
             enableButton();
             FrameLoading.SetActive(false);
             sAllProfile.SetActive(true);

@@ -176,6 +176,9 @@ public class MenuTests
 		UnityPlayer.Do("click Inbox.CallTabThongtin");
 		UnityPlayer.Do("click itemthongtin1 ItemInbox.CallDetail");
 		Assert.Contains("tvcontent: \"New cues in the shop\"", UnityPlayer.Show());
+		UnityPlayer.Do("click Inbox.CallBack");
+		UnityPlayer.Do("click Inbox.CallBack");
+		Assert.Contains("tvNews: \"2\"", Start.Until("FrameMenu: [MenuControl]"));
 	}
 
 	[Fact]
