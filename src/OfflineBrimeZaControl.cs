@@ -605,10 +605,9 @@ public class OfflineBrimeZaControl : MonoBehaviour, profilegameplayListener
 		numtotalball=totalball;
 		numachievement=achi;
 		numwin=win;
-		// The total received is decreased by one before it is stored. The win-rate text in Update
-		// divides by this value, so a received total of 1 gives 0 and shows 0% rather than
-		// dividing by zero.
-		numtotal=total-1;
+		// The total received is stored as is. The win-rate text in Update divides by this value,
+		// and a total of 0 shows 0% rather than dividing by zero.
+		numtotal=total;
 		numwinconsec=winconsec;
 		isviewprofile=true;
 		numwintour=wtour;
