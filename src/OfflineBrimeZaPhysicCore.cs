@@ -6,8 +6,8 @@ using OfflineBrimeZaAssemblyCSharp;
 /// </summary>
 public class OfflineBrimeZaPhysicCore : MonoBehaviour {
     /// <summary>
-    /// One entry per simulated step; count is not checked against 800, so a shot longer than 800
-    /// steps would index past the end.
+    /// One entry per simulated step; steps beyond the 800 entries keep simulating but are not
+    /// recorded.
     /// </summary>
     public static OfflineBrimeZaAssemblyCSharp.BallStatLog[] balllog = new OfflineBrimeZaAssemblyCSharp.BallStatLog[800];
     public static int balls_moving;
@@ -36,7 +36,7 @@ public class OfflineBrimeZaPhysicCore : MonoBehaviour {
          balls_moving = myProgram.proceed_dt(myProgram.balls, myProgram.walls, 0.013f);
          if (balls_moving == 1)
          {
-             for (int i = 0; i < 16; i++)
+             for (int i = 0; count < balllog.Length && i < 16; i++)
              {
                  // Ball positions, spins and in-game state are logged for all 16 balls, index 0
                  // being the cue ball.
@@ -44,7 +44,7 @@ public class OfflineBrimeZaPhysicCore : MonoBehaviour {
                  balllog[count].registerRotateLog(i, myProgram.balls.ball[i].w);
                  balllog[count].registerIngame(i, myProgram.balls.ball[i].in_game);
              }
-             count++;
+             if (count < balllog.Length) count++;
          }
          else
          {
