@@ -616,18 +616,18 @@ public class OfflineClientMoveBall : MonoBehaviour
     public void CallBuyStickSmall()
     {
         int index = numstickshop;
-        // After a page with two items (t is 2), the small slot shows the entry before
-        // numstickshop, because numstickshop holds the last index displayed.
+        // After a page with two items (t is 2), the small slot shows the top entry, which
+        // numminstick holds in either paging direction.
         if (t > 1)
         {
-            index = numstickshop - 1;
+            index = numminstick;
         }
         callbuystick(index);
     }
 
     public void CallBuyStickHigh()
     {
-        callbuystick(numstickshop);
+        callbuystick(t > 1 ? nummaxstick : numstickshop);
     }
 
     private void callbuystick(int i)
@@ -676,7 +676,7 @@ public class OfflineClientMoveBall : MonoBehaviour
 
     public void CallNextStickShop()
     {
-        if (numstickshop < maxstick)
+        if (Math.Max(numstickshop, nummaxstick) < maxstick)
         {
             callNext();
         }
@@ -684,7 +684,7 @@ public class OfflineClientMoveBall : MonoBehaviour
 
     public void CallPrevStickShop()
     {
-        if (numstickshop > minstick)
+        if (Math.Min(numstickshop, numminstick) > minstick)
         {
             callPrev();
         }
