@@ -632,12 +632,14 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour, buystickgameplayListene
 	}
 	
 	/// <summary>
-	/// With two items shown the small button uses numstickshop - 1; with one it uses numstickshop.
+	/// With two items shown the small button's stick is the first one shown (itemstick1), and
+	/// numstickshop the last: numminstick after paging forward, nummaxstick after paging back.
+	/// With one it uses numstickshop.
 	/// </summary>
 	public void  CallBuyStickSmall (){
 		var i=numstickshop;
 		if(t>1){
-			i=numstickshop-1;
+			i=(numstickshop==nummaxstick)?numminstick:nummaxstick;
 		}
 		callbuystick(i);
 	}
@@ -697,20 +699,22 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour, buystickgameplayListene
 									if(Convert.ToInt16(ShareNetWork.player.shopstick.Split(':')[j].Split('&')[1])==1){
 										if(t==0){
 											numminstick=i;
+											nummaxstick=i;
 											initbuystick(i,true,itemstick1,1);
 										}else{
 											initbuystick(i,true,itemstick2,0);
-											nummaxstick=i;
+											numminstick=i;
 										}
 										numstickshop=i;
 										t++;
 									}else{
 										if(t==0){
 											numminstick=i;
+											nummaxstick=i;
 											initbuystick(i,false,itemstick1,1);
 										}else{
 											initbuystick(i,false,itemstick2,0);
-											nummaxstick=i;
+											numminstick=i;
 										}
 										numstickshop=i;
 										t++;
