@@ -361,13 +361,14 @@ public class PublicControl : MonoBehaviour,moidauListener, moidautattayListener,
 							StartCoroutine("CallMessage");
 						}else
 						{
-							// A match invite whose tourid is -1 is never shown. The flag stays set
-							// and Update returns here every frame, so messages, the other invite
-							// kinds and the disconnect check below it all stop running.
+							// A match invite whose tourid is -1 is never shown. Its flag is cleared
+							// and the invite is dropped, so later events still run.
 							if(isconguoimoidau)
 							{
 								if(touridmoidau == -1)
 								{
+									isconguoimoidau = false;
+									istatusmoi = 0;
 									return;
 								}
 								isconguoimoidau = false;
