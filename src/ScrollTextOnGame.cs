@@ -63,6 +63,7 @@ public class ScrollTextOnGame : MonoBehaviour {
 	public void completeScroll()
 	{
 		isscrolling = false;
+		iscallscroll = false;
 
 		if(ShareNetWork.player.vNotificationOnGame.Count > 0 && ShareNetWork.isLogin && !ShareNetWork.disconnect)
 		{
@@ -81,8 +82,8 @@ public class ScrollTextOnGame : MonoBehaviour {
 		   !isscrolling && 
 		   !iscallscroll)
 		{
-			// iscallscroll is never cleared, so this branch starts only the first notice; later
-			// ones are started by completeScroll.
+			// iscallscroll is cleared by completeScroll, so this branch starts the first notice
+			// after the queue goes idle; later ones are started by completeScroll.
 			iscallscroll = true;
 			sFrame.SetActive(true);
 			initscroll();
