@@ -624,7 +624,12 @@ public class SelectTour : MonoBehaviour
 		yield return www;
 		if (www != null && www.text != null && !www.text.Equals(string.Empty))
 		{
-			ShareNetWork.port = int.Parse(www.text.Split(':')[1]);
+			string[] parts = www.text.Split(':');
+			int newport;
+			if (parts.Length > 1 && int.TryParse(parts[1], out newport))
+			{
+				ShareNetWork.port = newport;
+			}
 		}
 		// The maintenance flag is cleared and the TCP session reset whether or not a port was
 		// read, so the next press goes through the normal entry path.
