@@ -11,7 +11,7 @@ using System.Collections.Generic;
 /// </summary>
 public struct UniWebViewMessage {
 	
-	public UniWebViewMessage(string rawMessage) {
+	public UniWebViewMessage(string rawMessage) : this() {
 		this.rawMessage = rawMessage;
 		
 		string[] urlSplitByScheme = rawMessage.Split(new string[]{"://"}, System.StringSplitOptions.None);
