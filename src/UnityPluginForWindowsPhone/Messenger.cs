@@ -1670,7 +1670,10 @@ public class Messenger
             {
                 string noticeno = myIO.readString(message);
                 string nickmanggui = myIO.readString(message);
-                choilai.exceptionchoilai(noticeno, nickmanggui);
+                if (choilai != null)
+                {
+                    choilai.exceptionchoilai(noticeno, nickmanggui);
+                }
             }
         }
         #endregion
