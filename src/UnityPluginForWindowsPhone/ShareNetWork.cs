@@ -635,8 +635,11 @@ namespace UnityPluginForWindowsPhone {
                     catch (System.Exception)
                     {
                         // Any parse failure, such as too few bytes or bad compressed data,
-                        // discards all UDP and TCP reassembly state and the queues.
-                        resetpck();
+                        // discards the UDP reassembly state and restarts at the type byte.
+                        vByteMessageUDP = null;
+                        dataUDP = null;
+                        numsizeUDP = 1;
+                        countReceivedUDP = 0;
                     }
                 }
             }
