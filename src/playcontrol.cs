@@ -970,7 +970,7 @@ public class playcontrol : MonoBehaviour, UnityPluginForWindowsPhone.callholeLis
 	
 	/// <summary>
 	/// Runs from the messenger. It only stores the values and sets isviewprofile, and Update fills
-	/// the popup. numtotal is stored one less than the total received.
+	/// the popup. numtotal is stored as the total received.
 	/// </summary>
 	public virtual void doneprofile(int userid, long moneymax, long moneyearn, long bestmoney, long totalball, long achi, int win, int total, int winconsec, int wtour, int ttour) {
 		useridview = userid;
@@ -980,7 +980,7 @@ public class playcontrol : MonoBehaviour, UnityPluginForWindowsPhone.callholeLis
 		numtotalball = totalball;
 		numachievement = achi;
 		numwin = win;
-		numtotal = total - 1;
+		numtotal = total;
 		numwinconsec = winconsec;
 		isviewprofile = true;
 		numwintour = wtour;
