@@ -739,7 +739,7 @@ public class OfflineLowAIClientMoveBall : MonoBehaviour, buystickgameplayListene
 	}
 	
 	public void  CallPrevStickShop (){
-		if(numstickshop>minstick){
+		if(Math.Min(numstickshop,numminstick)>minstick){
 			callPrev();
 		}
 	}

@@ -134,7 +134,9 @@ public class ShopTests
 		UnityPlayer.Do("click MenuControl.CallPlayOffline");
 		UnityPlayer.Do("click MenuControl.CallPlayWithCom");
 		Start.Until("scene GamePlayLowAIComputerScene");
+		UnityPlayer.Do("wait 1");
 		UnityPlayer.Do("click OfflineLowAIClientMoveBall.CallSelectStick");
+		UnityPlayer.Do("click OfflineLowAIClientMoveBall.CallPrevStickShop");
 		UnityPlayer.Do("click OfflineLowAIClientMoveBall.CallBuyStickSmall");
 		UntilCues("1&1:2&0");
 		Assert.Equal("1&1:2&0", a.shopstick);
