@@ -851,7 +851,12 @@ public class LoginControl : MonoBehaviour , disvaolaiListner, loginListener, rec
         yield return www;
         if (www != null && www.text != null && !www.text.Equals(string.Empty))
         {
-            ShareNetWork.port = int.Parse(www.text.Split(':')[1]);
+            string[] parts = www.text.Split(':');
+            int newport;
+            if (parts.Length > 1 && int.TryParse(parts[1], out newport))
+            {
+                ShareNetWork.port = newport;
+            }
         }
         Debug.Log("port = " + ShareNetWork.port);
         if (ShareNetWork.connectServer())

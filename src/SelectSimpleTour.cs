@@ -890,14 +890,19 @@ public class SelectSimpleTour : MonoBehaviour
     private IEnumerator doWWW()
     {
         // Expects a body of the form "host:port"; only the text after the first colon is parsed,
-        // so "x:9000" gives port 9000. A body with no colon or a non-numeric port throws here, and
-        // the lines below are then skipped.
+        // so "x:9000" gives port 9000. A body with no colon or a non-numeric port keeps the old
+        // port.
         string url = ShareNetWork.porturl;
         WWW www = new WWW(url);
         yield return www;
         if (www != null && www.text != null && !www.text.Equals(string.Empty))
         {
-            ShareNetWork.port = int.Parse(www.text.Split(':')[1]);
+            string[] parts = www.text.Split(':');
+            int newport;
+            if (parts.Length > 1 && int.TryParse(parts[1], out newport))
+            {
+                ShareNetWork.port = newport;
+            }
         }
         // This runs even when the body was empty, so the next venue tap goes through the normal
         // entry checks instead of fetching again.
