@@ -5,8 +5,7 @@ using UnityPluginForWindowsPhone;
 using Xunit;
 using Account = server::Server.Account;
 
-// The shop's jobs (issue 6), each run from the menu of a returning player against the server
-// stand-in.
+// The shop's jobs, each run from the menu of a returning player against the server stand-in.
 public class ShopTests
 {
 	static Account LoggedIn(Action<Account> setup = null)
@@ -125,8 +124,7 @@ public class ShopTests
 		Assert.Equal("1&1", a.shopstick);
 	}
 
-	// The table's own play (its physics) is another issue's; its cue shop already runs: an owned
-	// cue is put in use with 82, answered by 81.
+	// The computer table's cue shop: an owned cue is put in use with 82, answered by 81.
 	[Fact]
 	public void ComputerTableCueShopPutsAnOwnedCueInUseThroughTheServer()
 	{
