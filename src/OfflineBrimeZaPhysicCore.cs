@@ -24,7 +24,7 @@ public class OfflineBrimeZaPhysicCore : MonoBehaviour {
         // Starts as 1 so the first shot passes the guard; after a shot ends it stays 0 until
         // something sets it again.
         balls_moving = 1;
-        for (int i = 0; i < 800; i++)
+        for (int i = 0; i < balllog.Length; i++)
         {
             balllog[i] = new OfflineBrimeZaAssemblyCSharp.BallStatLog();
         }

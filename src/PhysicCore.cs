@@ -16,7 +16,7 @@ public class PhysicCore : MonoBehaviour
 		runflag = false;
 		count = 0;
 		balls_moving = 1;
-		for (int i = 0; i < 800; i++)
+		for (int i = 0; i < balllog.Length; i++)
 		{
 			balllog[i] = new BallStatLog();
 		}
