@@ -223,7 +223,7 @@ namespace OfflineAssemblyCSharp
 		{
 			// Maps radians to table steps (256 per π); the cast truncates toward zero, so negative
 			// angles use the mirrored branch.
-			float f = (float)(n * 256f / M_PI);
+			float f = (float)(n * HALF_MAX_CIRCLE_ANGLE / M_PI);
 			int i = (int)f;
 			if(i < 0)
 			{
@@ -238,7 +238,7 @@ namespace OfflineAssemblyCSharp
 		
 		public static float fastsin(float n)
 		{
-			float f = (float)(n * 256f / M_PI);
+			float f = (float)(n * HALF_MAX_CIRCLE_ANGLE / M_PI);
 			int i = (int) f;
 			if(i < 0)
 			{

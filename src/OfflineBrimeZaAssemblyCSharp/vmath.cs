@@ -24,7 +24,7 @@ public class vmath
 	/// This table stays all zeros until initlookup_cossin_table runs, so fastsin and fastcos return
 	/// 0 before that.
 	/// </summary>
-	public static float[] fast_cossin_table = new float[512];
+	public static float[] fast_cossin_table = new float[MAX_CIRCLE_ANGLE];
 
 
 	public static void setDirCue(float alphain)
@@ -453,17 +453,17 @@ public class vmath
 	public  static void initlookup_cossin_table()
 		{
 		long i;
-		for(i =0 ;i < 512 ;i++ )
+		for(i =0 ;i < MAX_CIRCLE_ANGLE ;i++ )
 			{
 			// Entry i is sin(i*pi/256): entry 128 is 1 and entry 256 is 0.
-			fast_cossin_table[i] = (float)Math.Sin(i * M_PI / 256);
+			fast_cossin_table[i] = (float)Math.Sin(i * M_PI / HALF_MAX_CIRCLE_ANGLE);
 			}
 		}
 	public static float fastcos(float n) 
 		{
 		// Truncation toward zero gives a step of pi/256. cos is even, so a negative i uses -i.
 		// Adding 128 turns sin into cos: n = pi gives index 384, which is -1.
-		float f = (float)(n * 256f / M_PI);
+		float f = (float)(n * HALF_MAX_CIRCLE_ANGLE / M_PI);
 		int i = (int)f;
 		if (i < 0)
 			{
@@ -477,7 +477,7 @@ public class vmath
 
 	public static float fastsin(float n) 
 		{
-		float f = (float)(n * 256f / M_PI);
+		float f = (float)(n * HALF_MAX_CIRCLE_ANGLE / M_PI);
 		int i = (int)f;
 		if (i < 0)
 			{

@@ -47,7 +47,7 @@ namespace OfflineHelpAssemblyCSharp {
     /// Holds sin over one full turn in 512 steps; it stays all zeros until initlookup_cossin_table
     /// runs, so fastcos and fastsin need that call first.
     /// </summary>
-    public static float[] fast_cossin_table=new float[512];    
+    public static float[] fast_cossin_table=new float[MAX_CIRCLE_ANGLE];    
     public static int n;
     public static float x0;
     public static float y0;
