@@ -215,7 +215,7 @@ namespace OfflineAssemblyCSharp
 		{
 			for(long i = 0;i < MAX_CIRCLE_ANGLE;i++)
 			{
-				fast_cossin_table[i] = (float)Math.Sin((double)(i*M_PI/(double)HALF_MAX_CIRCLE_ANGLE));
+				fast_cossin_table[i] = (float)Math.Sin(i*M_PI/HALF_MAX_CIRCLE_ANGLE);
 			}
 		}
 		

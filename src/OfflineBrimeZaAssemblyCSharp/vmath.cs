@@ -395,8 +395,8 @@ public class vmath
 			
 			a = vec_unit(vec_diff(f,vec_scale(c,vec_mul(f, c))));  // unit(v1 - c * (v1 * c))
 			b= vec_cross(c, a);
-			float s = (float)Math.Sin((double)(phi));
-			float co = (float)Math.Cos((double)(phi));
+			float s = (float)Math.Sin(phi);
+			float co = (float)Math.Cos(phi);
 			for (int i = 0; i < nr; i++)
 				{
 				// Takes the coordinates in the orthonormal frame (a, b, c), rotates them in the

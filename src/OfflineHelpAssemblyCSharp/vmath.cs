@@ -204,7 +204,7 @@ namespace OfflineHelpAssemblyCSharp {
     {
       // Entry i is sin(i*pi/256); each step is about 0.0123 rad.
       for (long i=0;i<MAX_CIRCLE_ANGLE;i++){
-				fast_cossin_table[i]=(float)System.Math.Sin(((double)i)*M_PI/HALF_MAX_CIRCLE_ANGLE);
+				fast_cossin_table[i]=(float)System.Math.Sin(i*M_PI/HALF_MAX_CIRCLE_ANGLE);
 				Console.Write(" "+i+" "+fast_cossin_table[i]+"      ");
 			}
     }

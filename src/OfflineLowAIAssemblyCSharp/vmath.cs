@@ -79,8 +79,8 @@ public class vmath
 	
 	public static float magnitude(Vector3 v1, Vector3 v2)
 	{
-		return (float)Math.Sqrt((double)((v1.x-v2.x)*(v1.x-v2.x)+(v1.y-v2.y)*(v1.y-v2.y)
-			+(v1.z-v2.z)*(v1.z-v2.z)));
+		return (float)Math.Sqrt((v1.x-v2.x)*(v1.x-v2.x)+(v1.y-v2.y)*(v1.y-v2.y)
+			+(v1.z-v2.z)*(v1.z-v2.z));
 	}
 	
 	public static int getVecDir(Vector3 v1, Vector3 v2)
@@ -173,7 +173,7 @@ public class vmath
 		// Entry i holds sin(i*2π/512). This must run before fastcos or fastsin, or they read
 		// zeros.
 		for(long i = 0; i< MAX_CIRCLE_ANGLE; i++)
-			fast_cossin_table[i] = (float)Math.Sin((double)i*M_PI/HALF_MAX_CIRCLE_ANGLE);		
+			fast_cossin_table[i] = (float)Math.Sin(i*M_PI/HALF_MAX_CIRCLE_ANGLE);		
 	}
 	public static float fastcos(float n)
 	{
@@ -323,8 +323,8 @@ public class vmath
 		
 		// Perform rotation by angle phi about axis c
 		
-			float sp = (float) Math.Sin( (double)phi );
-			float cp = (float) Math.Cos( (double)phi );
+			float sp = (float) Math.Sin( phi );
+			float cp = (float) Math.Cos( phi );
 		
 			// Rotates the first nr entries in place, so v must hold at least nr.
 			for(int i = 0; i < nr; i++ ) 
