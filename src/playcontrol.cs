@@ -503,7 +503,7 @@ public class playcontrol : MonoBehaviour, UnityPluginForWindowsPhone.callholeLis
 			}
 			// Moves the chip icon 0.2 units right of the rendered text, so it follows the text's
 			// width.
-			chipmoneyearn.transform.position = new Vector3 (moneyearn.transform.position.x + moneyearn.GetComponent<Renderer>().bounds.size.x + (float)0.2, chipmoneyearn.transform.position.y, chipmoneyearn.transform.position.z);
+			chipmoneyearn.transform.position = new Vector3 (moneyearn.transform.position.x + moneyearn.GetComponent<Renderer>().bounds.size.x + 0.2f, chipmoneyearn.transform.position.y, chipmoneyearn.transform.position.z);
 
 			if (nummoneymax >= 1000000000) {
 				string c2=""+nummoneymax;
@@ -511,10 +511,10 @@ public class playcontrol : MonoBehaviour, UnityPluginForWindowsPhone.callholeLis
 			} else {
 				moneymax.GetComponent<TextMesh> ().text = "" + nummoneymax;
 			}
-			chipmoneymax.transform.position = new Vector3 (moneymax.transform.position.x + moneymax.GetComponent<Renderer>().bounds.size.x + (float)0.2, chipmoneymax.transform.position.y, chipmoneymax.transform.position.z);
+			chipmoneymax.transform.position = new Vector3 (moneymax.transform.position.x + moneymax.GetComponent<Renderer>().bounds.size.x + 0.2f, chipmoneymax.transform.position.y, chipmoneymax.transform.position.z);
 
 			moneywin.GetComponent<TextMesh> ().text = "" + numbestmoney;
-			chipmoneywin.transform.position = new Vector3 (moneywin.transform.position.x + moneywin.GetComponent<Renderer>().bounds.size.x + (float)0.2, chipmoneywin.transform.position.y, chipmoneywin.transform.position.z);
+			chipmoneywin.transform.position = new Vector3 (moneywin.transform.position.x + moneywin.GetComponent<Renderer>().bounds.size.x + 0.2f, chipmoneywin.transform.position.y, chipmoneywin.transform.position.z);
 		}
 	}
 
@@ -890,13 +890,13 @@ public class playcontrol : MonoBehaviour, UnityPluginForWindowsPhone.callholeLis
 		wintour.GetComponent<UILabel>().text = "";
 		winconsec.GetComponent<UILabel>().text = "";	
 		moneyearn.GetComponent<TextMesh>().text = "0";
-		chipmoneyearn.transform.position = new Vector3 (moneyearn.transform.position.x + moneyearn.GetComponent<Renderer>().bounds.size.x + (float)0.4, chipmoneyearn.transform.position.y, chipmoneyearn.transform.position.z);
+		chipmoneyearn.transform.position = new Vector3 (moneyearn.transform.position.x + moneyearn.GetComponent<Renderer>().bounds.size.x + 0.4f, chipmoneyearn.transform.position.y, chipmoneyearn.transform.position.z);
 
 		moneymax.GetComponent<TextMesh>().text = "0";
-		chipmoneymax.transform.position = new Vector3 (moneymax.transform.position.x + moneymax.GetComponent<Renderer>().bounds.size.x + (float)0.4, chipmoneymax.transform.position.y, chipmoneymax.transform.position.z);
+		chipmoneymax.transform.position = new Vector3 (moneymax.transform.position.x + moneymax.GetComponent<Renderer>().bounds.size.x + 0.4f, chipmoneymax.transform.position.y, chipmoneymax.transform.position.z);
 
 		moneywin.GetComponent<TextMesh>().text = "0";
-		chipmoneywin.transform.position = new Vector3 (moneywin.transform.position.x + moneywin.GetComponent<Renderer>().bounds.size.x + (float)0.4, chipmoneywin.transform.position.y, chipmoneywin.transform.position.z);
+		chipmoneywin.transform.position = new Vector3 (moneywin.transform.position.x + moneywin.GetComponent<Renderer>().bounds.size.x + 0.4f, chipmoneywin.transform.position.y, chipmoneywin.transform.position.z);
 		// Message 80 carries the requester's id and then the id of the profile asked for. Here
 		// both are this player's.
 		Message sendgetprofilegameplay = new Message ((byte)80);
@@ -924,13 +924,13 @@ public class playcontrol : MonoBehaviour, UnityPluginForWindowsPhone.callholeLis
 		winconsec.GetComponent<UILabel>().text = "";
 		wintour.GetComponent<UILabel>().text = "";
 		moneyearn.GetComponent<TextMesh>().text = "0";
-		chipmoneyearn.transform.position = new Vector3 (moneyearn.transform.position.x + moneyearn.GetComponent<Renderer>().bounds.size.x + (float)0.4, chipmoneyearn.transform.position.y, chipmoneyearn.transform.position.z);
+		chipmoneyearn.transform.position = new Vector3 (moneyearn.transform.position.x + moneyearn.GetComponent<Renderer>().bounds.size.x + 0.4f, chipmoneyearn.transform.position.y, chipmoneyearn.transform.position.z);
 
 		moneymax.GetComponent<TextMesh>().text = "0";
-		chipmoneymax.transform.position = new Vector3 (moneymax.transform.position.x + moneymax.GetComponent<Renderer>().bounds.size.x + (float)0.4, chipmoneymax.transform.position.y, chipmoneymax.transform.position.z);
+		chipmoneymax.transform.position = new Vector3 (moneymax.transform.position.x + moneymax.GetComponent<Renderer>().bounds.size.x + 0.4f, chipmoneymax.transform.position.y, chipmoneymax.transform.position.z);
 
 		moneywin.GetComponent<TextMesh>().text = "0";
-		chipmoneywin.transform.position = new Vector3 (moneywin.transform.position.x + moneywin.GetComponent<Renderer>().bounds.size.x + (float)0.4, chipmoneywin.transform.position.y, chipmoneywin.transform.position.z);
+		chipmoneywin.transform.position = new Vector3 (moneywin.transform.position.x + moneywin.GetComponent<Renderer>().bounds.size.x + 0.4f, chipmoneywin.transform.position.y, chipmoneywin.transform.position.z);
 		Message sendgetprofilegameplay = new Message ((byte)80);
 		myIO.writeInt (ShareNetWork.player.userid,sendgetprofilegameplay);
 		// Asks for the opponent's profile, with this player's id as the requester.

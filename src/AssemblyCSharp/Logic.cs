@@ -51,8 +51,8 @@ namespace AssemblyCSharp
             // Vector3 is a struct. Writing through the array element changes the stored value,
             // whereas writing through a copy would not.
             ballstatpos[i].x = (float)(10.0 * vin.x) + 1.25f;
-            ballstatpos[i].y = (float)10.0 * (float)vin.y;
-            ballstatpos[i].z = (float)10.0 * (float)vin.z;
+            ballstatpos[i].y = 10f * (float)vin.y;
+            ballstatpos[i].z = 10f * (float)vin.z;
         }
         /// <summary>
         /// Rotation is stored as given, without the position scaling.
