@@ -60,12 +60,10 @@ public class MenuControl : MonoBehaviour, bonusnumspinListener, logoutListener, 
                 // throws and Start stops partway through the list.
                 short number = Convert.ToInt16(arrtmp["thanhtich"][i]["number"].ToString());
                 String icon = arrtmp["thanhtich"][i]["icon"].ToString();
-                // The English name field is what gets stored, even though the local variable is
-                // named namevi.
-                String namevi = arrtmp["thanhtich"][i]["nameeng"].ToString();
+                String nameeng = arrtmp["thanhtich"][i]["nameeng"].ToString();
                 long money = Convert.ToInt32(arrtmp["thanhtich"][i]["money"].ToString());
                 long jewel = Convert.ToInt32(arrtmp["thanhtich"][i]["jewel"].ToString());
-                ShareNetWork.arrthanhtich.Add(new ThanhTich(id, number, icon, namevi, money, jewel));
+                ShareNetWork.arrthanhtich.Add(new ThanhTich(id, number, icon, nameeng, money, jewel));
             }
         }
     }
