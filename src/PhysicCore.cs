@@ -29,13 +29,13 @@ public class PhysicCore : MonoBehaviour
 			balls_moving = myProgram.proceed_dt(myProgram.balls, myProgram.walls, 0.013f);
 			if (balls_moving == 1)
 			{
-				for (int i = 0; count < balllog.Length && i < 16; i++)
+				for (int i = 0; i < 16; i++)
 				{
 					balllog[count].registerPosLog(i, myProgram.balls.ball[i].r);
 					balllog[count].registerRotateLog(i, myProgram.balls.ball[i].w);
 					balllog[count].registerIngame(i, myProgram.balls.ball[i].in_game);
 				}
-				if (count < balllog.Length) count++;
+				count++;
 			}
 			else
 			{
