@@ -164,7 +164,9 @@ namespace UnityPluginForWindowsPhone
                         SocketEvent.SetBuffer(new byte[MAX_BUFFER_SIZE_UDP], 0, MAX_BUFFER_SIZE_UDP);
                         SocketEvent.Completed += (s, e) =>
                         {
-                            if (e.SocketError == SocketError.Success)
+                            // A receive of zero bytes means the server closed the link, so it is
+                            // taken as a failed receive.
+                            if (e.SocketError == SocketError.Success && e.BytesTransferred > 0)
                             {
                                 if (e.BytesTransferred > 0)
                                 {
@@ -186,11 +188,11 @@ namespace UnityPluginForWindowsPhone
                                 else
                                 {
                                     myDebug.mDebug(1, "ko goi lai connect tcp");
+                                    return;
                                 }
 
                             }
-                            // Re-arms the receive after every completion, including one with zero
-                            // bytes.
+                            // Re-arms the receive after each completion that brought bytes.
                             ReceiveTCP();
 
                         };

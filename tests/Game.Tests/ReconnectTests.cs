@@ -86,7 +86,8 @@ public class ReconnectTests
 		Assert.Contains("FrameMenu: [MenuControl]", menu);
 	}
 
-	// A bare reset: the client's own TCP reconnect sends 107, and the account is on the new link.
+	// A bare reset, then a plain close: each time the client's own TCP reconnect sends 107, and
+	// the account is on the new link.
 	[Fact]
 	public void TheTcpReconnectIsAttachedToTheAccount()
 	{
@@ -98,6 +99,11 @@ public class ReconnectTests
 		Assert.NotNull(ann.conn);
 		Assert.NotSame(old, ann.conn);
 		Assert.DoesNotContain("FrameReconnect", Start.Until("FrameReconnect", 2));
+		old = ann.conn;
+		lock (Start.server.sync) old.Close(false);
+		Until(() => ann.conn != null);
+		Assert.NotNull(ann.conn);
+		Assert.NotSame(old, ann.conn);
 	}
 
 	// Ann's app goes to the background at the table (10, then her link closes): bob hears 10 and
