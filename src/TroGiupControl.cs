@@ -234,7 +234,9 @@ public class TroGiupControl : MonoBehaviour{
 
 
 			
-			// This request blocks the main thread until the server answers.
+			// This request blocks the main thread until the server answers. A server that can't be
+			// reached, an error status or a reply without a ':' reports the send as failed.
+			try{
 			HttpWebRequest Get=(HttpWebRequest)WebRequest.Create(url);
 			HttpWebResponse Response =(HttpWebResponse)Get.GetResponse();
 			if(Response.StatusCode==HttpStatusCode.OK){
@@ -260,6 +262,10 @@ public class TroGiupControl : MonoBehaviour{
 				}
 				Response.Close();
 				_Answer.Close();
+			}
+			}catch(System.Exception){
+				MessagePublic.tvmessage=VN.guigopykhongthanhcong;
+				MessagePublic.iscallmessage=true;
 			}
 			
 		}else{

@@ -127,6 +127,12 @@ public class MenuTests
 		Start.Until("scene TroGiup");
 		UnityPlayer.Do("click TroGiupControl.CallGopY");
 		UnityPlayer.Do("type tvnoidung Nice game");
+		// A feedback page that answers 404 fails the send, and the text stays for the next try.
+		string page = ShareNetWork.feedbackurl;
+		ShareNetWork.feedbackurl = page + "Missing";
+		UnityPlayer.Do("click TroGiupControl.CallSendServer");
+		Assert.Contains("Send comment unsuccessfully.", Start.Until("Send comment unsuccessfully."));
+		ShareNetWork.feedbackurl = page;
 		UnityPlayer.Do("click TroGiupControl.CallSendServer");
 		Start.Until("Thank for your comments");
 		Assert.Equal(new[] { SystemInfo.deviceUniqueIdentifier + ": : Nice game" }, server.feedback);
