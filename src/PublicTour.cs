@@ -167,15 +167,14 @@ public class PublicTour : MonoBehaviour {
 		if (last_timebackgame == -1) {
 			last_timebackgame = Time.time;
 		}
-		// CallYes dereferences the tournament with no null check, so callers must make sure it is
-		// set.
-		if (ShareNetWork.player.tournament.idtournament >= 0) {
+		// With no tournament set there is nothing to leave, so nothing is sent.
+		if (ShareNetWork.player.tournament != null && ShareNetWork.player.tournament.idtournament >= 0) {
 			var messageLogin = new Message(87);
 			myIO.writeInt(ShareNetWork.player.userid, messageLogin);
 			myIO.writeByte(2, messageLogin);
 			myIO.writeInt(ShareNetWork.player.tournament.idtournament, messageLogin);
 			ShareNetWork.session.sendMessageUDP(messageLogin, 1);
-		} else {
+		} else if (ShareNetWork.player.tournament != null) {
 			myDebug.mDebug(1, "LLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLLL = " + ShareNetWork.player.tournament);
 			myDebug.mDebug(1, "LOIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIIII bo tran tour = " + ShareNetWork.player.tournament.idtournament);
 	    }
