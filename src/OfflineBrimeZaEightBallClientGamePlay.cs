@@ -112,6 +112,7 @@ public class OfflineBrimeZaEightBallClientGamePlay : MonoBehaviour, goitin74List
 	private void reStart(){
 		initsbb ();
 		arraymes.Clear ();
+		isrestart = false;
 		ShareNetWork.session.itsMessenger.setBrimeZaEndCodeListener (this);
 		ShareNetWork.session.itsMessenger.setgoitin74Listener (this);
 		shottype = EightBallShotType.FIRST_SHOT;
